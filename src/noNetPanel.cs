@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+public class noNetPanel : MonoBehaviour
+{
+    Transform root;
+    Transform closeGame_btn;
+    void Awake()
+    {
+        root = transform.Find("root");
+
+
+        closeGame_btn = root.Find("leaveGame");
+
+
+         root.DOScale(new Vector3(1, 1, 1), 0.4f).SetEase(Ease.OutBack);
+
+        // Leaving the game is the only action this panel offers, so there is no close button.
+        NewEventInterface.AddOnEvent(closeGame_btn, Click);
+
+        root.Find("taitl").GetComponent<Text>().text = otherInfo.getInfo(14);
+        root.Find("miaoshu").GetComponent<Text>().text = otherInfo.getInfo(15);
+        root.Find("121").GetComponent<Text>().text = otherInfo.getInfo(16);
+        root.Find("leaveGame/Text").GetComponent<Text>().text = otherInfo.getInfo(17);
+    }
+    void Click(Transform tr)
+    {
+        // Application.Quit has no effect in the editor, so the panel stays open there.
+        Application.Quit();
+    }
+    void Update()
+    {
+
+    }
+}
