@@ -1,4 +1,3 @@
-using Galtevex.Utils;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -393,7 +393,7 @@ public class FindItem : baseGuizi
                         {
                             showInt = 0;
                         }
-                        SQLManager.GetInstance().ChangeOPState(tmp, LevelInGame, showInt);
+                        SQLManager.GetInstance().ChangeOPState(tmp, LevelInGame, showInt, true);
                     }
                     go.gameObject.SetActive(true);
                 }
@@ -611,7 +611,7 @@ public class FindItem : baseGuizi
         tr.GetComponent<Image>().sprite = null;
         tr.GetComponent<Image>().DOFade(0, 0.01f);
         tr.name = "Image";
-        SQLManager.GetInstance().ChangeGetItemState(itemName, LevelInGame);
+        SQLManager.GetInstance().ChangeGetItemState(itemName, LevelInGame, true);
     }
 
 }

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using GameTool;
-using GameNetWork;
 using UnityEngine.UI;
 public class GameManager : MonoBehaviour
 {

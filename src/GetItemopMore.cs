@@ -1,4 +1,3 @@
-using Galtevex.Utils;
 using UnityEngine;
 
 /// <summary>

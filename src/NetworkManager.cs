@@ -21,7 +21,7 @@ public class NetworkManager
 		request.UserAgent="Mozilla/5.0 (compatible; MSIE 10.0; Windows NT 6.1; Trident/6.0)";
 		request.ContentType="application/x-www-form-urlencoded";
 		request.CachePolicy=new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.NoCacheNoStore);
-		HttpWebResponse response = (HttpWebResponse) await Task.Factory.FromAsync<WebResponse>(request.BeginGetResponse, request.EndGetResponse,null);
+		HttpWebResponse response = (HttpWebResponse) await System.Threading.Tasks.Task.Factory.FromAsync<WebResponse>(request.BeginGetResponse, request.EndGetResponse,null);
 		if (response.StatusCode == HttpStatusCode.OK)
 		{
 			string todaysTimes = response.Headers["date"];
@@ -58,7 +58,7 @@ public class NetworkManager
 			                         "http://icanhazip.com/");
 		request.Method = "GET";
 		request.CachePolicy=new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.NoCacheNoStore);
-		HttpWebResponse response = (HttpWebResponse) await Task.Factory.FromAsync<WebResponse>(request.BeginGetResponse, request.EndGetResponse,null);
+		HttpWebResponse response = (HttpWebResponse) await System.Threading.Tasks.Task.Factory.FromAsync<WebResponse>(request.BeginGetResponse, request.EndGetResponse,null);
 		if (response.StatusCode == HttpStatusCode.OK) {
 			StreamReader reader = new StreamReader (response.GetResponseStream ());
 			string Res = reader.ReadToEnd ();
@@ -79,7 +79,7 @@ public class NetworkManager
 		HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create ("http://ip-api.com/xml/"+ip);
 		request.Method = "GET";
 		request.CachePolicy=new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.NoCacheNoStore);
-		HttpWebResponse response = (HttpWebResponse) await Task.Factory.FromAsync<WebResponse>(request.BeginGetResponse, request.EndGetResponse,null);
+		HttpWebResponse response = (HttpWebResponse) await System.Threading.Tasks.Task.Factory.FromAsync<WebResponse>(request.BeginGetResponse, request.EndGetResponse,null);
 		if (response.StatusCode == HttpStatusCode.OK) {
 			StreamReader reader = new StreamReader (response.GetResponseStream ());
 			string Res = reader.ReadToEnd ();

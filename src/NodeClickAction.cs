@@ -26,6 +26,6 @@ public abstract class NodeClickAction : MonoBehaviour
         }
     }
 
-    public abstract Task NodeClick(GameObject clickedGO);
+    public abstract System.Threading.Tasks.Task NodeClick(GameObject clickedGO);
 
 }

@@ -28,5 +28,5 @@ public abstract class NodeCompleteAction : MonoBehaviour
         }
     }
 
-    public abstract Task OnComplete();
+    public abstract System.Threading.Tasks.Task OnComplete();
 }

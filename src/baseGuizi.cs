@@ -102,7 +102,7 @@ public class baseGuizi : MonoBehaviour
     /// setLevelInGame runs first so that the registration id and every save below use the resolved
     /// level and scene rather than zero.
     /// </summary>
-    public void Awake()
+    protected virtual void Awake()
     {
         setLevelInGame();
 
@@ -154,7 +154,7 @@ public class baseGuizi : MonoBehaviour
     /// <summary>
     /// Each re-enable hides the pass button again until showPassBtn finds the step can run.
     /// </summary>
-    public void OnEnable()
+    protected virtual void OnEnable()
     {
         if (isInited)
         {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using utils;
 
 /// <summary>
 /// Close-up container: restores which child views are open from saved state, wires the return

@@ -1,4 +1,3 @@
-using NewEventSystem;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

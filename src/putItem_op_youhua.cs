@@ -130,7 +130,7 @@ public class putItem_op_youhua : baseGuizi {
                 }
                 // State is saved straight away, before a delayed op11 runs, so a second click
                 // during the flight is rejected.
-                SQLManager.GetInstance().ChangePutItemState(_key, LevelInGame, sceneInGame);
+                SQLManager.GetInstance().ChangePutItemState(_key, LevelInGame, sceneInGame, true);
             }
             else {
                 if (clickEvent != null)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityHelper;
 
 public class showIcon : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityHelper;
 
 
 public class showInfoText : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityHelper;
 using DG.Tweening;
 
 public class showOverText2 : baseGuizi

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityHelper;
 
 public class showTip_over : MonoBehaviour
 {

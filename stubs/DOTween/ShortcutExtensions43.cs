@@ -1,0 +1,21 @@
+// Stand-in for DOTween (DG.Tweening) ShortcutExtensions43: SpriteRenderer.DOFade, the one Unity 4.3
+// (2D) shortcut the game calls. The alpha moves linearly from the value read when the tween starts.
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public static class ShortcutExtensions43
+    {
+        public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration) =>
+            new Tweener(target, duration, () =>
+            {
+                float s = target.color.a;
+                return t =>
+                {
+                    Color c = target.color;
+                    c.a = TweenMath.Lerp(s, endValue, t);
+                    target.color = c;
+                };
+            });
+    }
+}
