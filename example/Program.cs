@@ -17,6 +17,8 @@ public static class Program
 	{
 		string data = args.Length > 0 ? args[0] : Path.Combine(Directory.GetCurrentDirectory(), "example-data");
 		Application.persistentDataPath = data;
+		// The game's addresses go to the stand-in server on this machine (the proxy setting), never out.
+		StandInServer.Start();
 		UnityHost.Reset();
 		Console.WriteLine("data folder: " + data);
 		Scenes.Start("home");

@@ -15,9 +15,12 @@ public static class GameHost
 {
 	static readonly Assembly game = typeof(GameManager).Assembly;
 
-	/// <summary>A fresh run: statics re-initialised, a new data folder (or the given one, to see a restart).</summary>
-	public static string Fresh(string dataFolder = null)
+	/// <summary>A fresh run: statics re-initialised, a new data folder (or the given one, to see a restart);
+	/// online runs against the stand-in server, otherwise every request fails as offline.</summary>
+	public static string Fresh(string dataFolder = null, bool online = false)
 	{
+		// No test reaches an address the game names: the proxy setting points at the stand-in server, or offline.
+		if (online) StandInServer.Start(); else StandInServer.Offline();
 		ResetStatics();
 		dataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		UnityHost.EchoLog = false;
