@@ -162,18 +162,18 @@ public class GameInfoDataManager : MonoBehaviour
             PlayerPrefs.DeleteKey("AllDontCanOpenName" + j + level);//假箱子
             PlayerPrefs.DeleteKey("AllShowOBJName" + j + level);//假箱子
 
+            // The put-item state keys carry the scene index, so each scene's list is read before
+            // it is deleted.
+            string[] strArr3 = GetAllPutItemName(j, level).Split(',');
+            for (int i = 0; i < strArr3.Length; i++)
+            {
+                if (strArr3[i] != "")
+                {
+                    PlayerPrefs.DeleteKey("L" + level + "PutItemState_" + j + strArr3[i]);
+                }
+            }
             PlayerPrefs.DeleteKey("AllPutItemName" + j + level);//放置
 
-        }
-        // The level is passed as the scene index here, and the level falls back to the current
-        // one.
-        string[] strArr3 = GetAllPutItemName(level, 10000).Split(',');
-        for (int i = 0; i < strArr3.Length; i++)
-        {
-            if (strArr3[i] != "")
-            {
-                PlayerPrefs.DeleteKey("L" + level + "PutItemState_" + strArr3[i]);
-            }
         }
 
         // The item names are read before AllGetItemName is deleted, because the state keys can

@@ -11,6 +11,7 @@ public class GameManager : MonoBehaviour
     public static GameObject talkPanelOBJ;
     public static GameObject SelePanelOBJ;
     public static GameObject tipPanelOBJ;
+    public static GameObject tipPanelNewOBJ;
     public static GameObject NoNetPanelOBJ;
     public static GameObject messageShowObj;
     public static bool storeInitOk = false;
@@ -668,6 +669,7 @@ public class GameManager : MonoBehaviour
     }
     public void showStore()
     {
+        PanelManager.GetInstance().LoadOther("Prefabs/public/shopPanel", GameObject.Find("Canvas_ui/Root").transform);
     }
     public void showNoAdsPanel()
     {
@@ -716,8 +718,7 @@ public class GameManager : MonoBehaviour
     }
     public int getTipsCount()
     {
-        // TipsCount and tipCount are separate keys. Both default to 1 when nothing has been
-        // stored.
+        // Defaults to 1 when nothing has been stored.
         return PlayerPrefs.GetInt("TipsCount", 1);
     }
     public void ChangeTipsCount(int addCount)
@@ -759,19 +760,15 @@ public class GameManager : MonoBehaviour
     //提示账目
     public int getTipCount()
     {
-        return PlayerPrefs.GetInt("tipCount", 1);
+        return getTipsCount();
     }
     public void setTipCount(int addCount)
     {
-        int tipCount = PlayerPrefs.GetInt("tipCount", 1);
-        tipCount = addCount + tipCount;
-        PlayerPrefs.SetInt("tipCount", tipCount);
+        ChangeTipsCount(addCount);
     }
     public void AddTip(int addCount)
     {
-        int tipCount = PlayerPrefs.GetInt("tipCount", 1);
-        tipCount = addCount + tipCount;
-        PlayerPrefs.SetInt("tipCount", tipCount);
+        ChangeTipsCount(addCount);
     }
     public void closeWaiting()
     {
@@ -834,8 +831,6 @@ public class GameManager : MonoBehaviour
     {
         if (tipPanelOBJ == null)
         {
-            // Both showTip overloads share tipPanelOBJ, so whichever prefab was loaded first is
-            // reused by both.
             tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
         }
         tipPanelOBJ.GetComponent<showTipPanel>().showTalk(id);
@@ -843,11 +838,12 @@ public class GameManager : MonoBehaviour
 
     public void showTip(int id, float showTime,showTipPanel_new.OverCallback cb=null)
     {
-        if (tipPanelOBJ == null)
+        // Each showTip overload keeps its own prefab's panel.
+        if (tipPanelNewOBJ == null)
         {
-            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            tipPanelNewOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
         }
-        tipPanelOBJ.GetComponent<showTipPanel_new>().showTalk(id, showTime, cb);
+        tipPanelNewOBJ.GetComponent<showTipPanel_new>().showTalk(id, showTime, cb);
     }
     public static void SetPassLevel(int level)
     {
@@ -987,8 +983,12 @@ public class GameManager : MonoBehaviour
         Transform fatherTansform = GameObject.Find("Canvas_scene/PanelRoot").transform;        
         (PanelManager.GetInstance().LoadOther("Prefabs/public/BlackScreen", fatherTansform) as GameObject).GetComponent<BlackScreen>().show(toscreen, talkId, st1, flo);
     }
+    /// <summary>
+    /// Records the achievement once in CJManagerText, which the achievement list and the credits read.
+    /// </summary>
     public void showCJ(string cjName)
     {
+        regestKey(cjName);
     }
     public void showCLP(string cjName)
     {

@@ -122,10 +122,11 @@ public class PanelManager
 	}
 
 	/// <summary>
-	/// Nothing to do: the waiting overlay is GameManager's own (showWaiting/closeWaiting_), and no
-	/// code opens one through PanelManager.
+	/// Closes the waiting overlay, which is GameManager's own (showWaiting/closeWaiting_): a gold
+	/// change or a purchase result ends the wait.
 	/// </summary>
 	public void closeWaiting()
 	{
+		GameManager.GetInstance().closeWaiting_();
 	}
 }

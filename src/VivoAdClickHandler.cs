@@ -23,6 +23,8 @@ public class VivoAdClickHandler : MonoBehaviour
             .OnPointerClickAsObservable().ThrottleFirst(TimeSpan.FromSeconds(1)).TakeUntilDestroy(this)
             .Subscribe(_ =>
             {
+                // Nothing binds the [Inject] field; the manager homePanel built is taken instead.
+                if (VivoSdk == null) VivoSdk = VivoSdkManager.Instance;
                 switch (AdType)
                 {
                     case Type.显示Banner:

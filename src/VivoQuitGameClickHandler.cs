@@ -17,6 +17,8 @@ public class VivoQuitGameClickHandler : MonoBehaviour
             .OnPointerClickAsObservable().ThrottleFirst(TimeSpan.FromSeconds(1)).TakeUntilDestroy(this)
             .Subscribe(_ =>
             {
+                // Nothing binds the [Inject] field; the manager homePanel built is taken instead.
+                if (VivoSdk == null) VivoSdk = VivoSdkManager.Instance;
                 VivoSdk.QuitApplication();
             });
     }

@@ -68,31 +68,51 @@ public class VivoSdkManager: IInitializable
 
     public void RequestInterstial()
     {
+        if (sdkInstance != null) sdkInstance.Call("RequestInterstial", _settings.InterstialId);
     }
 
 
     public void RequestVideo()
     {
+        if (sdkInstance != null) sdkInstance.Call("RequestVideo", _settings.VideoId);
     }
 
+    /// <summary>
+    /// Keeps reward for OnReward; with no video ready it loads one and, if asked, shows the no-ads panel.
+    /// </summary>
     public void ShowVideo(Action reward,bool showNoAdsPanel)
     {
+        if (!IsVideoReady)
+        {
+            if (showNoAdsPanel) GameManager.GetInstance().showNoAdsPanel();
+            LoadVideo();
+            return;
+        }
+        onReward = reward;
+        sdkInstance.Call("ShowVideo");
     }
 
     public void ShowInterstial()
     {
+        if (IsInterstialReady) sdkInstance.Call("ShowInterstial");
+        else RequestInterstial();
     }
     
     public void ShowBanner()
     {
+        if (sdkInstance == null) return;
+        if (!BannerRequested) RequestBanner();
+        sdkInstance.Call("ShowBanner");
     }
     
     public void HideBanner()
     {
+        if (sdkInstance != null) sdkInstance.Call("HideBanner");
     }
 
     public void ShowSplash()
     {
+        if (sdkInstance != null) sdkInstance.Call("ShowSplash", _settings.SplashId);
     }
 
     /// <summary>
@@ -130,10 +150,13 @@ public class VivoSdkManager: IInitializable
 
     void RequestBanner()
     {
+        BannerRequested = true;
+        sdkInstance.Call("RequestBanner", _settings.BannerId, _settings.BannerRefreshTime, _settings.BannerWidth, _settings.BannerHeight, _settings.Gravity);
     }
 
     void LoadVideo()
     {
+        RequestVideo();
     }
 
     #endregion

@@ -43,6 +43,7 @@ public class WRText : MonoBehaviour
 		bool flag2 = false;
 		bool flag3 = false;
 		bool flag4 = false;
+		infoall[index] = "1";
 		for (int i = 0; i < 7; i++)
 		{
 			if (i == 2 && (string)infoall[2] == "1")

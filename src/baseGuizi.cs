@@ -115,6 +115,10 @@ public class baseGuizi : MonoBehaviour
             // Click_base hides it, and Click_base assumes it exists when that flag is set.
             NewEventInterface.AddOnEvent(closeBtn, returnBtnClose);
         }
+        if (passButton)
+        {
+            NewEventInterface.AddOnEvent(passButton, passButton_click);
+        }
 
         if (isCanClose)
         {
@@ -240,6 +244,7 @@ public class baseGuizi : MonoBehaviour
         // The static fields hand the key and this transform to whatever completes the step after
         // the wait.
         GameManager.GetInstance().showWaiting(30);
+        GameManager.GetInstance().BuyProduct(PayManager.GAMEPASS);
     }
     private void returnBtnClose(Transform tr)
     {

@@ -67,8 +67,9 @@ public class click_by_one_by_r_g1 : baseGuizi
     }
     private void OnEnable()
     {
-        // A solved lock keeps its dial angles when the object is enabled again.
-        if (isOver) return;
+        // A solved lock keeps its dial angles when the object is enabled again; before Start has
+        // found the dials there is nothing to reset.
+        if (isOver || btn1 == null) return;
         init();
     }
     public void Click1(GameObject go)

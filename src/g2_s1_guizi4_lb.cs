@@ -193,7 +193,7 @@ public class g2_s1_guizi4_lb : baseGuizi
                     lb2 = 9;
                     lb1 = calc;
                 }
-                anim1.gameObject.SetActive(true);
+                anim2.gameObject.SetActive(true);
                 timerManager.GetInstance().addTimer(1, delegate (int timerID, object userData)
                 {
                     updataShuiWei();

@@ -90,7 +90,7 @@ public class g7_wawaji : baseGuizi
         }
         else
         {
-            if (gan1.localPosition.x <= 183)
+            if (go == right && gan1.localPosition.x <= 183)
             {
                 gan1.localPosition += new Vector3(1, 0) * Time.deltaTime * 100;
                 gan2.localPosition += new Vector3(1, 0) * Time.deltaTime * 100;

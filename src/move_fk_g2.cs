@@ -73,6 +73,7 @@ public class move_fk_g2 : baseGuizi
 
         // Remembered so init() can put the blank slot marker back before reshuffling.
         oldPos = PosRoot.Find(noneNumb + "").localPosition;
+        init();
     }
 
 
@@ -237,7 +238,7 @@ public class move_fk_g2 : baseGuizi
         // number.
         list[star[0], star[1]] = noneNumb;
         list[target[0], target[1]] = int.Parse(tr.name);
-
+        check();
     }
 
     void check()

@@ -51,8 +51,8 @@ public class putItem_op_canGet : baseGuizi
         for (int i = 0; i < itemRoot.childCount; i++)
         {
             // A saved layout whose entry count differs from the child count is ignored, leaving
-            // all slots as in the scene.
-            if (strs.Length==itemRoot.childCount&&strs[i] != "null")
+            // all slots as in the scene; so is "-1", nothing saved and no default.
+            if (strs.Length==itemRoot.childCount&&strs[i] != "null"&&str != "-1")
             {
                 itemRoot.GetChild(i).gameObject.SetActive(true);
                 // Each slot has a child per possible item, named after the item; the saved name

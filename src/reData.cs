@@ -81,8 +81,8 @@ public class reData : MonoBehaviour
         PlayerPrefs.DeleteKey("startTalkOne");
         for (int i = 0; i < GameManager.Max_level; i++)
         {
-            // This key begins with a space and is deleted exactly as written.
-            PlayerPrefs.DeleteKey(" new_showPage" + i);
+            // The help panels save their page as "new_showPage" + level, levels counted from 1.
+            PlayerPrefs.DeleteKey("new_showPage" + (i + 1));
 
             // Up to 200 page flags per level are removed, numbered 0 to 199, with levels counted
             // from 1.

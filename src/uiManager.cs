@@ -431,7 +431,7 @@ public class uiManager : MonoBehaviour
         else
         {
             itemRootShow.gameObject.SetActive(true);
-            itemRootShow.DOLocalMove(itemRootShowPos, 0.5f).OnKill(heid1);
+            itemRootShow.DOLocalMove(itemRootShowPos, 0.5f).OnKill(show1);
         }
     }
     void heid1()

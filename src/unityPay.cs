@@ -54,7 +54,8 @@ builder.AddProduct("mini_game_pass", ProductType.Consumable);
     //购买完成
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
     {
-        OnBuy(e.purchasedProduct.definition.id);
+        // PayManager, beside this back-end, grants it (as the WeChat/Alipay answer reaches it by SendMessage).
+        SendMessage("OnBuy", e.purchasedProduct.definition.id);
 
         return PurchaseProcessingResult.Complete;
     }

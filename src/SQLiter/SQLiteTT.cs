@@ -150,11 +150,14 @@ namespace SQLiter
             if (_reader.Read())
             {
                 // Column 2 is times.
-                return _reader.GetInt32(2);
+                int times = _reader.GetInt32(2);
+                _reader.Close();
+                return times;
             }
             else
             {
                 MonoBehaviour.print("meiyou");
+                _reader.Close();
                 return 0;
             }
         }

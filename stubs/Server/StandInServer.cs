@@ -15,7 +15,7 @@ using System.Threading.Tasks;
 public static class StandInServer
 {
 	static TcpListener listener;
-	public static string DataFolder = Path.Combine(AppContext.BaseDirectory, "www");
+	public static string DataFolder = Path.Combine(AppContext.BaseDirectory, "Server", "www");
 	/// <summary>Every URL asked, for the host to see.</summary>
 	public static readonly List<string> Requests = new List<string>();
 	/// <summary>Its small table: address prefix to country code ("" = any other address).</summary>

@@ -125,6 +125,20 @@ namespace UnityEngine
 			return false;
 		}
 
+		/// <summary>As Unity's serialiser does for a new component: the game's serialised string, array and list
+		/// fields left null start as "", empty array and empty list.</summary>
+		internal static void SerializedDefaults(Component c)
+		{
+			for (var t = c.GetType(); t != null && t.Assembly != stubs; t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) != null) continue;
+					if (f.FieldType == typeof(string)) f.SetValue(c, "");
+					else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				}
+		}
+
 		static bool IsSerializableClass(Type t) => t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && t != typeof(string)
 			&& t.Assembly != typeof(object).Assembly;
 	}

@@ -147,6 +147,7 @@ namespace UnityEngine
 			if (t == typeof(Transform) || t == typeof(RectTransform)) return transform;
 			var c = (Component)Activator.CreateInstance(t, true);
 			c.gameObject = this;
+			Cloner.SerializedDefaults(c);
 			components.Add(c);
 			UnityHost.ComponentAdded(c);
 			return c;

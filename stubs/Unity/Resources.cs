@@ -237,7 +237,8 @@ namespace UnityEngine
 	/// <summary>Real HTTP through HttpClient (which honours the http_proxy setting).</summary>
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		// A client a request: a handler takes the proxy setting when it is made, and a test may change it (online/offline).
+		static HttpClient NewClient() => new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<(byte[] body, string error)> request;
 		public string url { get; }
 		public WWW(string url) : this(url, (HttpContent)null) { }
@@ -250,6 +251,7 @@ namespace UnityEngine
 			{
 				try
 				{
+					using var client = NewClient();
 					using var resp = content == null ? await client.GetAsync(url) : await client.PostAsync(url, content);
 					var body = await resp.Content.ReadAsByteArrayAsync();
 					return resp.IsSuccessStatusCode ? (body, (string)null) : (body, (int)resp.StatusCode + " " + resp.ReasonPhrase);

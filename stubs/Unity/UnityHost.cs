@@ -22,7 +22,7 @@ namespace UnityEngine
 		internal static bool buildingAsset;
 		static int suppressLifecycle;
 		static AsyncOperation pendingLoad;
-		static readonly FrameContext context = new FrameContext();
+		static FrameContext context = new FrameContext();
 
 		/// <summary>Called after each Update/LateUpdate of a frame (DOTween and the SDK stand-ins hook in here).</summary>
 		public static readonly List<Action> FrameHooks = new List<Action>();
@@ -44,12 +44,16 @@ namespace UnityEngine
 		/// <summary>Destroys every object and clears all engine state; PlayerPrefs are re-read from the data folder.</summary>
 		public static void Reset()
 		{
-			foreach (var r in roots.ToList()) { try { DestroyNow(r); } catch (Exception e) { Errors.Add(e); } }
+			// Objects that the game makes while being torn down (an OnDestroy asking a singleton for its instance)
+			// are torn down too, so no live object outlives the reset.
+			for (int n = 0; n < 5 && roots.Count > 0; n++)
+				foreach (var r in roots.ToList()) { try { DestroyNow(r); } catch (Exception e) { Errors.Add(e); } }
 			roots.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); timedDestroys.Clear();
 			pendingLoad = null; LoadedScenes.Clear(); ActiveScene = ""; Log.Clear(); Errors.Clear(); OpenedUrls.Clear(); QuitCalled = false;
 			Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
 			Input.Clear();
-			context.Clear();
+			// A new context: continuations of the previous run's async work (a request still failing) never run in this one.
+			context = new FrameContext();
 			EventSystem.current = null;
 			PlayerPrefs.Reload();
 			foreach (var h in ResetHooks.ToList()) h();
@@ -459,7 +463,6 @@ namespace UnityEngine
 			readonly Queue<(SendOrPostCallback, object)> queue = new Queue<(SendOrPostCallback, object)>();
 			public override void Post(SendOrPostCallback d, object state) { lock (queue) queue.Enqueue((d, state)); }
 			public override void Send(SendOrPostCallback d, object state) => d(state);
-			public void Clear() { lock (queue) queue.Clear(); }
 			public void Run()
 			{
 				while (true)

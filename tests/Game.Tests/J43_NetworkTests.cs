@@ -1,0 +1,61 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>J43: more games, update check and region (MoreGameManager and its panels, upDataPanel, NetworkManager,
+/// homePanel's remote switch) against the stand-in server, and offline.</summary>
+public class J43_NetworkTests
+{
+	[Fact]
+	public void OnlineTheGameGetsRegionSwitchMoreGamesAndTheUpdateOffer()
+	{
+		GameHost.Fresh(online: true);
+		GameHost.Load("home");
+		var more = MoreGameManager.GetInstance();
+		Assert.True(J4x.Until(() => GameManager.GetInstance().LocationCode != ""
+			&& more.urlList.Count > 0 && more.iconInfo.Count == more.urlList.Count && more.isHaveInfo_home && homePanel.isOpen));
+		Assert.Equal("CN", GameManager.GetInstance().LocationCode);   // the caller's address, 127.0.0.1, is in China
+		Assert.Equal("http://203.0.113.10/game/101", more.urlList["1"]);
+		Assert.True(more.isHaveInfo && more.isHaveInfo_home);
+
+		// The more-games list (JSZ's first button) shows one entry an icon; a click opens its page.
+		more.showGameAD("Prefabs/public/gameMoreGame", "Canvas_ui/Root");
+		var content = GameHost.Find("Canvas_ui/Root/gameMoreGame(Clone)/root/Scroll View/Viewport/Content").transform;
+		Assert.Equal(more.urlList.Count, content.childCount);
+		UnityHost.Click(content.GetChild(0).Find("1").gameObject);
+		Assert.Equal("http://203.0.113.10/game/101", UnityHost.OpenedUrls.Last());
+
+		// The platform tells the installed version; the served file names a newer one and its package.
+		var pay = WX_ZFB_PayManager.GetInstance();
+		pay.onReqGetVersion("1");
+		Assert.True(J4x.Until(() => GameHost.Find("Canvas_ui/Root/upDataPanel") != null));
+		Assert.Equal("当前版本：1-->最新版本：2", GameHost.Find("Canvas_ui/Root/upDataPanel/root/message").GetComponent<Text>().text);
+		UnityHost.Click("Canvas_ui/Root/upDataPanel/root/ok");
+		Assert.Equal("http://203.0.113.10/android_updata/game.apk", UnityHost.OpenedUrls.Last());
+		J4x.NoErrors();
+	}
+
+	[Fact]
+	public void OfflineEachRequestFailsAndTheGameGoesOn()
+	{
+		GameHost.Fresh();
+		int failed = 0;
+		MoreGameManager.downLodeOver += ok => failed += ok ? 0 : 1;
+		homePanel.isOpen = true;
+		GameHost.Load("home");
+		Assert.True(J4x.Until(() => failed == 2 && !homePanel.isOpen && UnityHost.Errors.Count > 0));
+		var more = MoreGameManager.GetInstance();
+		Assert.False(homePanel.isOpen);
+		Assert.Equal("", GameManager.GetInstance().LocationCode);
+		Assert.False(more.isHaveInfo || more.isHaveInfo_home);
+		more.showGameAD();
+		WX_ZFB_PayManager.GetInstance().onReqGetVersion("1");
+		UnityHost.Run(1);
+		Assert.Null(GameHost.Find("Canvas_ui/Root/gameMoreGame(Clone)"));
+		Assert.Null(GameHost.Find("Canvas_ui/Root/upDataPanel"));
+		UnityHost.Click("Canvas_ui/Root/homePanel/root/voice_btn");
+		Assert.NotNull(GameHost.Find("Canvas_ui/Root/homePanel/voicePanel"));
+		J4x.NoErrors();
+	}
+}
