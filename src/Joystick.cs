@@ -3,12 +3,12 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// On-screen stick at "Canvas_ui/Root/joy", working only while showOP is set. Dragging reports the
-/// pointer's offset from where it went down, as (x, 0, y) divided by radius, through OnTouchMove;
-/// releasing calls OnTouchUp; a click on the child "jump" calls OnJump. The knob (child 0) shows
-/// on press and AllHeid hides it.
+/// On-screen stick at "Canvas_ui/Root/joy", working only while showOP is set. While held off centre it
+/// reports every frame the pointer's offset from where it went down, as (x, 0, y) divided by radius and
+/// at most 1 long, through OnTouchMove; releasing calls OnTouchUp; a click on the child "jump" calls
+/// OnJump. The knob (child 0) shows on press and AllHeid hides it.
 /// </summary>
-public class Joystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDragHandler
+public class Joystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
 	public event Action<Vector3> OnTouchMove;
 	public event Action OnTouchUp;
@@ -17,6 +17,7 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
 	public float radius = 100;
 
 	private Vector3 touchOrigin;
+	private bool touching;
 
 	void Start()
 	{
@@ -30,18 +31,22 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
 		if (!showOP || transform.childCount == 0)
 			return;
 		touchOrigin = Input.mousePosition;
+		touching = true;
 		transform.GetChild(0).gameObject.SetActive(true);
 	}
 
-	public void OnDrag(PointerEventData eventData)
+	void Update()
 	{
 		Vector3 offset = (Input.mousePosition - touchOrigin) / radius;
-		if (showOP && OnTouchMove != null)
+		if (offset.magnitude > 1)
+			offset = offset.normalized;
+		if (touching && showOP && offset != Vector3.zero && OnTouchMove != null)
 			OnTouchMove(new Vector3(offset.x, 0, offset.y));
 	}
 
 	public void OnPointerUp(PointerEventData eventData)
 	{
+		touching = false;
 		if (showOP && OnTouchUp != null)
 			OnTouchUp();
 	}

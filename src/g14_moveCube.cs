@@ -68,9 +68,9 @@ public class g14_moveCube : baseGuizi
                 }
                 btn.localScale = new Vector3(1, 1, 1);
                 btn.localPosition = Vector3.zero;
-                check();
             }
         }
+        check();
     }
     void rotate(Transform go)
     {

@@ -64,14 +64,10 @@ public class g8_move : baseGuizi
     private Vector3 mouseToCanvas()
     {
         Vector2 localPoistion;
-        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(
             rectTransform,
             Input.mousePosition,
-            canvas.worldCamera, out localPoistion))
-        {
-            // This moves the canvas rect itself to the pointer on each successful conversion.
-            rectTransform.anchoredPosition = localPoistion;
-        }
+            canvas.worldCamera, out localPoistion);
         return localPoistion;
     }
 }

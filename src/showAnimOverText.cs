@@ -39,9 +39,4 @@ public class showAnimOverText : baseGuizi
 			timerID = 0;
 		}
 	}
-
-	// Update is called once per frame
-	void Update () {
-		
-	}
 }

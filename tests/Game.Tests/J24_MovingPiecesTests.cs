@@ -188,4 +188,146 @@ public class J24_MovingPiecesTests
 		Assert.True(door.activeSelf);
 		NoErrors();
 	}
+
+	[Fact]
+	public void TheTrayTakesAnItemOntoTheSlotFacingItsRowAndDropsItOnlyOnAFreeRow()
+	{
+		var root = Start(level: 13, scene: 1);
+		var box = Obj("moveItem", root, false);
+		var tray = Obj("huapan", box.transform, true, true).transform;
+		var items = Obj("items", box.transform).transform;
+		var it = new[] { "a", "b", "c" }.Select(n => Obj(n, items, true, true).transform).ToArray();   // rows 4, 2, 1
+		var door = Obj("door", root, false);
+		Add<g13_moveItem>(box, c =>
+		{
+			c.huapan = tray; c.items = items; c.huapanPos = new[] { 0f, -100f, -200f };
+			c.answer = new[] { 3, 0, 1 }; c.完成后要打开的物体列表 = new[] { door };
+		});
+		void Tap(Transform t) { UnityHost.Click(t.gameObject); UnityHost.Run(0.6f); }
+		Tap(it[0]); Tap(it[1]);                      // tray over rows 2-4: a to its last slot, b to its first
+		Tap(tray);                                   // the tray moves up a row
+		Assert.Equal(-100f, tray.localPosition.y);
+		Tap(it[1]);                                  // b faces row 1, which c holds
+		Assert.Equal(tray, it[1].parent);
+		Tap(it[0]);                                  // a drops to row 3
+		Assert.Equal(items, it[0].parent);
+		Tap(tray);
+		Assert.False(door.activeSelf);
+		Tap(it[1]);                                  // b drops to row 0
+		Assert.Equal(items, it[1].parent);
+		Assert.True(door.activeSelf);
+		Tap(tray);                                   // at row 0 the tray turns back
+		Assert.Equal(-100f, tray.localPosition.y);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheTurningPanTurnsThePieceOnItAndOnlyUprightPiecesInTheirHoldersSolveTheCube()
+	{
+		var root = Start(level: 14, scene: 3);
+		var box = Obj("cube", root, false);
+		var btns = Obj("btns", box.transform).transform;
+		var pan = Obj("pan", box.transform, true, true);
+		var holders = new[] { "1", "2", "3", "4", "5", "6", "8", "9" }.ToDictionary(n => n[0], n => Obj(n, btns, true, true).transform);
+		foreach (var n in new[] { '1', '2', '3', '4' }) Obj("sele", Obj(n.ToString(), holders[n], true, true).transform, false);
+		var shows = Enumerable.Range(0, 4).Select(i => { var s = Obj("s" + i, box.transform).transform; Obj("green", s, false); Obj("red", s); return s; }).ToArray();
+		var door = Obj("door", root, false);
+		Add<g14_moveCube>(box, c => { c.btns = btns; c.pan = pan.transform; c.shows = shows; c.完成后要打开的物体列表 = new[] { door }; });
+		string Piece(char h) => holders[h].childCount == 0 ? "-" : holders[h].GetChild(0).name + "@" + Mathf.RoundToInt(holders[h].GetChild(0).localEulerAngles.z);
+		void Play(string moves)
+		{
+			foreach (var m in moves.Split(' '))
+			{
+				if (m == "p") UnityHost.Click(pan);
+				else { UnityHost.Click(holders[m[0]].gameObject); UnityHost.Click(holders[m[1]].gameObject); }
+				UnityHost.Run(0.6f);
+			}
+		}
+		Assert.Equal("4@270 3@270", Piece('3') + " " + Piece('4'));  // the board opens with 3 and 4 crossed and turned
+		Assert.False(door.activeSelf);                               // it is checked once dealt, not while dealing
+		Assert.True(shows[0].Find("green").gameObject.activeSelf && shows[2].Find("red").gameObject.activeSelf);
+		Play("45 34 23 12 56 45 34 23 p 69 56 45 34 42");           // 4 to 2 is no neighbour
+		Assert.Equal("1@0 2@270", Piece('4') + " " + Piece('5'));
+		Play("p");                                                   // the pan turns back and so does piece 3 on it
+		Assert.Equal("3@0", Piece('8'));
+		Assert.False(holders['9'].gameObject.activeSelf);
+		Play("82 21 p 69 p 82 23 12 28 32 43 p 96 p 28 32 21 82 23 34 p 69 56 p 82 23 p 69 p");
+		Assert.False(door.activeSelf);
+		Play("82");
+		Assert.Equal("1@0 2@0 3@0 4@0", string.Join(" ", "1234".Select(Piece)));
+		Assert.True(door.activeSelf);
+		Assert.True(shows.All(s => s.Find("green").gameObject.activeSelf));
+		box.SetActive(false); box.SetActive(true);                 // opening it again deals the start anew
+		Assert.Equal("4@270 3@270", Piece('3') + " " + Piece('4'));
+		NoErrors();
+	}
+
+	[Fact]
+	public void APieceMovesToANeighbourOrAHolderNamedWithItsDigitAndTheEndsMustSwap()
+	{
+		var root = Start(level: 17, scene: 2);
+		var box = Obj("move", root, false);
+		var hs = new[] { "1", "2", "3", "4", "5", "24" }.ToDictionary(n => n, n => Obj(n, box.transform, true, true).transform);
+		Obj("sele", Obj("1", hs["1"], true, true).transform, false);
+		Obj("sele", Obj("2", hs["5"], true, true).transform, false);
+		var door = Obj("door", root, false);
+		Add<g17_move>(box, c => c.完成后要打开的物体列表 = new[] { door });
+		void Move(string from, string to) { UnityHost.Click(hs[from].gameObject); UnityHost.Click(hs[to].gameObject); UnityHost.Run(0.6f); }
+		Move("5", "3");                                   // two apart: refused
+		Assert.Equal(1, hs["5"].childCount);
+		Move("5", "4"); Move("4", "24");                  // "24" holds the digit of 4
+		Move("24", "4");                                  // but leads back only to holder 2
+		Assert.Equal(1, hs["24"].childCount);
+		Move("1", "2"); Move("2", "3"); Move("3", "4"); Move("4", "5");
+		Assert.False(door.activeSelf);
+		Move("24", "2"); Move("2", "1");
+		Assert.Equal("2 1", hs["1"].GetChild(0).name + " " + hs["5"].GetChild(0).name);
+		Assert.True(door.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheTwoDiscsShareTheirOverlapAndTwoMarkedPiecesLevelThereOpen()
+	{
+		var root = Start(level: 10, scene: 2);
+		var box = Obj("zhuanpan", root, false);
+		var discs = new[] { Obj("d0", box.transform, true, true).transform, Obj("d1", box.transform, true, true).transform };
+		for (int i = 1; i <= 6; i++) Obj(i.ToString(), discs[0], true, true);
+		for (int i = 3; i <= 6; i++) Obj(i.ToString(), discs[1], true, true);   // 1 and 2 lie in the overlap
+		discs[0].Find("3").localEulerAngles = new Vector3(0, 0, -60);
+		Obj("mark", discs[0].Find("3")); Obj("mark", discs[1].Find("3"));
+		var btns = new[] { Obj("b0", box.transform, true, true).transform, Obj("b1", box.transform, true, true).transform };
+		var door = Obj("door", root, false);
+		Add<g10_zhuanpan>(box, c => { c.btns = btns; c.shows = discs; c.checkTR = Obj("check", box.transform).transform; c.完成后要打开的物体列表 = new[] { door }; });
+		UnityHost.Click(btns[1].gameObject);
+		UnityHost.Click(btns[1].gameObject);                 // the disc is still turning
+		UnityHost.Run(0.6f);
+		Assert.Equal(4, discs[0].childCount);                // the overlap went with the turning disc
+		Assert.Equal(300f, discs[1].localEulerAngles.z, 1);  // one step of 60 degrees
+		Assert.Equal("mark", discs[1].Find("2").GetChild(0).name);
+		Assert.False(door.activeSelf);
+		UnityHost.Click(btns[0].gameObject);
+		UnityHost.Run(0.6f);
+		Assert.Equal(6, discs[0].childCount);
+		Assert.True(door.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ADraggedBlockFollowsThePointerFromWhereItWasHeldAndFreezesWhenDropped()
+	{
+		var root = Start(level: 8, scene: 1);
+		new GameObject("Canvas").AddComponent<Canvas>();
+		var box = Obj("blocks", root, false);
+		var cube = Obj("cube", box.transform, true, true);
+		var body = cube.AddComponent<Rigidbody2D>();
+		cube.transform.localPosition = new Vector3(100, 50, 0);
+		Add<g8_move>(box, c => c.cubes = new[] { cube.transform });
+		UnityHost.Drag(cube, new Vector2(30, 0), 3);
+		Assert.Equal(new Vector3(120, 50, 0), cube.transform.localPosition);    // held from the first drag step on
+		Assert.Equal(RigidbodyConstraints2D.FreezeAll, body.constraints);
+		UnityHost.Drag(cube, new Vector2(0, 40), 4);
+		Assert.Equal(new Vector3(120, 80, 0), cube.transform.localPosition);
+		NoErrors();
+	}
 }

@@ -50,4 +50,70 @@ public class J26_GridsTests
 		Assert.False(door.activeSelf);
 		NoErrors();
 	}
+
+	[Fact]
+	public void AWireRunsFromTheChosenSourceToAFreeTargetAndOnlyTheRightFourOpen()
+	{
+		var root = Start(level: 1, scene: 2);
+		var box = Obj("wires", root, false);
+		Transform Group(string n) => Obj(n, box.transform).transform;
+		var (btn, btn2, sele, link, used) = (Group("btn"), Group("btn2"), Group("sele"), Group("link"), Group("linkBool"));
+		for (int i = 1; i <= 4; i++)
+		{
+			var n = i.ToString();
+			Obj(n, btn, true, true); Obj(n, btn2, true, true); Obj(n, sele, false); Obj(n, used, false);
+			var wires = Obj(n, link).transform;
+			for (int j = 1; j <= 4; j++) Obj(j.ToString(), wires, false);
+		}
+		var restart = Obj("reStart", box.transform, true, true);
+		var door = Obj("door", root, false);
+		Add<g1_jiedianxian>(box, c => c.完成后要打开的物体列表 = new[] { door });
+		foreach (var t in btn.Cast<Transform>().Concat(btn2.Cast<Transform>())) EventInterface.AddOnEvent(t.gameObject, box, "Click1", "onClick");
+		string Wires() => string.Join(" ", link.Cast<Transform>().SelectMany(s => s.Cast<Transform>().Where(w => w.gameObject.activeSelf).Select(w => s.name + ">" + w.name)));
+		void Wire(int from, int to) { UnityHost.Click(btn.Find(from.ToString()).gameObject); UnityHost.Click(btn2.Find(to.ToString()).gameObject); }
+
+		UnityHost.Click(btn.Find("1").gameObject);
+		UnityHost.Click(btn.Find("2").gameObject);             // another source takes the choice
+		Assert.Equal("False True", sele.Find("1").gameObject.activeSelf + " " + sele.Find("2").gameObject.activeSelf);
+		UnityHost.Click(btn2.Find("3").gameObject);
+		Wire(1, 3);                                            // target 3 is taken: no wire, the choice drops
+		Assert.Equal("2>3", Wires());
+		Assert.False(sele.Find("1").gameObject.activeSelf);
+		UnityHost.Click(restart);
+		Assert.Equal("", Wires());
+		Assert.False(used.Find("3").gameObject.activeSelf);
+		Wire(1, 2); Wire(2, 3); Wire(3, 1);
+		Assert.False(door.activeSelf);
+		Wire(4, 4);
+		Assert.True(door.activeSelf);
+		UnityHost.Click(btn.Find("1").gameObject);             // solved: taps do nothing more
+		Assert.False(sele.Find("1").gameObject.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ATapStopsTheMovingMarkAndOnlyATapInsideTheBandOpens()
+	{
+		var root = Start(level: 18, scene: 3);
+		var box = Obj("timing", root, false);
+		var mark = Obj("item", box.transform, true, true).transform;
+		var btn = Obj("btn", box.transform, true, true);
+		var door = Obj("door", root, false);
+		Add<g18_click>(box, c => { c.item = mark; c.btn = btn.transform; c.min = 300; c.max = 404; c.完成后要打开的物体列表 = new[] { door }; });
+		UnityHost.Run(0.2f);
+		UnityHost.Click(btn);                                  // too low: the mark stops, flashes, then goes on
+		float stopped = mark.localPosition.y;
+		Assert.InRange(stopped, 60f, 100f);
+		UnityHost.Run(0.3f);
+		UnityHost.Click(btn);                                  // taps during the flash are ignored
+		Assert.Equal(stopped, mark.localPosition.y);
+		UnityHost.Run(0.2f);
+		Assert.True(mark.localPosition.y > stopped);
+		UnityHost.RunUntil(() => mark.localPosition.y > 320f, 2f);
+		UnityHost.Click(btn);
+		Assert.False(door.activeSelf);                         // opens after the flash
+		UnityHost.Run(0.5f);
+		Assert.True(door.activeSelf);
+		NoErrors();
+	}
 }

@@ -128,4 +128,70 @@ public class J28_PouringTests
 		Assert.Equal(500, CanScript.Instance.CurrentAmount);
 		NoErrors();
 	}
+
+	[Fact]
+	public void TheSinkEmptiesAFilledCupOnlyAndTheTapThenTakesItAgain()
+	{
+		var root = StartInGameScene(level: 2, scene: 1);
+		GameObject Spot<T>(string name, System.Action<T, GameObject, GameObject> set) where T : baseGuizi
+		{
+			var go = Obj(name, root, false);
+			Obj("click", go.transform);
+			var got1 = Obj("GetItem1", go.transform, false); var got2 = Obj("GetItem2", go.transform, false);
+			Add<T>(go, c => { set(c, got1, got2); c.完成后要打开的物体列表 = new GameObject[1]; });
+			return go;
+		}
+		var tap = Spot<putItem_op_g2_s1_guizi4>("tap", (c, a, b) => { c.useItems = new[] { "g2_s1_lianbei1", "g2_s1_lianbei2" }; c.putFlyAnim = true; c.GetItem1 = a; c.GetItem2 = b; });
+		var sink = Spot<putItem_op_g2_s1_guizi4_1>("sink", (c, a, b) => { c.useItems = new[] { "g2_s1_lianbei1", "g2_s1_lianbei2" }; c.putFlyAnim = true; c.GetItem1 = a; c.GetItem2 = b; });
+		string Water(string cup) => SQLManager.GetInstance().GetOtherInfo(cup, "0", 2, 1);
+		void Use(string item, GameObject spot) { Select(item); UnityHost.Click(spot.transform.Find("click").gameObject); UnityHost.Run(0.6f); }
+
+		Use("g2_s1_lianbei2", sink);                                   // an empty cup: the sink does nothing
+		Assert.True(InBag("g2_s1_lianbei2"));
+		Assert.False(sink.transform.Find("GetItem2").gameObject.activeSelf);
+		Use("g2_s1_lianbei2", tap);
+		Assert.Equal("9", Water("g2_s1_lianbei2"));
+		gameSceneManager.instance.getItem("g2_s1_lianbei2");           // taken back full
+		Use("g2_s1_lianbei2", tap);                                    // a full cup is not filled twice
+		Assert.True(InBag("g2_s1_lianbei2"));
+		Use("g2_s1_lianbei2", sink);
+		Assert.Equal("0", Water("g2_s1_lianbei2"));
+		Assert.False(InBag("g2_s1_lianbei2"));
+		Assert.True(sink.transform.Find("GetItem2").gameObject.activeSelf);
+		gameSceneManager.instance.getItem("g2_s1_lianbei2");
+		Use("g2_s1_lianbei2", tap);                                    // emptied, the tap fills it again
+		Assert.Equal("9", Water("g2_s1_lianbei2"));
+		Assert.False(InBag("g2_s1_lianbei2"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheTeapotOpensTheTrayOnlyForTheExactPoursAndAReopenStartsAgain()
+	{
+		var root = StartInGameScene(level: 2, scene: 3);
+		var box = Obj("chatuo", root, false);
+		var anis = Enumerable.Range(0, 4).Select(i => Obj("ani" + i, box.transform)).ToArray();
+		var door = Obj("door", root, false);
+		var game = Add<DaoshuiChaTuo>(box, c => { c.bs = new int[4]; c.anis = anis; c.完成后要打开的物体列表 = new[] { door }; });
+		Assert.DoesNotContain(anis, a => a.activeSelf);
+		var cups = Enumerable.Range(0, 4).Select(i => Button("cup" + i, box.transform, () => game.Click(i))).ToArray();
+		void Pour(params int[] order) { foreach (int i in order) { UnityHost.Click(cups[i]); UnityHost.Run(1.05f); } }
+
+		Pour(1);                                                        // nothing in hand
+		Select("g2_s1_lianbei1");
+		Pour(1);                                                        // not the teapot
+		Assert.False(anis[1].activeSelf);
+		Select("s1_chahu");
+		Pour(3, 3, 0, 1, 1, 2, 0, 3);                                   // cup 0 poured twice: wrong
+		Assert.True(anis[3].activeSelf);
+		Assert.False(door.activeSelf);
+		box.SetActive(false); box.SetActive(true);                      // leaving and coming back starts again
+		Assert.DoesNotContain(anis, a => a.activeSelf);
+		UnityHost.Click(cups[3]);                                       // a second tap within the pour counts once
+		Pour(3, 0, 1, 1, 2, 3);
+		Assert.False(door.activeSelf);
+		Pour(3);
+		Assert.True(door.activeSelf);
+		NoErrors();
+	}
 }

@@ -209,4 +209,168 @@ public class J30_OtherMiniGamesTests
 		Assert.True(door.activeSelf);
 		NoErrors();
 	}
+
+	[Fact]
+	public void TheStickWalksThePlayerWhileHeldTurnsHimAndRestsWhileHisSceneIsClosed()
+	{
+		var root = Start(level: 15, scene: 1);
+		var joy = Obj("joy", GameHost.Find("Canvas_ui/Root").transform, true, true);
+		joy.transform.position = new Vector3(1440, 270, 0);            // a quarter up, three quarters across the screen
+		var knob = Obj("knob", joy.transform, false, true);
+		Obj("jump", joy.transform, true, true);
+		joy.AddComponent<Joystick>(); joy.AddComponent<showJoy>();
+		var player = Obj("player", root, false);
+		var anim = player.AddComponent<Animator>();
+		Add<JoystickManager>(player);
+
+		UnityHost.Press(joy);
+		UnityHost.Step();
+		Input.mousePosition = joy.transform.position + new Vector3(300, 0, 0);
+		UnityHost.Run(1f);                                             // held still, far right: full tilt every frame
+		Assert.True(knob.activeSelf);
+		Assert.Equal(new Vector3(284, -160, 0), knob.transform.localPosition);   // the knob goes under the finger
+		Assert.InRange(player.transform.localPosition.x, 8.9f, 9.1f);            // 30 frames of 0.3
+		UnityHost.Release(joy);
+		Assert.Equal(new[] { "int:type=1", "trigger:idle", "trigger:run", "trigger:idle" }, anim.calls);
+		UnityHost.Drag(joy, new Vector2(-50, 0));
+		Assert.Equal(-1f, player.transform.localScale.x);
+		Assert.InRange(player.transform.localPosition.x, 8.5f, 8.6f);            // 0.3 x (0.1 + ... + 0.5) back
+		UnityHost.Click(joy.transform.Find("jump").gameObject);
+		Assert.Equal(1f, player.transform.localPosition.y);
+
+		player.SetActive(false);                                       // the scene closes: the stick rests
+		Assert.False(knob.activeSelf);
+		UnityHost.Drag(joy, new Vector2(50, 0));
+		Assert.False(knob.activeSelf);
+		Assert.InRange(player.transform.localPosition.x, 8.5f, 8.6f);
+		player.SetActive(true);                                        // back: one move a frame, not two
+		PanelManager.isUiShow = true;                                  // under an open panel the knob stays put
+		var knobAt = knob.transform.localPosition;
+		joy.transform.position = new Vector3(960, 540, 0);
+		UnityHost.Drag(joy, new Vector2(50, 0));
+		Assert.InRange(player.transform.localPosition.x, 8.9f, 9.1f);
+		Assert.Equal(knobAt, knob.transform.localPosition);
+		NoErrors();
+	}
+
+	[Fact]
+	public void EachTurnedPieceIsTakenOnlyWhenUprightAndTheLastOneOpens()
+	{
+		var root = Start(level: 16, scene: 2);
+		var box = Obj("shupintu", root, false);
+		var pieces = Enumerable.Range(0, 3).Select(i => { var p = Obj("p" + i, box.transform, true, true); p.AddComponent<Shadow>(); return p; }).ToArray();
+		var answers = Enumerable.Range(0, 3).Select(i => Obj("a" + i, box.transform, false, true)).ToArray();
+		var door = Obj("door", root, false);
+		var game = Add<ShuPinTu>(box, c => { c.btns = pieces.Select(p => p.transform).ToArray(); c.anss = answers.Select(a => a.transform).ToArray(); c.完成后要打开的物体列表 = new[] { door }; });
+		for (int i = 0; i < 3; i++) { int k = i; pieces[i].AddComponent<Button>().onClick.AddListener(() => game.BtnClick(k)); }
+		var ok = Button("ok", box.transform, game.AnsClick);
+
+		for (int i = 0; i < 3; i++)
+		{
+			int turnsNeeded = Mathf.RoundToInt(pieces[i].transform.eulerAngles.z / 90f) % 4;
+			Assert.InRange(turnsNeeded, 1, 3);                         // no piece starts upright
+			int turns = 0;
+			while (!answers[i].activeSelf && turns < 4) { UnityHost.Click(pieces[i]); UnityHost.Click(ok); turns++; }
+			Assert.Equal(turnsNeeded, turns);
+			Assert.False(pieces[i].activeSelf);
+			Assert.Equal(i == 2, door.activeSelf);
+		}
+		Assert.True(pieces[2].GetComponent<Shadow>().enabled && !pieces[1].GetComponent<Shadow>().enabled);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheScreenCyclesItsPicturesAndShowsTheHiddenOneOnlyAtTheHundredthTap()
+	{
+		var root = Start(level: 16, scene: 3);
+		var box = Obj("tv", root, false);
+		var pics = Enumerable.Range(0, 5).Select(i => Obj("pic" + i, box.transform, i == 0, true)).ToArray();
+		var door = Obj("door", root, false);
+		var tv = Add<DianjiHuanTu>(box, c => { c.gos = pics; c.完成后要打开的物体列表 = new[] { door }; });
+		var screen = Button("screen", box.transform, tv.Click);
+		int Shown() => Assert.Single(Enumerable.Range(0, 5), i => pics[i].activeSelf);
+
+		var seen = Enumerable.Range(0, 98).Select(_ => { UnityHost.Click(screen); return Shown(); }).ToArray();
+		Assert.Equal(new[] { 1, 2, 3, 0, 1 }, seen.Take(5));
+		Assert.DoesNotContain(4, seen);
+		Assert.True(door.activeSelf);
+		for (int n = 99; n <= 101; n++) { UnityHost.Click(screen); Assert.Equal(4, Shown()); }
+		UnityHost.Click(screen);
+		Assert.Equal(3, Shown());                                      // the cycle goes on from tap 98
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheBookTurnsItsBlankFirstPapersAtOnceAndTheRestSlowly()
+	{
+		var root = Start(level: 16, scene: 4);
+		var book = Obj("book", root, false);
+		var paper = book.AddComponent<BookPro>();
+		var flip = book.AddComponent<AutoFlip>();
+		var pages = Add<PdBookPage>(book);
+		GameObject right = Button("right", book.transform, pages.BookClickR), left = Button("left", book.transform, pages.BookClickL);
+		float Turn(GameObject arrow, int at) { paper.currentPaper = at; UnityHost.Click(arrow); return flip.PageFlipTime; }
+
+		Assert.Equal(new[] { 0f, 0.5f, 0.5f }, new[] { 0, 1, 3 }.Select(p => Turn(right, p)));
+		Assert.Equal(new[] { 0f, 0f, 0.5f }, new[] { 1, 2, 3 }.Select(p => Turn(left, p)));
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheRobotTurnsToEachDroppedCanWalksThereAndPicksItUp()
+	{
+		var root = Start(level: 16, scene: 5);
+		var cam = Obj("Main Camera", root); cam.tag = "MainCamera"; cam.AddComponent<Camera>();
+		var room = Obj("room", root, false);
+		GameObject Robot(string name)
+		{
+			var r = Obj(name, room.transform);
+			foreach (var part in new[] { "rest", "pick", "back", "sparkle" }) Obj(part, r.transform, part == "rest", true);
+			return r;
+		}
+		GameObject robot = Robot("robot"), shadow = Robot("shadow");
+		var can = Obj("can", room.transform, false, true);
+		var game = Add<RobotGame>(room, c => { c.robot1 = robot; c.robot2 = shadow; c.laji = can; c.speed = 1; });
+		var floor = Button("floor", room.transform, game.LajiCreatClick);
+		bool Pose(GameObject r, int child) => r.transform.GetChild(child).gameObject.activeSelf;
+		void TapAt(float x, float y) { floor.transform.position = new Vector3(x, y, 0); UnityHost.Click(floor); }
+
+		TapAt(3, 4);                                                   // up and to the right: faces right, shows its back
+		Assert.Equal(new Vector3(3, 4, 0), can.transform.position);
+		UnityHost.Run(0.25f);
+		Assert.True(Pose(robot, 2) && Pose(shadow, 2) && !Pose(robot, 0));
+		TapAt(-3, -3);                                                 // one can at a time
+		Assert.Equal(new Vector3(3, 4, 0), can.transform.position);
+		UnityHost.Run(5.2f);                                           // 5 units at 1 a second
+		Assert.Equal(new Vector3(3, 4, 0), robot.transform.position);
+		Assert.False(can.activeSelf);
+		Assert.True(Pose(robot, 1) && Pose(robot, 3));
+		TapAt(-3, -3);                                                 // not while it still sparkles
+		Assert.False(can.activeSelf);
+		UnityHost.Run(1.1f);
+		Assert.True(Pose(robot, 0) && !Pose(robot, 1) && !Pose(robot, 3));
+		TapAt(-3, -3);                                                 // down and to the left: faces left, keeps its pose
+		Assert.Equal(-1f, shadow.transform.localScale.x);
+		UnityHost.Run(9.6f);
+		Assert.Equal(new Vector3(-3, -3, 0), robot.transform.position);
+		Assert.True(Pose(robot, 3) && !Pose(robot, 2));
+
+		// Tapping the robot pops its bubble, which shrinks away by itself and pops again on the next tap.
+		var bot = Obj("bot", room.transform, true, true);
+		var bubble = Obj("bubble", bot.transform, false, true);
+		bubble.AddComponent<RobotBubble>();
+		Add<RotbotClick>(bot);
+		UnityHost.Click(bot);
+		UnityHost.Run(1.1f);
+		Assert.False(bubble.activeSelf);
+		UnityHost.Click(bot);
+		UnityHost.Run(0.35f);
+		Assert.True(bubble.activeSelf);
+		Assert.Equal(Vector3.one, bubble.transform.localScale);
+		var lid = Obj("lid", room.transform, false).AddComponent<Animator>();
+		var lidControl = Add<BotAnimationControl>(lid.gameObject);
+		UnityHost.Click(Button("open", room.transform, lidControl.Open));
+		Assert.Equal(new[] { "reset:Close", "reset:Open", "trigger:Open" }, lid.calls);
+		NoErrors();
+	}
 }

@@ -133,4 +133,28 @@ public class J31_DialogueTests
 		Assert.Null(GameHost.Find("Canvas_talk/Root/selePanel"));
 		Assert.Empty(UnityHost.Errors);
 	}
+
+	[Fact]
+	public void StoryPanelsHandTheSceneBackWhenTheyClose()
+	{
+		Level.Start(2);
+		// Closing the s7_guizi5 talk shows scene7's talk button again.
+		var scene7 = Level.Build("- scene7\n  : scenePanel_common Cur_scene=7\n  - btn_10\n  + openGuiziRoot\n  + getItemRoot\n  + mask\n    : Image\n");
+		var talk = Level.Build("- talk\n  : s7_guizi5_returnTalk\n");
+		talk.SetActive(false);
+		Assert.True(scene7.transform.Find("btn_10").gameObject.activeSelf);
+
+		// The phone shows its request in the device language; its return goes back to the scene.
+		Level.Scene1(Level.ScenePlan);
+		var phone = Level.Build("- phone\n  : Event_phone\n  + return\n  + info\n    : Text\n", null, false);
+		gameSceneManager.instance.showPanel("phone");
+		UnityHost.Step();
+		Assert.StartsWith("我需要电脑里的一个文件", phone.transform.Find("info").GetComponent<Text>().text);
+		Assert.False(Level.PanelRoot.Find("scene1").gameObject.activeSelf);
+		UnityHost.Click(phone.transform.Find("return").gameObject);
+		UnityHost.Step();
+		Assert.True(phone == null);
+		Assert.True(Level.PanelRoot.Find("scene1").gameObject.activeSelf);
+		Assert.Empty(UnityHost.Errors);
+	}
 }

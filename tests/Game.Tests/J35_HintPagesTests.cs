@@ -31,6 +31,8 @@ public class J35_HintPagesTests
 		UnityHost.Click("Canvas_ui/Root/uiPanel/Button_help");
 		UnityHost.Step();
 		Assert.Equal("2/20", Text("Canvas_ui/Root/helpPanel/root/jd/Text"));
+		Assert.Equal("第2关 第2页", Text("Canvas_ui/Root/helpPanel/root/infoText"));
+		Assert.True(GameHost.Find("Canvas_ui/Root/helpPanel/root/item1") != null);
 		Assert.Equal(1, PlayerPrefs.GetInt("Tips2_2"));
 		Assert.Equal(0, gm.getTipsCount());
 		Assert.Equal("0", Text("Canvas_ui/Root/helpPanel/root/myGold/Text"));
@@ -77,13 +79,12 @@ public class J35_HintPagesTests
 		gm.reqHelp11();
 		Assert.True(GameManager.helpPanelOBJ == null);
 		Assert.True(GameManager.waitingPanel != null);
+		// The page text follows the device language; a language without its own rows reads the English ones.
+		Application.systemLanguage = SystemLanguage.Korean;
 		gm.reqHelp12();
 		Assert.True(GameManager.helpPanelOBJ != null);
-
-		Assert.Equal("第4关 第2页", readTipData.getInfo(4, 2));
-		Application.systemLanguage = SystemLanguage.Korean;
-		Assert.Equal("level 4 page 2", readTipData.getInfo(4, 2));
-		Assert.Equal("", readTipData.getInfo(4, 8));
+		UnityHost.Step();
+		Assert.Equal("level 4 page 1", Text("Canvas_ui/Root/helpPanel/root/infoText"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
