@@ -1,4 +1,4 @@
-// Stand-in for the game's servers and the web services it asks (address echo, IP location, time, update,
+// Stand-in for the game's servers and the web services it asks (address echo, IP location, update,
 // config and more-games files). Not the real services: a small HTTP proxy on 127.0.0.1 that answers every
 // URL from its own data (www/<host>/<path>) and the request. The standard proxy setting points the game at it.
 using System;
