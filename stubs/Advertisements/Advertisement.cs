@@ -26,7 +26,7 @@ namespace UnityEngine.Advertisements
 		{
 			AdvertisementStandIn.Calls.Add("Show " + placementId);
 			var callback = showOptions?.resultCallback;
-			AdvertisementStandIn.Later(() => callback?.Invoke(ShowResult.Finished));
+			UnityHost.Later(() => callback?.Invoke(ShowResult.Finished));
 		}
 	}
 
@@ -36,26 +36,9 @@ namespace UnityEngine.Advertisements
 		/// <summary>Every call, in order: "IsReady placement", "Show placement".</summary>
 		public static readonly List<string> Calls = new List<string>();
 
-		static readonly List<(int frame, Action action)> pending = new List<(int, Action)>();
-
 		static AdvertisementStandIn()
 		{
-			UnityHost.FrameHooks.Add(Run);
-			UnityHost.ResetHooks.Add(() => { Calls.Clear(); pending.Clear(); });
-		}
-
-		// Runs on a later frame than the call's.
-		internal static void Later(Action action) => pending.Add((Time.frameCount, action));
-
-		static void Run()
-		{
-			var due = pending.Where(p => p.frame < Time.frameCount).ToList();
-			pending.RemoveAll(p => p.frame < Time.frameCount);
-			foreach (var p in due)
-			{
-				try { p.action(); }
-				catch (Exception e) { UnityHost.Errors.Add(e); Debug.LogException(e); }
-			}
+			UnityHost.ResetHooks.Add(Calls.Clear);
 		}
 	}
 }

@@ -3,7 +3,7 @@
 // initialises and always has an ad ready, and a shown video completes; the payment SDKs (Yunbu
 // "com.rentador.yunbuSDK.YunbuPay", WeChat/Alipay through "com.unity3d.player.UnityPlayer".currentActivity)
 // never take money and answer cancelled. Java answers the game as UnitySendMessage does:
-// GameObject.Find(name).SendMessage(method, arg), on a later frame than the call (UnityHost.FrameHooks),
+// GameObject.Find(name).SendMessage(method, arg), on a later frame than the call (UnityHost.Later),
 // never inside Call. Every call is recorded in AndroidJavaObject.Calls.
 using System;
 using System.Collections.Generic;
@@ -39,7 +39,6 @@ namespace UnityEngine
 
 		static AndroidJavaObject()
 		{
-			UnityHost.FrameHooks.Add(Device.Run);
 			UnityHost.ResetHooks.Add(() => { Calls.Clear(); Device.Reset(); });
 		}
 
@@ -98,25 +97,15 @@ namespace UnityEngine
 
 		static VivoInstance vivo;
 		static AndroidJavaObject yunbu, activity;
-		static readonly List<(int frame, string target, string method, string arg)> pending = new List<(int, string, string, string)>();
-
-		internal static void Reset() { vivo = null; yunbu = null; activity = null; pending.Clear(); }
+		internal static void Reset() { vivo = null; yunbu = null; activity = null; }
 
 		/// <summary>UnitySendMessage: delivered on a later frame than this one.</summary>
-		static void Send(string target, string method, string arg) => pending.Add((Time.frameCount, target, method, arg ?? ""));
-
-		internal static void Run()
+		static void Send(string target, string method, string arg) => UnityHost.Later(() =>
 		{
-			var due = pending.Where(p => p.frame < Time.frameCount).ToList();
-			pending.RemoveAll(p => p.frame < Time.frameCount);
-			foreach (var p in due)
-			{
-				var go = GameObject.Find(p.target);
-				if (go == null) { Debug.Log("[android] no GameObject " + p.target + " to receive " + p.method); continue; }
-				try { go.SendMessage(p.method, p.arg); }
-				catch (Exception e) { UnityHost.Errors.Add(e); Debug.LogException(e); }
-			}
-		}
+			var go = GameObject.Find(target);
+			if (go == null) { Debug.Log("[android] no GameObject " + target + " to receive " + method); return; }
+			go.SendMessage(method, arg ?? "");
+		});
 
 		static string Str(object[] args, int i) => i < args.Length ? args[i]?.ToString() ?? "" : "";
 

@@ -126,6 +126,19 @@ namespace DG.Tweening
         internal static Color Lerp(Color a, Color b, float t) =>
             t >= 1 ? b : new Color(Lerp(a.r, b.r, t), Lerp(a.g, b.g, t), Lerp(a.b, b.b, t), Lerp(a.a, b.a, t));
 
+        /// <summary>DOFade of any coloured target: the alpha moves from the value read when the tween starts.</summary>
+        internal static Tweener Fade(UnityEngine.Object target, System.Func<Color> get, System.Action<Color> set, float endValue, float duration) =>
+            new Tweener(target, duration, () =>
+            {
+                float s = get().a;
+                return t =>
+                {
+                    Color c = get();
+                    c.a = Lerp(s, endValue, t);
+                    set(c);
+                };
+            });
+
         static float AngleDelta(float from, float to)
         {
             float d = (to - from) % 360f;

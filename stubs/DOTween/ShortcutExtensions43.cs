@@ -7,15 +7,6 @@ namespace DG.Tweening
     public static class ShortcutExtensions43
     {
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration) =>
-            new Tweener(target, duration, () =>
-            {
-                float s = target.color.a;
-                return t =>
-                {
-                    Color c = target.color;
-                    c.a = TweenMath.Lerp(s, endValue, t);
-                    target.color = c;
-                };
-            });
+            TweenMath.Fade(target, () => target.color, c => target.color = c, endValue, duration);
     }
 }

@@ -12,16 +12,7 @@ namespace DG.Tweening
     public static class ShortcutExtensions46
     {
         public static Tweener DOFade(this Image target, float endValue, float duration) =>
-            new Tweener(target, duration, () =>
-            {
-                float s = target.color.a;
-                return t =>
-                {
-                    Color c = target.color;
-                    c.a = TweenMath.Lerp(s, endValue, t);
-                    target.color = c;
-                };
-            });
+            TweenMath.Fade(target, () => target.color, c => target.color = c, endValue, duration);
 
         public static Tweener DOColor(this Image target, Color endValue, float duration) =>
             new Tweener(target, duration, () =>
@@ -31,16 +22,7 @@ namespace DG.Tweening
             });
 
         public static Tweener DOFade(this Text target, float endValue, float duration) =>
-            new Tweener(target, duration, () =>
-            {
-                float s = target.color.a;
-                return t =>
-                {
-                    Color c = target.color;
-                    c.a = TweenMath.Lerp(s, endValue, t);
-                    target.color = c;
-                };
-            });
+            TweenMath.Fade(target, () => target.color, c => target.color = c, endValue, duration);
 
         public static Tweener DOText(this Text target, string endValue, float duration) =>
             new Tweener(target, duration, () =>

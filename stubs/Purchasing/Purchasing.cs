@@ -103,12 +103,9 @@ namespace UnityEngine.Purchasing
 		/// <summary>The controller given to OnInitialized (null until then).</summary>
 		public static IStoreController Controller { get; private set; }
 
-		static readonly List<(int frame, Action action)> pending = new List<(int, Action)>();
-
 		static StoreStandIn()
 		{
-			UnityHost.FrameHooks.Add(Run);
-			UnityHost.ResetHooks.Add(() => { Calls.Clear(); pending.Clear(); Listener = null; Controller = null; });
+			UnityHost.ResetHooks.Add(() => { Calls.Clear(); Listener = null; Controller = null; });
 		}
 
 		/// <summary>
@@ -130,7 +127,7 @@ namespace UnityEngine.Purchasing
 			Listener = listener;
 			Controller = null;
 			var products = builder.products.Select(d => new Product(d)).ToArray();
-			Later(() =>
+			UnityHost.Later(() =>
 			{
 				if (Listener != listener) return;
 				if (products.Length == 0) { listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable); return; }
@@ -138,20 +135,6 @@ namespace UnityEngine.Purchasing
 				Controller = controller;
 				listener.OnInitialized(controller, new Extensions());
 			});
-		}
-
-		// Runs on a later frame than the call's.
-		internal static void Later(Action action) => pending.Add((Time.frameCount, action));
-
-		static void Run()
-		{
-			var due = pending.Where(p => p.frame < Time.frameCount).ToList();
-			pending.RemoveAll(p => p.frame < Time.frameCount);
-			foreach (var p in due)
-			{
-				try { p.action(); }
-				catch (Exception e) { UnityHost.Errors.Add(e); Debug.LogException(e); }
-			}
 		}
 
 		sealed class Extensions : IExtensionProvider { }
@@ -168,7 +151,7 @@ namespace UnityEngine.Purchasing
 				Calls.Add("InitiatePurchase " + productId);
 				var product = products.WithID(productId);
 				var reason = product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.UserCancelled;
-				Later(() => listener.OnPurchaseFailed(product, reason));
+				UnityHost.Later(() => listener.OnPurchaseFailed(product, reason));
 			}
 		}
 	}

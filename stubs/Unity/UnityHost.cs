@@ -19,6 +19,7 @@ namespace UnityEngine
 		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 		internal static readonly List<Object> pendingDestroys = new List<Object>();
 		static readonly List<(Object obj, float time)> timedDestroys = new List<(Object, float)>();
+		static readonly List<(int frame, Action action)> later = new List<(int, Action)>();
 		internal static bool buildingAsset;
 		static int suppressLifecycle;
 		static AsyncOperation pendingLoad;
@@ -49,6 +50,7 @@ namespace UnityEngine
 			for (int n = 0; n < 5 && roots.Count > 0; n++)
 				foreach (var r in roots.ToList()) { try { DestroyNow(r); } catch (Exception e) { Errors.Add(e); } }
 			roots.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); timedDestroys.Clear();
+			lock (later) later.Clear();
 			pendingLoad = null; LoadedScenes.Clear(); ActiveScene = ""; Log.Clear(); Errors.Clear(); OpenedUrls.Clear(); QuitCalled = false;
 			Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
 			Input.Clear();
@@ -83,12 +85,28 @@ namespace UnityEngine
 				if (m != null) Guard(() => m.Invoke(inv.owner, null));
 			}
 			foreach (var b in Live()) if (b.started) Call(b, "LateUpdate");
+			RunLater();
 			foreach (var h in FrameHooks.ToList()) Guard(h);
 			context.Run();
 			RunCoroutines(true);
 			foreach (var d in timedDestroys.Where(d => d.time <= Time.time).ToList()) { timedDestroys.Remove(d); Object.Destroy(d.obj); }
 			FlushDestroys();
 			Input.EndFrame();
+		}
+
+		/// <summary>Runs the action on a later frame than this one, in order, from any thread: the stand-ins answer
+		/// through it as a device or service would.</summary>
+		public static void Later(Action action) { lock (later) later.Add((Time.frameCount, action)); }
+
+		static void RunLater()
+		{
+			List<Action> due;
+			lock (later)
+			{
+				due = later.Where(p => p.frame < Time.frameCount).Select(p => p.action).ToList();
+				later.RemoveAll(p => p.frame < Time.frameCount);
+			}
+			foreach (var a in due) Guard(a);
 		}
 
 		/// <summary>Steps frames of dt until the given simulated seconds have passed.</summary>
