@@ -23,8 +23,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 		public bool LoadImage(byte[] data) => data != null && data.Length > 0;
 		public void Apply() { }
-		public Color GetPixel(int x, int y) => Color.clear;
-		public void SetPixel(int x, int y, Color c) { }
 	}
 	public class RenderTexture : Texture
 	{
@@ -49,7 +47,7 @@ namespace UnityEngine
 	}
 	public class Font : Object { }
 	public class GUISkin : ScriptableObject { }
-	public class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
+	public class Shader : Object { }
 	public class Material : Object
 	{
 		public Shader shader;
@@ -116,12 +114,10 @@ namespace UnityEngine
 		public void SetInteger(string name, int v) { ints[name] = v; calls.Add("int:" + name + "=" + v); }
 		public int GetInteger(string name) => ints.TryGetValue(name, out var v) ? v : 0;
 		public void SetBool(string name, bool v) { bools[name] = v; calls.Add("bool:" + name + "=" + v); }
-		public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
 		public void SetFloat(string name, float v) { floats[name] = v; calls.Add("float:" + name + "=" + v); }
 		public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
 		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) => new[] { new AnimatorClipInfo { clip = new AnimationClip { name = state }, weight = 1 } };
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { state = state, normalizedTime = 1f, length = 1f };
-		public void Rebind() { }
 	}
 
 	public class AnimationState { public string name; public float speed = 1f, time, length = 1f; public float normalizedTime; }
@@ -158,11 +154,6 @@ namespace UnityEngine
 		public float startWidth = 1f, endWidth = 1f, time = 5f;
 		public void Clear() { }
 	}
-	public class LineRenderer : Renderer
-	{
-		public int positionCount;
-		public void SetPosition(int i, Vector3 p) { }
-	}
 
 	public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
 	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
@@ -176,8 +167,6 @@ namespace UnityEngine
 		public RigidbodyType2D bodyType;
 		public RigidbodyConstraints2D constraints;
 		public Vector2 position { get => transform.position; set => transform.position = value; }
-		public void MovePosition(Vector2 p) => transform.position = p;
-		public void AddForce(Vector2 f) => velocity += f / mass;
 	}
 	public class Collider2D : Behaviour
 	{
@@ -186,8 +175,6 @@ namespace UnityEngine
 		public Rigidbody2D attachedRigidbody => GetComponent<Rigidbody2D>();
 	}
 	public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; }
-	public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
-	public class PolygonCollider2D : Collider2D { }
 	public class Collision2D
 	{
 		public GameObject gameObject;
@@ -225,7 +212,6 @@ namespace UnityEngine
 		// Screen points and world points are the same plane in the stand-in.
 		public Vector3 ScreenToWorldPoint(Vector3 p) => p;
 		public Vector3 WorldToScreenPoint(Vector3 p) => p;
-		public Ray ScreenPointToRay(Vector3 p) => new Ray(p, Vector3.forward);
 	}
 	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 	public class Canvas : Behaviour

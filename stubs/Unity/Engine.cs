@@ -15,9 +15,7 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
-		public static float unscaledDeltaTime => deltaTime;
 		public static float unscaledTime => time;
-		public static float realtimeSinceStartup => time;
 		public static float timeSinceLevelLoad => time;
 	}
 
@@ -31,13 +29,10 @@ namespace UnityEngine
 		}
 		public static void Log(object message) => Write("", message);
 		public static void Log(object message, Object context) => Write("", message);
-		public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
 		public static void LogWarning(object message) => Write("Warning: ", message);
 		public static void LogError(object message) => Write("Error: ", message);
 		public static void LogError(object message, Object context) => Write("Error: ", message);
 		public static void LogException(Exception e) => Write("Exception: ", e);
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void Assert(bool condition) { }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -87,7 +82,6 @@ namespace UnityEngine
 		public static float dpi = 160;
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, A = 97, D = 100, S = 115, W = 119, Mouse0 = 323 }
 
 	public static class Input
 	{
@@ -101,11 +95,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) => button == 0 && down;
 		public static bool GetMouseButtonUp(int button) => button == 0 && up;
 		public static bool GetMouseButton(int button) => button == 0 && held;
-		public static bool GetKeyDown(KeyCode key) => false;
-		public static bool GetKey(KeyCode key) => false;
-		public static bool GetKeyUp(KeyCode key) => false;
-		public static float GetAxis(string name) => 0f;
-		public static int touchCount => 0;
 		public static bool multiTouchEnabled;
 	}
 
@@ -133,8 +122,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) => key != null && values.ContainsKey(key);
 		public static void DeleteKey(string key) { if (key != null && values.Remove(key)) Save(); }
 		public static void DeleteAll() { values.Clear(); Save(); }
-		/// <summary>For the host: every key now set.</summary>
-		public static IEnumerable<string> Keys => values.Keys.ToList();
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -181,8 +181,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => UnityHost.roots.ToList().SelectMany(r => r.SelfAndDescendants()).FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 
 		public void SendMessage(string methodName) => UnityHost.SendMessage(this, methodName, null, false);
 		public void SendMessage(string methodName, object value) => UnityHost.SendMessage(this, methodName, value, true);
@@ -192,10 +190,6 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, object value)
 		{
 			foreach (var go in SelfAndDescendants().ToList()) if (go.activeInHierarchy) UnityHost.SendMessage(go, methodName, value, value != null);
-		}
-		public void SendMessageUpwards(string methodName, object value = null)
-		{
-			for (Transform t = transform; t != null; t = t.parent) UnityHost.SendMessage(t.gameObject, methodName, value, value != null);
 		}
 	}
 
@@ -220,7 +214,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions o) => gameObject.SendMessage(methodName, value);
 		public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
 		public void BroadcastMessage(string methodName, object value) => gameObject.BroadcastMessage(methodName, value);
-		public void SendMessageUpwards(string methodName, object value = null) => gameObject.SendMessageUpwards(methodName, value);
 	}
 
 	public class Behaviour : Component
@@ -250,23 +243,12 @@ namespace UnityEngine
 	}
 	public sealed class WaitForSeconds : YieldInstruction { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
 		public object Current => null;
 		public bool MoveNext() => keepWaiting;
 		public void Reset() { }
-	}
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> p; public WaitUntil(Func<bool> p) { this.p = p; }
-		public override bool keepWaiting => !p();
-	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> p; public WaitWhile(Func<bool> p) { this.p = p; }
-		public override bool keepWaiting => p();
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -281,16 +263,11 @@ namespace UnityEngine
 			var m = UnityHost.FindMethod(GetType(), methodName, 0);
 			return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (var c in UnityHost.coroutines) if (c.owner == this && c.stack.Contains(routine)) c.done = true; }
-		public void StopCoroutine(string methodName) { }
 		public void StopAllCoroutines() { foreach (var c in UnityHost.coroutines) if (c.owner == this) c.done = true; }
 		public void Invoke(string methodName, float time) => UnityHost.AddInvoke(this, methodName, time, -1);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => UnityHost.AddInvoke(this, methodName, time, repeatRate);
 		public void CancelInvoke() => UnityHost.invokes.RemoveAll(i => i.owner == this);
 		public void CancelInvoke(string methodName) => UnityHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-		public bool IsInvoking(string methodName) => UnityHost.invokes.Any(i => i.owner == this && i.method == methodName);
-		public bool IsInvoking() => UnityHost.invokes.Any(i => i.owner == this);
 	}
 
 	public class ScriptableObject : Object

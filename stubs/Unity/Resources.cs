@@ -45,7 +45,6 @@ namespace UnityEngine
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest { asset = Load<T>(path), isDone = true, progress = 1 };
 		public static ResourceRequest LoadAsync(string path) => new ResourceRequest { asset = Load(path), isDone = true, progress = 1 };
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1 };
-		public static void UnloadAsset(Object o) { }
 
 		static string Find(string path, params string[] exts)
 		{
@@ -227,13 +226,6 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WWWForm
-	{
-		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-		public void AddField(string name, string value) => fields.Add(new KeyValuePair<string, string>(name, value));
-		public void AddField(string name, int value) => AddField(name, value.ToString(CultureInfo.InvariantCulture));
-	}
-
 	/// <summary>Real HTTP through HttpClient (which honours the http_proxy setting).</summary>
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
@@ -241,10 +233,7 @@ namespace UnityEngine
 		static HttpClient NewClient() => new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<(byte[] body, string error)> request;
 		public string url { get; }
-		public WWW(string url) : this(url, (HttpContent)null) { }
-		public WWW(string url, WWWForm form) : this(url, new FormUrlEncodedContent(form.fields)) { }
-		public WWW(string url, byte[] postData) : this(url, new ByteArrayContent(postData ?? new byte[0])) { }
-		WWW(string url, HttpContent content)
+		public WWW(string url)
 		{
 			this.url = url;
 			request = Task.Run(async () =>
@@ -252,7 +241,7 @@ namespace UnityEngine
 				try
 				{
 					using var client = NewClient();
-					using var resp = content == null ? await client.GetAsync(url) : await client.PostAsync(url, content);
+					using var resp = await client.GetAsync(url);
 					var body = await resp.Content.ReadAsByteArrayAsync();
 					return resp.IsSuccessStatusCode ? (body, (string)null) : (body, (int)resp.StatusCode + " " + resp.ReasonPhrase);
 				}
@@ -267,7 +256,6 @@ namespace UnityEngine
 		public string text => isDone ? Encoding.UTF8.GetString(request.Result.body) : "";
 		public Texture2D texture => new Texture2D(4, 4);
 		public void Dispose() { }
-		public static string EscapeURL(string s) => Uri.EscapeDataString(s);
 	}
 
 	public static class JsonUtility
@@ -275,8 +263,6 @@ namespace UnityEngine
 		static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
 		public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
 		public static object FromJson(string json, Type t) => JsonSerializer.Deserialize(json, t, options);
-		public static string ToJson(object o) => JsonSerializer.Serialize(o, o.GetType(), options);
-		public static string ToJson(object o, bool pretty) => ToJson(o);
 		public static void FromJsonOverwrite(string json, object target)
 		{
 			using var doc = JsonDocument.Parse(json);
