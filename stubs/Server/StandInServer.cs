@@ -55,11 +55,12 @@ public static class StandInServer
 		{
 			TcpClient client;
 			try { client = listener.AcceptTcpClient(); } catch (Exception) { return; }
-			Task.Run(() => Serve(client));
+			_ = Serve(client);
 		}
 	}
 
-	static void Serve(TcpClient client)
+	// Asynchronous, so that no pool thread waits on a connection.
+	static async Task Serve(TcpClient client)
 	{
 		using (client)
 		using (var stream = client.GetStream())
@@ -67,9 +68,9 @@ public static class StandInServer
 			try
 			{
 				var reader = new StreamReader(stream, Encoding.ASCII);
-				string first = reader.ReadLine();
+				string first = await reader.ReadLineAsync();
 				string line;
-				while (!string.IsNullOrEmpty(line = reader.ReadLine())) { }
+				while (!string.IsNullOrEmpty(line = await reader.ReadLineAsync())) { }
 				if (first == null) return;
 				var uri = new Uri(first.Split(' ')[1]);
 				lock (Requests) Requests.Add(uri.ToString());
@@ -77,8 +78,8 @@ public static class StandInServer
 				var (status, body) = Answer(uri, caller);
 				var head = $"HTTP/1.1 {status}\r\nContent-Length: {body.Length}\r\nDate: {DateTime.UtcNow:R}\r\nConnection: close\r\n\r\n";
 				var h = Encoding.ASCII.GetBytes(head);
-				stream.Write(h, 0, h.Length);
-				stream.Write(body, 0, body.Length);
+				await stream.WriteAsync(h, 0, h.Length);
+				await stream.WriteAsync(body, 0, body.Length);
 			}
 			catch (Exception) { }
 		}
