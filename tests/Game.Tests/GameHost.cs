@@ -57,6 +57,23 @@ public static class GameHost
 
 	public static GameObject Find(string path) => GameObject.Find(path);
 
+	/// <summary>No exception in the game's callbacks, but for the failed requests of an offline run: GameManager.Start's
+	/// address lookup then ends its async method, which Unity only logs, and the game goes on.</summary>
+	public static void NoErrors() => Assert.DoesNotContain(UnityHost.Errors, e => !(e is System.Net.WebException));
+
+	/// <summary>Steps frames until cond holds, for at most realSeconds of real time (requests run on real time).</summary>
+	public static bool UntilReal(Func<bool> cond, double realSeconds = 10)
+	{
+		var watch = System.Diagnostics.Stopwatch.StartNew();
+		while (!cond())
+		{
+			if (watch.Elapsed.TotalSeconds > realSeconds) return false;
+			UnityHost.Step();
+			System.Threading.Thread.Sleep(5);
+		}
+		return true;
+	}
+
 	static System.Collections.Generic.Dictionary<FieldInfo, object> initial;
 
 	/// <summary>Puts every static field of the game back to its value at process start (collections as new copies).</summary>

@@ -9,13 +9,6 @@ public class J01_HomeTests
 {
 	const string Home = "Canvas_ui/Root/homePanel";
 
-	/// <summary>Steps frames while real time passes, for a request to the stand-in server to come back.</summary>
-	static bool WaitReal(System.Func<bool> done)
-	{
-		for (int i = 0; i < 300 && !done(); i++) { UnityHost.Step(); System.Threading.Thread.Sleep(10); }
-		return done();
-	}
-
 	static Text Gold => GameHost.Find(Home + "/root/Gold/Text").GetComponent<Text>();
 
 	[Fact]
@@ -34,7 +27,7 @@ public class J01_HomeTests
 		Assert.True(File.Exists(Path.Combine(data, "infoBD" + GameManager.GameID + ".db")));
 		Assert.True(GameHost.Find(Home).GetComponents<AudioSource>()[0].isPlaying);
 		// The remote switch is fetched from the stand-in server, never from the address the code names.
-		Assert.True(WaitReal(() => homePanel.isOpen));
+		Assert.True(GameHost.UntilReal(() => homePanel.isOpen, 3));
 		Assert.Contains(StandInServer.Requests, r => r.Contains("config.example/getgameinfo.php"));
 		GameManager.GetInstance().AddGold(5);
 		Assert.Equal("12", Gold.text);
@@ -112,8 +105,8 @@ public class J01_HomeTests
 		GameHost.Fresh();
 		homePanel.isOpen = true;
 		GameHost.Load("home");
-		Assert.True(WaitReal(() => !homePanel.isOpen));
+		Assert.True(GameHost.UntilReal(() => !homePanel.isOpen, 3));
 		// Offline, GameManager's region lookup (J43) fails in its async Start, which Unity only logs.
-		Assert.Empty(UnityHost.Errors.Where(e => !(e is System.Net.WebException)));
+		GameHost.NoErrors();
 	}
 }

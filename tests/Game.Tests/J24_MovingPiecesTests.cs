@@ -85,9 +85,6 @@ static class MiniGameKit
 	public static bool InBag(string item) => uiManager.instance.itemListName.Contains(item);
 
 	public static int Flag(int level, int scene, int index) => SQLManager.GetInstance().GetOverGuiZi(level, scene, index);
-
-	/// <summary>No exception in the game's callbacks, but for the failed requests of an offline run.</summary>
-	public static void NoErrors() => Assert.DoesNotContain(UnityHost.Errors, e => !(e is System.Net.WebException));
 }
 
 /// <summary>J24: moving pieces (g13_moveItem, g14_moveBall, g14_moveCube, g17_move, g5_game_qiu, g10_zhuanpan,
@@ -117,7 +114,7 @@ public class J24_MovingPiecesTests
 		Assert.Equal(Vector3.zero, holders[2].GetChild(0).localPosition);
 		Assert.True(door.activeSelf);
 		Assert.Equal(1, Flag(14, 2, 5));
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -155,7 +152,7 @@ public class J24_MovingPiecesTests
 		Assert.False(door.activeSelf);                          // three contacts at once
 		triggers[2].SendMessage("OnCollisionEnter2D", hit);
 		Assert.True(door.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -186,7 +183,7 @@ public class J24_MovingPiecesTests
 		UnityHost.Click(btn.transform.Find("2").gameObject);          // swap the facing balls and back
 		UnityHost.Click(btn.transform.Find("2").gameObject);
 		Assert.True(door.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -218,7 +215,7 @@ public class J24_MovingPiecesTests
 		Assert.True(door.activeSelf);
 		Tap(tray);                                   // at row 0 the tray turns back
 		Assert.Equal(-100f, tray.localPosition.y);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -259,7 +256,7 @@ public class J24_MovingPiecesTests
 		Assert.True(shows.All(s => s.Find("green").gameObject.activeSelf));
 		box.SetActive(false); box.SetActive(true);                 // opening it again deals the start anew
 		Assert.Equal("4@270 3@270", Piece('3') + " " + Piece('4'));
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -283,7 +280,7 @@ public class J24_MovingPiecesTests
 		Move("24", "2"); Move("2", "1");
 		Assert.Equal("2 1", hs["1"].GetChild(0).name + " " + hs["5"].GetChild(0).name);
 		Assert.True(door.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -310,7 +307,7 @@ public class J24_MovingPiecesTests
 		UnityHost.Run(0.6f);
 		Assert.Equal(6, discs[0].childCount);
 		Assert.True(door.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -328,6 +325,6 @@ public class J24_MovingPiecesTests
 		Assert.Equal(RigidbodyConstraints2D.FreezeAll, body.constraints);
 		UnityHost.Drag(cube, new Vector2(0, 40), 4);
 		Assert.Equal(new Vector3(120, 80, 0), cube.transform.localPosition);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 }

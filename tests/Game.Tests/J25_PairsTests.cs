@@ -43,7 +43,7 @@ public class J25_PairsTests
 		// Opening the close-up again deals the cards anew.
 		box.SetActive(false); box.SetActive(true);
 		Assert.True(btns.All(b => b.gameObject.activeSelf));
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -69,6 +69,6 @@ public class J25_PairsTests
 		UnityHost.Run(2.4f);
 		Assert.True(btns.All(b => !b.GetComponent<Image>().raycastTarget && b.Find("ok").gameObject.activeSelf));
 		Assert.True(door.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 }

@@ -30,7 +30,7 @@ public class J26_GridsTests
 		Assert.True(grid.allShows.All(s => s.gameObject.activeSelf));
 		Assert.True(door.activeSelf);
 		Assert.Equal("6", grid.CountText.text);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -48,7 +48,7 @@ public class J26_GridsTests
 		Assert.Equal("7", grid.CountText.text);
 		Assert.True(covered.All(i => grid.allBtns[i].gameObject.activeSelf && !grid.allShows[i].gameObject.activeSelf));
 		Assert.False(door.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -88,7 +88,7 @@ public class J26_GridsTests
 		Assert.True(door.activeSelf);
 		UnityHost.Click(btn.Find("1").gameObject);             // solved: taps do nothing more
 		Assert.False(sele.Find("1").gameObject.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -114,6 +114,6 @@ public class J26_GridsTests
 		Assert.False(door.activeSelf);                         // opens after the flash
 		UnityHost.Run(0.5f);
 		Assert.True(door.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 }

@@ -48,7 +48,7 @@ public class J27_ChessTests
 		UnityHost.Click(grids.transform.GetChild(5).gameObject);     // pieces 3 and 4 may stand either way round
 		Assert.True(hook.activeSelf);
 		Assert.True(rewarded);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -69,6 +69,6 @@ public class J27_ChessTests
 		UnityHost.Click(box.transform.Find("b60").gameObject);
 		UnityHost.Click(box.transform.Find("b4").gameObject);
 		Assert.True(door.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 }

@@ -80,7 +80,7 @@ public class J28_PouringTests
 		UnityHost.Run(1.1f);
 		Assert.True(marks[1].GetChild(8).gameObject.activeSelf);
 		Assert.Equal("0", SQLManager.GetInstance().GetOtherInfo("g2_s1_lianbei1", "-", 2, 1));
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -126,7 +126,7 @@ public class J28_PouringTests
 		Assert.True(InBag("g2_s10_HalfCan") && InBag("g2_s10_EmptyShampooBottle"));
 		Use("g2_s10_HalfCan", "fillBtn");                         // a can already part full is topped up
 		Assert.Equal(500, CanScript.Instance.CurrentAmount);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -162,7 +162,7 @@ public class J28_PouringTests
 		Use("g2_s1_lianbei2", tap);                                    // emptied, the tap fills it again
 		Assert.Equal("9", Water("g2_s1_lianbei2"));
 		Assert.False(InBag("g2_s1_lianbei2"));
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -192,6 +192,6 @@ public class J28_PouringTests
 		Assert.False(door.activeSelf);
 		Pour(3);
 		Assert.True(door.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 }

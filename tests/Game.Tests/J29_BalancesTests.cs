@@ -41,7 +41,7 @@ public class J29_BalancesTests
 		Assert.True(InBag("s1_fmhei1"));
 		Assert.False(InBag("s1_fmhei"));
 		Assert.True(weights.All(w => w.gameObject.activeSelf) && !stack[5].gameObject.activeSelf);   // the scale is reset
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -71,6 +71,6 @@ public class J29_BalancesTests
 		Assert.True(ws[1].transform.GetChild(0).gameObject.activeSelf && hint.activeSelf);
 		ws[1].PutWeight();
 		Assert.False(ws[1].gameObject.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 }

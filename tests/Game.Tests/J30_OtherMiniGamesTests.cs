@@ -57,7 +57,7 @@ public class J30_OtherMiniGamesTests
 		Assert.False(light.activeSelf);
 		Assert.Equal("sun,", claw.GetOtherInfo("g7_wawaji"));
 		Assert.Contains("3", SQLManager.GetInstance().GetAllCanOpenName(7, 1));
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	// A concrete node mini-game, as a level would write one on the bases: a node lights when clicked unless it is
@@ -178,7 +178,7 @@ public class J30_OtherMiniGamesTests
 		Assert.True(groups[0].GetChild(2).gameObject.activeSelf && groups[2].GetChild(0).gameObject.activeSelf);
 		Assert.False(goals[0].transform.GetChild(0).gameObject.activeSelf);
 		Assert.Equal(Vector3.zero, runners[0].transform.localPosition);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -207,7 +207,7 @@ public class J30_OtherMiniGamesTests
 		UnityHost.Enter(slots[0].gameObject);
 		UnityHost.Drag(pieces[0].gameObject, new Vector2(-40, 0));
 		Assert.True(door.activeSelf);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -250,7 +250,7 @@ public class J30_OtherMiniGamesTests
 		UnityHost.Drag(joy, new Vector2(50, 0));
 		Assert.InRange(player.transform.localPosition.x, 8.9f, 9.1f);
 		Assert.Equal(knobAt, knob.transform.localPosition);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -276,7 +276,7 @@ public class J30_OtherMiniGamesTests
 			Assert.Equal(i == 2, door.activeSelf);
 		}
 		Assert.True(pieces[2].GetComponent<Shadow>().enabled && !pieces[1].GetComponent<Shadow>().enabled);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -297,7 +297,7 @@ public class J30_OtherMiniGamesTests
 		for (int n = 99; n <= 101; n++) { UnityHost.Click(screen); Assert.Equal(4, Shown()); }
 		UnityHost.Click(screen);
 		Assert.Equal(3, Shown());                                      // the cycle goes on from tap 98
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -313,7 +313,7 @@ public class J30_OtherMiniGamesTests
 
 		Assert.Equal(new[] { 0f, 0.5f, 0.5f }, new[] { 0, 1, 3 }.Select(p => Turn(right, p)));
 		Assert.Equal(new[] { 0f, 0f, 0.5f }, new[] { 1, 2, 3 }.Select(p => Turn(left, p)));
-		NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -371,6 +371,6 @@ public class J30_OtherMiniGamesTests
 		var lidControl = Add<BotAnimationControl>(lid.gameObject);
 		UnityHost.Click(Button("open", room.transform, lidControl.Open));
 		Assert.Equal(new[] { "reset:Close", "reset:Open", "trigger:Open" }, lid.calls);
-		NoErrors();
+		GameHost.NoErrors();
 	}
 }

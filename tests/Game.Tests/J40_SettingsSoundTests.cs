@@ -30,7 +30,7 @@ public class J40_SettingsSoundTests
 		UnityHost.Click(Home + "/root/voice_btn");
 		Assert.Equal(0.3f, GameHost.Find(Home + "/voicePanel/root/mainVoice").GetComponent<Slider>().value, 3);
 		Assert.Equal(0.6f, GameHost.Find(Home + "/voicePanel/root/effectVoice").GetComponent<Slider>().value, 3);
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -60,7 +60,7 @@ public class J40_SettingsSoundTests
 		UnityHost.Click(Ui + "/Button_setting");
 		UnityHost.Click(Ui + "/setingPanel/root/goHomeBtn");
 		Assert.True(UnityHost.RunUntil(() => UnityHost.ActiveScene == "home", 10));
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -86,28 +86,7 @@ public class J40_SettingsSoundTests
 		UnityHost.Click(closeUp.transform.Find("return").gameObject);
 		Assert.False(closeUp.activeSelf);
 		Assert.True(root.Find("scene1").gameObject.activeSelf);
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 }
 
-/// <summary>Helpers of the J40–J46 tests.</summary>
-static class J4x
-{
-	/// <summary>No exception in game callbacks, but for GameManager.Start's address lookup when offline: in Unity,
-	/// too, the failed request's exception ends that async method and is logged, and the game goes on.</summary>
-	public static void NoErrors() =>
-		Assert.All(UnityHost.Errors, e => Assert.IsType<System.Net.WebException>(e));
-
-	/// <summary>Steps frames until cond holds, for at most realSeconds of real time (requests run on real time).</summary>
-	public static bool Until(System.Func<bool> cond, double realSeconds = 10)
-	{
-		var watch = System.Diagnostics.Stopwatch.StartNew();
-		while (!cond())
-		{
-			if (watch.Elapsed.TotalSeconds > realSeconds) return false;
-			UnityHost.Step();
-			System.Threading.Thread.Sleep(5);
-		}
-		return true;
-	}
-}

@@ -44,7 +44,7 @@ public class J41_StorePaymentTests
 
 		GameHost.Find("WX_ZFB_PayManager").SendMessage("PayResult_WX", "SUCCESS");   // a paid answer
 		Assert.Equal(13, GameManager.GetInstance().getTipsCount());
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -67,7 +67,7 @@ public class J41_StorePaymentTests
 		Assert.Equal(41, GameManager.GetInstance().getTipsCount());
 		StoreStandIn.CompletePurchase("remove_ad");
 		Assert.Equal(1, PlayerPrefs.GetInt("ads"));
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -86,6 +86,6 @@ public class J41_StorePaymentTests
 		Assert.Equal("支付取消", Message());
 		UnityHost.Run(0.5f);
 		Assert.Single(AndroidJavaObject.Calls, c => c.Method == "ShowVideo");
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 }

@@ -28,7 +28,7 @@ public class J42_AdsTests
 		Assert.Equal(2, GameManager.GetInstance().getTipsCount());
 		Assert.NotNull(GameHost.Find("Canvas_ui/Root/messageBox"));
 		Assert.Equal(2, Count("RequestVideo"));   // the next video is loaded
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -45,7 +45,7 @@ public class J42_AdsTests
 		UnityHost.Click("Canvas_ui/Root/noAdsPanel/root/close");
 		UnityHost.Step();
 		Assert.Null(GameHost.Find("Canvas_ui/Root/noAdsPanel"));
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -73,7 +73,7 @@ public class J42_AdsTests
 		UnityHost.Run(0.5f);
 		Assert.Equal(0, PlayerPrefs.GetInt("cur_lookTimes"));
 		Assert.Equal(2, GameManager.GetInstance().getTipsCount());
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -95,7 +95,7 @@ public class J42_AdsTests
 		GameManager.GetInstance().loadOver();
 		UnityHost.Run(0.5f);
 		Assert.Equal(1, Count("ShowVideo"));
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -115,6 +115,6 @@ public class J42_AdsTests
 		UnityHost.Click(quit);
 		UnityHost.Run(0.2f);
 		Assert.True(UnityHost.QuitCalled);
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 }

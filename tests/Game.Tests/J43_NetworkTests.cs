@@ -13,7 +13,7 @@ public class J43_NetworkTests
 		GameHost.Fresh(online: true);
 		GameHost.Load("home");
 		var more = MoreGameManager.GetInstance();
-		Assert.True(J4x.Until(() => GameManager.GetInstance().LocationCode != ""
+		Assert.True(GameHost.UntilReal(() => GameManager.GetInstance().LocationCode != ""
 			&& more.urlList.Count > 0 && more.iconInfo.Count == more.urlList.Count && more.isHaveInfo_home && homePanel.isOpen));
 		Assert.Equal("CN", GameManager.GetInstance().LocationCode);   // the caller's address, 127.0.0.1, is in China
 		Assert.Equal("http://203.0.113.10/game/101", more.urlList["1"]);
@@ -29,11 +29,11 @@ public class J43_NetworkTests
 		// The platform tells the installed version; the served file names a newer one and its package.
 		var pay = WX_ZFB_PayManager.GetInstance();
 		pay.onReqGetVersion("1");
-		Assert.True(J4x.Until(() => GameHost.Find("Canvas_ui/Root/upDataPanel") != null));
+		Assert.True(GameHost.UntilReal(() => GameHost.Find("Canvas_ui/Root/upDataPanel") != null));
 		Assert.Equal("当前版本：1-->最新版本：2", GameHost.Find("Canvas_ui/Root/upDataPanel/root/message").GetComponent<Text>().text);
 		UnityHost.Click("Canvas_ui/Root/upDataPanel/root/ok");
 		Assert.Equal("http://203.0.113.10/android_updata/game.apk", UnityHost.OpenedUrls.Last());
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -44,7 +44,7 @@ public class J43_NetworkTests
 		MoreGameManager.downLodeOver += ok => failed += ok ? 0 : 1;
 		homePanel.isOpen = true;
 		GameHost.Load("home");
-		Assert.True(J4x.Until(() => failed == 2 && !homePanel.isOpen && UnityHost.Errors.Count > 0));
+		Assert.True(GameHost.UntilReal(() => failed == 2 && !homePanel.isOpen && UnityHost.Errors.Count > 0));
 		var more = MoreGameManager.GetInstance();
 		Assert.False(homePanel.isOpen);
 		Assert.Equal("", GameManager.GetInstance().LocationCode);
@@ -56,6 +56,6 @@ public class J43_NetworkTests
 		Assert.Null(GameHost.Find("Canvas_ui/Root/upDataPanel"));
 		UnityHost.Click("Canvas_ui/Root/homePanel/root/voice_btn");
 		Assert.NotNull(GameHost.Find("Canvas_ui/Root/homePanel/voicePanel"));
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 }

@@ -35,7 +35,7 @@ public class J44_ScrollingTests
 		panel.SetActive(true);
 		UnityHost.Step();
 		Assert.Equal(-500, content.localPosition.x);
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -51,7 +51,7 @@ public class J44_ScrollingTests
 		panel.SetActive(true);
 		UnityHost.Step();
 		Assert.Equal(-120, content.localPosition.x);
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -75,6 +75,6 @@ public class J44_ScrollingTests
 		Object.Destroy(panel);
 		UnityHost.Step();
 		Assert.Equal(-70, PlayerPrefs.GetFloat("s5Position"));
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 }

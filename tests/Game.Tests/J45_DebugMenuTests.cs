@@ -20,7 +20,7 @@ public class J45_DebugMenuTests
 		UnityHost.Click("Canvas_ui/Root/dbug/2");
 		Assert.NotNull(GameHost.Find("Canvas_ui/Root/DBug_load"));
 		Assert.NotNull(GameHost.Find("Canvas_ui/Root/DBug_getitem"));
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 
 	[Fact]
@@ -44,6 +44,6 @@ public class J45_DebugMenuTests
 		UnityHost.Click("Canvas_ui/Root/jsz/b2");
 		Assert.True(jsz.btn1.gameObject.activeSelf);
 		Assert.False(jsz.btn2.gameObject.activeSelf || jsz.btn3.gameObject.activeSelf || jsz.btn4.gameObject.activeSelf);
-		J4x.NoErrors();
+		GameHost.NoErrors();
 	}
 }
