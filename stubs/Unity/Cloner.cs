@@ -96,7 +96,7 @@ namespace UnityEngine
 			if (vt.IsPrimitive || vt.IsEnum || value is string || value is decimal) { result = value; return true; }
 			if (vt.IsValueType) { result = value; return true; }
 			if (value is Delegate) return false;
-			if (value is UnityEventBase ev) { result = ev.CloneEmpty(); return true; }
+			if (value is UnityEventBase ev) { result = ev.CloneEmpty(x => map.TryGetValue(x, out var m) ? m : x); return true; }
 			if (vt.IsArray)
 			{
 				var arr = (Array)value; var et = vt.GetElementType();

@@ -157,7 +157,7 @@ namespace UnityEngine
 
 	public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
 	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-	/// <summary>Moves its object by velocity each frame while simulated; collisions and triggers are sent by the host.</summary>
+	/// <summary>Moves its object by velocity each frame while simulated; contacts between 2D boxes are sent after each frame.</summary>
 	public class Rigidbody2D : Component
 	{
 		public bool simulated = true;

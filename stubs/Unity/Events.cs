@@ -13,8 +13,25 @@ namespace UnityEngine.Events
 
 	public abstract class UnityEventBase
 	{
-		/// <summary>Instantiate gives a copy no runtime listeners.</summary>
-		internal UnityEventBase CloneEmpty() => (UnityEventBase)Activator.CreateInstance(GetType(), true);
+		/// <summary>A call stored in a view, as the inspector stores it: a target component, its public method and
+		/// at most one argument.</summary>
+		internal class PersistentCall { public Object target; public System.Reflection.MethodInfo method; public object argument; }
+		internal readonly List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
+		/// <summary>Instantiate gives a copy no runtime listeners; its stored calls target the copies.</summary>
+		internal UnityEventBase CloneEmpty(Func<Object, Object> map)
+		{
+			var copy = (UnityEventBase)Activator.CreateInstance(GetType(), true);
+			foreach (var p in persistentCalls) copy.persistentCalls.Add(new PersistentCall { target = map(p.target), method = p.method, argument = p.argument });
+			return copy;
+		}
+
+		/// <summary>Runs the stored calls, after the runtime listeners; a destroyed target is skipped.</summary>
+		protected void InvokePersistent()
+		{
+			foreach (var p in persistentCalls.ToList())
+				if (p.target != null) p.method.Invoke(p.target, p.method.GetParameters().Length == 0 ? null : new[] { p.argument });
+		}
 		public abstract int GetListenerCount();
 	}
 
@@ -26,7 +43,7 @@ namespace UnityEngine.Events
 		public void RemoveListener(UnityAction call) => calls.Remove(call);
 		public void RemoveAllListeners() => calls.Clear();
 		public override int GetListenerCount() => calls.Count;
-		public void Invoke() { foreach (var c in calls.ToList()) c(); }
+		public void Invoke() { foreach (var c in calls.ToList()) c(); InvokePersistent(); }
 	}
 
 	[Serializable]

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Resources (loads from the Resources/ folder beside the game:
-// .prefab files in the plain text form documented in shared/DESIGN.md, text files as TextAsset, images as blank
+// .prefab files in the plain text form documented in the README, text files as TextAsset, images as blank
 // Sprite/Texture2D, .asset files as JSON ScriptableObjects), AsyncOperation, WWW over real HTTP, JsonUtility.
 using System;
 using System.Collections.Generic;
@@ -83,7 +83,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Reads the plain prefab form (shared/DESIGN.md, "Prefab files").</summary>
+	/// <summary>Reads the plain prefab form (README, "The prefab and scene form").</summary>
 	internal static class PrefabReader
 	{
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
@@ -122,8 +122,10 @@ namespace UnityEngine
 					if (line[0] == '+' || line[0] == '-')
 					{
 						string objName = line.Substring(1).Trim();
+						int tagAt = objName.LastIndexOf(" tag=");
 						while (stack.Count > 0 && stack[stack.Count - 1].indent >= indent) stack.RemoveAt(stack.Count - 1);
-						var go = new GameObject(objName, true);
+						var go = new GameObject(tagAt < 0 ? objName : objName.Substring(0, tagAt), true);
+						if (tagAt >= 0) go.tag = objName.Substring(tagAt + 5);
 						go._activeSelf = line[0] == '+';
 						if (stack.Count == 0 && scene) { root = root ?? new GameObject(rootName, true); stack.Add((-1, root)); }
 						if (stack.Count == 0)
@@ -202,6 +204,7 @@ namespace UnityEngine
 				if (t == typeof(Vector4)) return new Vector4(At(0, 0), At(1, 0), At(2, 0), At(3, 0));
 				return new Color(At(0, 1), At(1, 1), At(2, 1), At(3, 1));
 			}
+			if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(t)) return Calls(v, t, root);
 			if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
 			{
 				var et = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
@@ -223,6 +226,25 @@ namespace UnityEngine
 				return asset ?? throw new InvalidDataException("no resource " + v + " of type " + t.Name);
 			}
 			return System.Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
+		}
+		/// <summary>An event's stored calls, as the inspector keeps them: "[@path:Component.Method(argument);…]", the
+		/// argument (at most one) in the form of the method's parameter.</summary>
+		static object Calls(string v, Type t, GameObject root)
+		{
+			var ev = (UnityEngine.Events.UnityEventBase)Activator.CreateInstance(t, true);
+			foreach (var call in v.Trim('[', ']').Split(';', StringSplitOptions.RemoveEmptyEntries))
+			{
+				int open = call.IndexOf('('), colon = call.LastIndexOf(':', open < 0 ? call.Length - 1 : open), dot = call.LastIndexOf('.', open < 0 ? call.Length - 1 : open);
+				string arg = open < 0 ? null : call.Substring(open + 1, call.LastIndexOf(')') - open - 1);
+				var type = ComponentType(call.Substring(colon + 1, dot - colon - 1));
+				string name = call.Substring(dot + 1, (open < 0 ? call.Length : open) - dot - 1);
+				var target = (Component)Convert(call.Substring(0, colon), type, root);
+				var method = type.GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (arg == null ? 0 : 1))
+					?? throw new InvalidDataException(type.Name + " has no public method " + name + " taking " + (arg == null ? "no argument" : "one argument"));
+				ev.persistentCalls.Add(new UnityEngine.Events.UnityEventBase.PersistentCall
+				{ target = target, method = method, argument = arg == null ? null : Convert(arg, method.GetParameters()[0].ParameterType, root) });
+			}
+			return ev;
 		}
 	}
 

@@ -18,6 +18,8 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 		internal static readonly List<Object> pendingDestroys = new List<Object>();
+		static readonly List<BoxCollider2D> colliders = new List<BoxCollider2D>();
+		static HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 		static readonly List<(Object obj, float time)> timedDestroys = new List<(Object, float)>();
 		static readonly List<(int frame, Action action)> later = new List<(int, Action)>();
 		internal static bool buildingAsset;
@@ -49,7 +51,7 @@ namespace UnityEngine
 			// are torn down too, so no live object outlives the reset.
 			for (int n = 0; n < 5 && roots.Count > 0; n++)
 				foreach (var r in roots.ToList()) { try { DestroyNow(r); } catch (Exception e) { Errors.Add(e); } }
-			roots.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); timedDestroys.Clear();
+			roots.Clear(); behaviours.Clear(); colliders.Clear(); contacts.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); timedDestroys.Clear();
 			lock (later) later.Clear();
 			pendingLoad = null; LoadedScenes.Clear(); ActiveScene = ""; Log.Clear(); Errors.Clear(); OpenedUrls.Clear(); QuitCalled = false;
 			Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
@@ -91,6 +93,7 @@ namespace UnityEngine
 			RunCoroutines(true);
 			foreach (var d in timedDestroys.Where(d => d.time <= Time.time).ToList()) { timedDestroys.Remove(d); Object.Destroy(d.obj); }
 			FlushDestroys();
+			Contacts2D();
 			Input.EndFrame();
 		}
 
@@ -201,6 +204,7 @@ namespace UnityEngine
 		// ---------------------------------------------------------------- lifecycle
 		internal static void ComponentAdded(Component c)
 		{
+			if (c is BoxCollider2D box && !c.gameObject.isAsset) colliders.Add(box);
 			if (!(c is MonoBehaviour mb) || c.gameObject.isAsset) return;
 			behaviours.Add(mb);
 			if (suppressLifecycle > 0 || !c.gameObject.activeInHierarchy) return;
@@ -397,6 +401,37 @@ namespace UnityEngine
 					rb.transform.position += (Vector3)(rb.velocity * dt);
 		}
 
+		/// <summary>After each frame: the enter message once when two active 2D boxes begin to overlap, the exit
+		/// message when they stop; the trigger messages where either is a trigger, the collision messages otherwise.</summary>
+		static void Contacts2D()
+		{
+			colliders.RemoveAll(c => c.destroyed);
+			var live = colliders.Where(c => c.enabled && c.gameObject.activeInHierarchy).ToList();
+			var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
+			for (int i = 0; i < live.Count; i++)
+				for (int j = i + 1; j < live.Count; j++)
+					if (live[i].gameObject != live[j].gameObject && Overlap(live[i], live[j])) now.Add((live[i], live[j]));
+			foreach (var (a, b) in now.Where(p => !contacts.Contains(p)).ToList()) Contact(a, b, "Enter");
+			foreach (var (a, b) in contacts.Where(p => !now.Contains(p)).ToList()) Contact(a, b, "Exit");
+			contacts = now;
+		}
+
+		static bool Overlap(BoxCollider2D a, BoxCollider2D b)
+		{
+			Vector3 sa = a.transform.lossyScale, sb = b.transform.lossyScale;
+			Vector2 ca = a.transform.position + new Vector3(a.offset.x * sa.x, a.offset.y * sa.y), cb = b.transform.position + new Vector3(b.offset.x * sb.x, b.offset.y * sb.y);
+			return Math.Abs(ca.x - cb.x) * 2 < Math.Abs(a.size.x * sa.x) + Math.Abs(b.size.x * sb.x)
+				&& Math.Abs(ca.y - cb.y) * 2 < Math.Abs(a.size.y * sa.y) + Math.Abs(b.size.y * sb.y);
+		}
+
+		static void Contact(BoxCollider2D a, BoxCollider2D b, string phase)
+		{
+			bool trigger = a.isTrigger || b.isTrigger;
+			foreach (var (self, other) in new[] { (a, b), (b, a) })
+				if (!self.destroyed && self.gameObject.activeInHierarchy && !other.destroyed)
+					SendMessage(self.gameObject, (trigger ? "OnTrigger" : "OnCollision") + phase + "2D", trigger ? other : (object)new Collision2D(other.gameObject), true, true);
+		}
+
 		// ---------------------------------------------------------------- input
 		static GameObject pressed;
 
@@ -407,8 +442,9 @@ namespace UnityEngine
 		public static void Press(GameObject go)
 		{
 			if (go == null || !go.activeInHierarchy) throw new InvalidOperationException("cannot press an inactive or missing object");
-			pressed = go;
 			Input.Press(go.transform.position);
+			if (!TakesPointer(go)) return;
+			pressed = go;
 			var data = Pointer(go);
 			ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
 			SendMessage(go, "OnMouseDown", null, false, true);
@@ -419,7 +455,7 @@ namespace UnityEngine
 			go = go ?? pressed;
 			pressed = null;
 			Input.Release();
-			if (go == null || !go.activeInHierarchy) return;
+			if (go == null || !go.activeInHierarchy || !TakesPointer(go)) return;
 			var data = Pointer(go);
 			ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerUpHandler);
 			SendMessage(go, "OnMouseUp", null, false, true);
@@ -448,8 +484,16 @@ namespace UnityEngine
 			ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerUpHandler);
 		}
 
+		/// <summary>As in Unity, an object whose Graphics all have raycastTarget off takes no pointer input.</summary>
+		static bool TakesPointer(GameObject go)
+		{
+			var graphics = go.GetComponents<UI.Graphic>();
+			return graphics.Length == 0 || graphics.Any(g => g.raycastTarget);
+		}
+
 		public static void Enter(GameObject go)
 		{
+			if (!TakesPointer(go)) return;
 			ExecuteEvents.ExecuteHierarchy(go, Pointer(go), ExecuteEvents.pointerEnterHandler);
 			SendMessage(go, "OnMouseEnter", null, false, true);
 		}

@@ -123,35 +123,40 @@ public class J24_MovingPiecesTests
 		var root = Start(level: 7, scene: 3);
 		var box = Obj("huakuai", root, false);
 		var blocks = new[] { "1", "3" }.Select(n => Obj(n, box.transform, true, true).transform).ToArray();
-		foreach (var b in blocks) Obj("sele", b, false);
+		foreach (var b in blocks) { Obj("sele", b, false); b.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(20, 20); }
+		blocks[1].localPosition = new Vector3(200, 0);
 		var left = Obj("left", box.transform, false, true); var right = Obj("right", box.transform, false, true);
 		var pan = Obj("pan", box.transform, true, true);
 		var contacts = Obj("contacts", box.transform);
-		var triggers = Enumerable.Range(1, 4).Select(i => Obj("t" + i, contacts.transform).AddComponent<g7_trigger>()).ToArray();
+		// Block "1" meets t1 and t2 when it has slid 50 to the right, block "3" meets t3 and t4 50 further down.
+		var at = new[] { new Vector3(50, 15), new Vector3(50, -15), new Vector3(185, -50), new Vector3(215, -50) };
+		for (int i = 0; i < 4; i++)
+		{
+			var t = Obj("t" + i, contacts.transform);
+			t.transform.localPosition = at[i];
+			t.AddComponent<BoxCollider2D>().size = new Vector2(20, 20);
+			t.AddComponent<g7_trigger>();
+		}
 		var door = Obj("door", root, false);
 		Add<g7_huakuai>(box, c =>
 		{
 			c.items = blocks; c.left = left.transform; c.right = right.transform; c.zhuanPan = pan.transform;
 			c.完成后要打开的物体列表 = new[] { door };
 		});
+		void Hold(GameObject arrow) { UnityHost.Press(arrow); UnityHost.Run(0.5f); UnityHost.Release(arrow); UnityHost.Step(); }
 		UnityHost.Click(blocks[0].gameObject);
 		Assert.True(right.activeSelf && blocks[0].GetChild(0).gameObject.activeSelf);
-		UnityHost.Press(right); UnityHost.Run(0.5f); UnityHost.Release(right);
+		Hold(right);
 		Assert.InRange(blocks[0].localPosition.x, 45f, 55f);    // block "1" slides sideways
-		UnityHost.Click(blocks[1].gameObject);
-		UnityHost.Press(left); UnityHost.Run(0.5f); UnityHost.Release(left);
-		Assert.InRange(blocks[1].localPosition.y, -55f, -45f);  // the others slide up and down
+		Hold(left); Hold(right);                                // out of its two contacts and back in
+		Assert.False(door.activeSelf);
 		UnityHost.Click(pan);
 		UnityHost.Run(1.1f);
 		Assert.Equal(270f, pan.transform.localEulerAngles.z, 1);
-
-		var hit = new Collision2D();
-		for (int i = 0; i < 3; i++) triggers[i].SendMessage("OnCollisionEnter2D", hit);
-		triggers[2].SendMessage("OnCollisionExit2D", hit);
-		triggers[3].SendMessage("OnCollisionEnter2D", hit);
-		Assert.False(door.activeSelf);                          // three contacts at once
-		triggers[2].SendMessage("OnCollisionEnter2D", hit);
-		Assert.True(door.activeSelf);
+		UnityHost.Click(blocks[1].gameObject);
+		Hold(left);
+		Assert.InRange(blocks[1].localPosition.y, -55f, -45f);  // the others slide up and down
+		Assert.True(door.activeSelf);                           // four contacts at once
 		GameHost.NoErrors();
 	}
 

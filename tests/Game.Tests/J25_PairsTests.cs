@@ -69,6 +69,9 @@ public class J25_PairsTests
 		UnityHost.Run(2.4f);
 		Assert.True(btns.All(b => !b.GetComponent<Image>().raycastTarget && b.Find("ok").gameObject.activeSelf));
 		Assert.True(door.activeSelf);
+		UnityHost.Click(btns[0].gameObject);               // a matched card takes no tap
+		UnityHost.Run(0.2f);
+		Assert.Equal(Vector3.zero, btns[0].GetChild(0).localScale);
 		GameHost.NoErrors();
 	}
 }

@@ -80,7 +80,7 @@ public class J37_AchievementsTests
 	}
 
 	[Fact]
-	public void TheInGameBannerMarksItsAchievementAndTheListFadesItInOnce()
+	public void TheInGameBannerMarksItsAchievementAndTheListFadesItInOnceAndCloses()
 	{
 		Start();
 		var banner = GameHost.Obj("banner", PanelRoot, false);
@@ -98,6 +98,9 @@ public class J37_AchievementsTests
 		Assert.True(list.transform.Find("root/2/art").gameObject.activeSelf);
 		Assert.False(list.transform.Find("root/1/art").gameObject.activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt("cj2"));
+		UnityHost.Click(list.transform.Find("close").gameObject);   // the view's Button call: ChengjiuPanel.HidePanel
+		UnityHost.Run(0.5f);
+		Assert.True(list == null);
 		Assert.Empty(UnityHost.Errors);
 	}
 
