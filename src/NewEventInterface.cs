@@ -24,12 +24,13 @@ public class NewEventInterface : MonoBehaviour, IPointerClickHandler, IPointerDo
 		NewEventInterface ei = tr.GetComponent<NewEventInterface>();
 		if (ei == null)
 			ei = tr.gameObject.AddComponent<NewEventInterface>();
-		if (eventType == "ButtononClick" && !ei.events.ContainsKey(eventType))
+		if (eventType == "ButtononClick")
 		{
 			Button btn = tr.GetComponent<Button>();
 			if (btn == null)
 				btn = tr.gameObject.AddComponent<Button>();
-			btn.onClick.AddListener(() => { if (ei != null) ei.call("ButtononClick"); });
+			btn.onClick.RemoveListener(ei.onButton);
+			btn.onClick.AddListener(ei.onButton);
 		}
 		ei.events[eventType] = cb;
 	}
@@ -63,6 +64,12 @@ public class NewEventInterface : MonoBehaviour, IPointerClickHandler, IPointerDo
 		callBC cb;
 		if (events.TryGetValue(eventType, out cb))
 			cb(transform);
+	}
+
+	private void onButton()
+	{
+		if (this != null)
+			call("ButtononClick");
 	}
 
 	public void OnPointerClick(PointerEventData eventData)

@@ -124,6 +124,10 @@ public class J08_GameSceneTests
 		scene.useItem("g2_key");
 		Assert.Equal(new[] { "g2_rope", "item", "item", "item", "item" }, Level.Bag);
 		Assert.Null(scene.GetSelectOBJ());
+		// The refilled slot answers a tap again, with one listener.
+		UnityHost.Click(Level.Slots.GetChild(0).gameObject);
+		Assert.Equal("g2_rope", scene.GetSelectOBJ().name);
+		Assert.Equal(1, Level.Slots.GetChild(0).GetComponent<Button>().onClick.GetListenerCount());
 		Assert.Empty(UnityHost.Errors);
 		Level.Start(2, 1, data);
 		Assert.Equal(new[] { "g2_rope", "item", "item", "item", "item" }, Level.Bag);
