@@ -8,8 +8,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Older binding: an event on target calls receiver's method methodName(GameObject target) by
 /// name, as SendMessage would. eventType "onClick" is a pointer click on target (this component,
-/// added to target, holds those), "ButtononClick" is target's Button.onClick and "onSliderChang"
-/// is target's Slider.onValueChanged.
+/// added to target, holds it; registering again replaces it), "ButtononClick" is target's
+/// Button.onClick and "onSliderChang" is target's Slider.onValueChanged.
 /// </summary>
 public class EventInterface : MonoBehaviour, IPointerClickHandler
 {
@@ -31,7 +31,7 @@ public class EventInterface : MonoBehaviour, IPointerClickHandler
 			EventInterface ei = target.GetComponent<EventInterface>();
 			if (ei == null)
 				ei = target.AddComponent<EventInterface>();
-			ei.clicks += call;
+			ei.clicks = call;
 		}
 	}
 

@@ -53,6 +53,7 @@ public class J01_HomeTests
 			UnityHost.Step();
 			Assert.NotNull(GameHost.Find(Home + "/" + panel));
 			Object.DestroyImmediate(GameHost.Find(Home + "/" + panel));
+			Assert.Null(GameHost.Find(Home + "/" + panel));
 		}
 		UnityHost.Click(Home + "/root/Gold/add");
 		Assert.NotNull(GameHost.Find(Home + "/shopPanel"));
