@@ -43,12 +43,16 @@ public class VivoSdkManager: IInitializable
     public void Initialize()
     {
         // The Android side reaches the handler through this object's name, so it must not be
-        // renamed.
-        GameObject o = new GameObject("VivoSdkManager");
-        o.AddComponent<VivoSdkCallbackHandler>().Manager = this;
-
-        // Callbacks can arrive after a scene change, so the handler must survive scene loads.
-        Object.DontDestroyOnLoad(o);
+        // renamed; there is one such object, answering the instance in use.
+        GameObject o = GameObject.Find("VivoSdkManager");
+        if (o == null)
+        {
+            o = new GameObject("VivoSdkManager");
+            o.AddComponent<VivoSdkCallbackHandler>();
+            // Callbacks can arrive after a scene change, so the handler must survive scene loads.
+            Object.DontDestroyOnLoad(o);
+        }
+        o.GetComponent<VivoSdkCallbackHandler>().Manager = this;
 
         disposables = new CompositeDisposable();
         

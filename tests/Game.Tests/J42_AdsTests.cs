@@ -32,6 +32,20 @@ public class J42_AdsTests
 	}
 
 	[Fact]
+	public void AfterGoingHomeAgainOneCallbackObjectAnswersTheNewManager()
+	{
+		Home();
+		GameHost.Load("home");
+		UnityHost.Run(2.5f);
+		Assert.Single(Object.FindObjectsOfType<VivoSdkManager.VivoSdkCallbackHandler>());
+		GameManager.GetInstance().showSDPanel();
+		UnityHost.Run(0.5f);
+		Assert.Null(GameHost.Find("Canvas_ui/Root/noAdsPanel"));
+		Assert.Equal(2, GameManager.GetInstance().getTipsCount());
+		GameHost.NoErrors();
+	}
+
+	[Fact]
 	public void WithNoVideoReadyTheNoAdsPanelShowsAndNothingIsGranted()
 	{
 		GameHost.Fresh();
