@@ -13,7 +13,7 @@ public class MoreGameManager : MonoBehaviour {
     public Dictionary<string, string> urlList_icon = new Dictionary<string, string>();
     public Dictionary<int, Sprite> iconInfo_icon = new Dictionary<int, Sprite>();
     private string MoreGameURL = "";
-    private string GameID = "";
+    private string GameID = GameManager.GameID;
     private static MoreGameManager instance;
     public bool isHaveInfo;
     public bool isHaveInfo_home;

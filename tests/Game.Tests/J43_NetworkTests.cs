@@ -17,6 +17,7 @@ public class J43_NetworkTests
 			&& more.urlList.Count > 0 && more.iconInfo.Count == more.urlList.Count && more.isHaveInfo_home && homePanel.isOpen));
 		Assert.Equal("CN", GameManager.GetInstance().LocationCode);   // the caller's address, 127.0.0.1, is in China
 		Assert.Equal("http://203.0.113.10/game/101", more.urlList["1"]);
+		Assert.Equal(new[] { "1" }, more.urlList.Keys);   // the served list names this game too (628): left out
 		Assert.True(more.isHaveInfo && more.isHaveInfo_home);
 
 		// The more-games list (JSZ's first button) shows one entry an icon; a click opens its page.
