@@ -262,6 +262,11 @@ public class GameManager : MonoBehaviour
     }
     void showNoNetPanel(int id, object obj)
     {
+        if (!IsConentNet())
+        {
+            PanelManager.GetInstance().LoadOther("Prefabs/public/noNetPanel", GameObject.Find("Canvas_ui/Root").transform);
+            timerManager.GetInstance().cancelTimer(NetTimeId);
+        }
     }
     public void showMessage(string tatil,string message, Action cb=null)
     {

@@ -41,6 +41,7 @@ public class J43_NetworkTests
 	public void OfflineEachRequestFailsAndTheGameGoesOn()
 	{
 		GameHost.Fresh();
+		Application.internetReachability = NetworkReachability.NotReachable;
 		int failed = 0;
 		MoreGameManager.downLodeOver += ok => failed += ok ? 0 : 1;
 		homePanel.isOpen = true;
@@ -55,6 +56,8 @@ public class J43_NetworkTests
 		UnityHost.Run(1);
 		Assert.Null(GameHost.Find("Canvas_ui/Root/gameMoreGame(Clone)"));
 		Assert.Null(GameHost.Find("Canvas_ui/Root/upDataPanel"));
+		UnityHost.Run(3);   // the no-net panel opens once
+		Assert.Single(GameHost.Find("Canvas_ui/Root").GetComponentsInChildren<noNetPanel>());
 		UnityHost.Click("Canvas_ui/Root/homePanel/root/voice_btn");
 		Assert.NotNull(GameHost.Find("Canvas_ui/Root/homePanel/voicePanel"));
 		GameHost.NoErrors();
