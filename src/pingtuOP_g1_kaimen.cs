@@ -9,8 +9,8 @@ using UnityEngine.UI;
 public class pingtuOP_g1_kaimen : baseGuizi
 {
     /// <summary>
-    /// One answer per tile, tiles 1 to 16 in order. A value of 0 means that tile is not checked. It
-    /// must hold at least 16 boxed ints, or check throws on the index or the cast.
+    /// One answer per tile, tiles 1 to 16 in order, read from ansStr in Start. A value of 0 means
+    /// that tile is not checked.
     /// </summary>
     public ArrayList ansArray = new ArrayList();
     int maxBtn = 16;
@@ -94,6 +94,23 @@ public class pingtuOP_g1_kaimen : baseGuizi
     // Start is called before the first frame update
     void Start()
     {
+        // The swap-tile variant's answer, as pingtuOP reads it: missing entries become 0 (any tile
+        // is accepted). The piece variant names none.
+        if (!string.IsNullOrEmpty(ansStr))
+        {
+            string[] strlist = ansStr.Split(',');
+            for (int i = 0; i < maxBtn; i++)
+            {
+                if (i < strlist.Length)
+                {
+                    ansArray.Add(int.Parse(strlist[i]));
+                }
+                else
+                {
+                    ansArray.Add(0);
+                }
+            }
+        }
         numb1 = 1;
         numb2 = 2;
         numb3 = 3;

@@ -86,18 +86,20 @@ public class J18_SwapPicturesTests
 		Assert.Equal(1, Puzzles.Over());
 		Puzzles.NoErrors();
 	}
-	[Fact]
-	public void PlacingEveryPieceInItsSlotsLocksEachGroupAndOpensTheDoorOnceAllowed()
+	static GameObject Outlined(Transform parent, string name, bool active = true)
+	{
+		var go = Puzzles.Kid(parent, name, active: active);
+		go.AddComponent<Image>();
+		go.AddComponent<_2dxFX_Outline>();
+		return go;
+	}
+
+	/// <summary>The cabinet close-up s1_kaimen with its slots, pieces and group pictures, opened.</summary>
+	static pingtuOP_g1_kaimen Kaimen(string ansStr = null)
 	{
 		var close = GameHost.Obj("s1_kaimen", Puzzles.Begin(), false).transform;
 		var step = Puzzles.Step<pingtuOP_g1_kaimen>(close);
-		GameObject Outlined(Transform parent, string name, bool active = true)
-		{
-			var go = Puzzles.Kid(parent, name, active: active);
-			go.AddComponent<Image>();
-			go.AddComponent<_2dxFX_Outline>();
-			return go;
-		}
+		step.ansStr = ansStr;
 		// Small slots put/1..21 and large slots put_da/1..13, each holding its piece (child 0) or not;
 		// new pieces gzi/1_n (small) and gzi/2_n (large); one "ok" picture per finished group.
 		foreach (var (dir, count) in new[] { ("put", 21), ("put_da", 13) })
@@ -110,6 +112,30 @@ public class J18_SwapPicturesTests
 		var ok = Puzzles.Kid(close, "ok").transform;
 		for (int i = 1; i <= 6; i++) Puzzles.Kid(ok, i.ToString(), active: false);
 		Puzzles.Open(step);
+		return step;
+	}
+
+	[Fact]
+	public void SwappingTheCabinetTilesIntoTheAnswerOpensIt()
+	{
+		var step = Kaimen("2,1");
+		// Tiles "1" and "2" (wired to Click1 in the scene), each with one picture per tile number.
+		var tiles = Puzzles.Kid(step.transform, "tiles").transform;
+		foreach (var t in new[] { Puzzles.Kid(tiles, "1"), Puzzles.Kid(tiles, "2") })
+			foreach (var n in new[] { "1", "2" }) Outlined(t.transform, n);
+		step.Click1(tiles.Find("1"));
+		step.Click1(tiles.Find("2"));
+		Assert.True(tiles.Find("1/2").gameObject.activeSelf);
+		Assert.Equal(1, Puzzles.Over());
+		Puzzles.NoErrors();
+	}
+
+	[Fact]
+	public void PlacingEveryPieceInItsSlotsLocksEachGroupAndOpensTheDoorOnceAllowed()
+	{
+		var step = Kaimen();
+		var close = step.transform;
+		var ok = close.Find("ok");
 		bool Full(string slot) => close.Find(slot + "/piece").gameObject.activeSelf;
 		void Place(string piece, string slot)
 		{
