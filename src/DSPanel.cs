@@ -60,8 +60,13 @@ public class DSPanel : MonoBehaviour
     }
     public void onClick(GameObject go)
     {
-
-       
+        if (go.transform == close_btn1)
+        {
+            root.DOScale(new Vector3(0, 0, 0), 0.4f).SetEase(Ease.InBack).OnKill(() =>
+            {
+                Destroy(gameObject);
+            });
+        }
     }
     void Update()
     {

@@ -22,8 +22,8 @@ public class shopPanel : MonoBehaviour
         detil1 = transform.Find("root/detil1").GetComponent<Text>();
         detil2 = transform.Find("root/detil2").GetComponent<Text>();
         detil3 = transform.Find("root/detil3").GetComponent<Text>();
-        // Each button routes by name to onClick on this object; onClick is empty, so clicks do
-        // nothing yet.
+        // Each button routes by name to onClick on this object; only the close button does
+        // something there, as no product is named for the buy buttons.
         EventInterface.AddOnEvent(btn1.gameObject, this.gameObject, "onClick", "onClick");
         EventInterface.AddOnEvent(btn2.gameObject, this.gameObject, "onClick", "onClick");
         EventInterface.AddOnEvent(btn3.gameObject, this.gameObject, "onClick", "onClick");
@@ -44,7 +44,13 @@ public class shopPanel : MonoBehaviour
     }
     public void onClick(GameObject go)
     {
-      
+        if (go.transform == close_btn1)
+        {
+            root.DOScale(new Vector3(0, 0, 0), 0.4f).SetEase(Ease.InBack).OnKill(() =>
+            {
+                Destroy(gameObject);
+            });
+        }
     }
 
     void Update()

@@ -30,6 +30,14 @@ public class J41_StorePaymentTests
 		Assert.Equal(1, PlayerPrefs.GetInt("hasInit"));
 		UnityHost.Click("Canvas_ui/Root/homePanel/root/removeAd_btn");   // shown once the store is up
 		Assert.NotNull(GameHost.Find("Canvas_ui/Root/shopPanel"));
+		UnityHost.Click("Canvas_ui/Root/homePanel/root/sport_btn");
+		UnityHost.Step();
+		foreach (var panel in new[] { "Canvas_ui/Root/shopPanel", "Canvas_ui/Root/homePanel/DSPanel" })
+		{
+			UnityHost.Click(panel + "/root/close");
+			UnityHost.Run(0.5f);
+			Assert.Null(GameHost.Find(panel));
+		}
 
 		GameManager.isDbug = false;   // the release build: the buy goes to the platform
 		pay.Buyproduct("6_tips");
