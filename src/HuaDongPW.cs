@@ -24,11 +24,13 @@ public class HuaDongPW : baseGuizi
     void Init(){
         for(int i = 0;i<black.Length;i++)
         {
+            black[i].GetChild(0).gameObject.SetActive(false);
             black[i].GetChild(1).gameObject.SetActive(true);
         }
         for (int i = 0; i < white.Length; i++)
         {
             white[i].GetChild(0).gameObject.SetActive(true);
+            white[i].GetChild(1).gameObject.SetActive(false);
         }
     }
     private void Awake()

@@ -181,6 +181,11 @@ public class J23_LightsTests
 
 		UnityHost.Enter(pieces[1].gameObject);
 		Assert.True(pieces[1].Find("face1").gameObject.activeSelf);
+		// Closed and opened again, each piece shows one face.
+		step.gameObject.SetActive(false);
+		Puzzles.Open(step);
+		Assert.Equal("face0", On(pieces[1]));
+		UnityHost.Enter(pieces[1].gameObject);
 		// A black piece flips the other way.
 		UnityHost.Enter(pieces[0].gameObject);
 		Assert.False(pieces[0].Find("face1").gameObject.activeSelf);
