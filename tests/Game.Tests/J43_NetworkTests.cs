@@ -17,6 +17,7 @@ public class J43_NetworkTests
 			&& more.urlList.Count > 0 && more.iconInfo.Count == more.urlList.Count && more.isHaveInfo_home && homePanel.isOpen));
 		Assert.Equal("CN", GameManager.GetInstance().LocationCode);   // the caller's address, 127.0.0.1, is in China
 		Assert.Equal("http://203.0.113.10/game/101", more.urlList["1"]);
+		Assert.Equal(new[] { "1" }, more.urlList.Keys);   // the served list names this game too (628): left out
 		Assert.True(more.isHaveInfo && more.isHaveInfo_home);
 
 		// The more-games list (JSZ's first button) shows one entry an icon; a click opens its page.
@@ -40,6 +41,7 @@ public class J43_NetworkTests
 	public void OfflineEachRequestFailsAndTheGameGoesOn()
 	{
 		GameHost.Fresh();
+		Application.internetReachability = NetworkReachability.NotReachable;
 		int failed = 0;
 		MoreGameManager.downLodeOver += ok => failed += ok ? 0 : 1;
 		homePanel.isOpen = true;
@@ -54,6 +56,8 @@ public class J43_NetworkTests
 		UnityHost.Run(1);
 		Assert.Null(GameHost.Find("Canvas_ui/Root/gameMoreGame(Clone)"));
 		Assert.Null(GameHost.Find("Canvas_ui/Root/upDataPanel"));
+		UnityHost.Run(3);   // the no-net panel opens once
+		Assert.Single(GameHost.Find("Canvas_ui/Root").GetComponentsInChildren<noNetPanel>());
 		UnityHost.Click("Canvas_ui/Root/homePanel/root/voice_btn");
 		Assert.NotNull(GameHost.Find("Canvas_ui/Root/homePanel/voicePanel"));
 		GameHost.NoErrors();
