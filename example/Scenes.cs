@@ -20,11 +20,15 @@ public static class Scenes
 		};
 	}
 
-	/// <summary>Loads the first scene, as the player does when the game starts.</summary>
+	/// <summary>Loads the first scene, as the player does when the game starts, with the store object that the
+	/// first scene holds and keeps across loads: PayManager with its Unity IAP back-end (billing answers unpaid).</summary>
 	public static void Start(string name = "home")
 	{
 		Install();
 		Application.LoadLevel(name);
+		var store = new GameObject("PayManager");
+		Object.DontDestroyOnLoad(store);
+		store.AddComponent<PayManager>().paybase = store.AddComponent<unityPay>();
 		UnityHost.Step();
 	}
 }
