@@ -30,10 +30,12 @@ public class pingtuOP : baseGuizi
 
 	public string ansStr;
 
-	void Start()
+	/// <summary>
+	/// Entries must parse as integers or int.Parse throws. Missing entries become 0, meaning
+	/// any tile is accepted. For example, "3,1" checks only slots 1 and 2.
+	/// </summary>
+	internal static void ReadAnswers(ArrayList ansArray, string ansStr, int maxBtn)
 	{
-		// Entries must parse as integers or int.Parse throws. Missing entries become 0, meaning
-		// any tile is accepted. For example, "3,1" checks only slots 1 and 2.
 		string[] strlist = ansStr.Split(',');
 		for (int i = 0; i < maxBtn; i++)
 		{
@@ -46,6 +48,11 @@ public class pingtuOP : baseGuizi
 				ansArray.Add(0);
 			}
 		}
+	}
+
+	void Start()
+	{
+		ReadAnswers(ansArray, ansStr, maxBtn);
 		numb1 = 1;
 		numb2 = 2;
 		numb3 = 3;

@@ -97,20 +97,7 @@ public class pingtuOP_g1_kaimen : baseGuizi
         // The swap-tile variant's answer, as pingtuOP reads it: missing entries become 0 (any tile
         // is accepted). The piece variant names none.
         if (!string.IsNullOrEmpty(ansStr))
-        {
-            string[] strlist = ansStr.Split(',');
-            for (int i = 0; i < maxBtn; i++)
-            {
-                if (i < strlist.Length)
-                {
-                    ansArray.Add(int.Parse(strlist[i]));
-                }
-                else
-                {
-                    ansArray.Add(0);
-                }
-            }
-        }
+            pingtuOP.ReadAnswers(ansArray, ansStr, maxBtn);
         numb1 = 1;
         numb2 = 2;
         numb3 = 3;
