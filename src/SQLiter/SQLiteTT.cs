@@ -125,8 +125,7 @@ namespace SQLiter
         }
 		public void AddData(string name,int level,int scene,string value)
 		{
-			// Both name and value are UNIQUE, so this replaces any row that has the same name or
-			// the same value.
+			// Name is UNIQUE, so this replaces the row that has the same name.
 			_sqlString="INSERT OR REPLACE INTO " + SQL_TABLE_NAME + " (name,level,scene,value) VALUES ('" + EscapeSql(name) +"',"+level+","+scene+",'"+EscapeSql(value)+"');";
             if (AllOpInfo.ContainsKey(name))
                 AllOpInfo[name] = value;
@@ -287,7 +286,7 @@ namespace SQLiter
                 // The drop runs only when the sqlite_master lookup found no table.
                 _command.CommandText = "DROP TABLE IF EXISTS " + SQL_TABLE_NAME;
                 _command.ExecuteNonQuery();
-                _sqlString = "CREATE TABLE IF NOT EXISTS " + SQL_TABLE_NAME + " (name TEXT UNIQUE, level INTEGER, scene INTEGER, value TEXT UNIQUE)";
+                _sqlString = "CREATE TABLE IF NOT EXISTS " + SQL_TABLE_NAME + " (name TEXT UNIQUE, level INTEGER, scene INTEGER, value TEXT)";
                 _command.CommandText = _sqlString;
                 _command.ExecuteNonQuery();
             }
@@ -337,6 +336,7 @@ namespace SQLiter
             _reader.Close();
 
             //==-- Create new SQLite table if it does not exist --==--
+            _createNewTavle = false;
             _command.CommandText = "SELECT name FROM sqlite_master WHERE name='" + SQL_TABLE_NAME_INVENTORY + "'";
             _reader = _command.ExecuteReader();
             if (!_reader.Read())

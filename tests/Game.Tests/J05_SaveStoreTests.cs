@@ -33,6 +33,9 @@ public class J05_SaveStoreTests
 		sql.SetOtherInfo("note", "it's", 2, 1);
 		sql.AddItem("key", 2, 3);
 		sql.AddItem("coin");
+		// Two names may hold the same value.
+		SQLiter.SQLiteTT.Instance.AddData("a", 2, 1, "same");
+		SQLiter.SQLiteTT.Instance.AddData("b", 2, 1, "same");
 		Assert.False(sql.UseItem("key"));
 		Assert.Equal(2, sql.GetItemCount("key"));
 		// The next command on the shared connection still works after a count.
@@ -50,6 +53,7 @@ public class J05_SaveStoreTests
 		Assert.Equal("it's", sql.GetOtherInfo("note", "", 2, 1));
 		Assert.Equal(new[] { "coin", "key", "rope" }, sql.GetInventory().Cast<string>().OrderBy(x => x));
 		Assert.Equal(2, sql.GetItemCount("key"));
+		Assert.Equal("same", SQLiter.SQLiteTT.Instance.GetValue("a"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
