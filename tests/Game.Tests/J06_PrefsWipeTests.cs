@@ -13,6 +13,11 @@ public class J06_PrefsWipeTests
 		foreach (int level in new[] { 2, 3 })
 		{
 			GameManager.cur_level = level;
+			// Names listed before a name that is a part of them (Box after BoxLid …).
+			gim.ChangePutItemState("BoxLid", 3, true);
+			gim.ChangeGuiZiState("g12", 2, true);
+			gim.ChangeGetItemState("coin2", true);
+			gim.ChangeOPState("op12", true);
 			gim.ChangePutItemState("Box", 3, true);
 			gim.ChangePutItemState("Lamp", 1, false);
 			gim.ChangeGuiZiState("g1", 2, true);
