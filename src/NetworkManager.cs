@@ -21,10 +21,20 @@ public class NetworkManager
 		request.UserAgent="Mozilla/5.0 (compatible; MSIE 10.0; Windows NT 6.1; Trident/6.0)";
 		request.ContentType="application/x-www-form-urlencoded";
 		request.CachePolicy=new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.NoCacheNoStore);
-		HttpWebResponse response = (HttpWebResponse) await System.Threading.Tasks.Task.Factory.FromAsync<WebResponse>(request.BeginGetResponse, request.EndGetResponse,null);
-		if (response.StatusCode == HttpStatusCode.OK)
+		HttpWebResponse response;
+		try
+		{
+			response = (HttpWebResponse) await System.Threading.Tasks.Task.Factory.FromAsync<WebResponse>(request.BeginGetResponse, request.EndGetResponse,null);
+		}
+		catch (WebException e)
+		{
+			// An error status or a failed connection is thrown: both take the fallback below.
+			response = e.Response as HttpWebResponse;
+		}
+		if (response != null && response.StatusCode == HttpStatusCode.OK)
 		{
 			string todaysTimes = response.Headers["date"];
+			response.Close();
 			// The header is in GMT. With AssumeUniversal and no AdjustToUniversal, the parsed
 			// value is converted to local time.
 			DateTime newDate=DateTime.ParseExact(todaysTimes, "ddd, dd MMM yyyy HH:mm:ss 'GMT'", CultureInfo.InvariantCulture.DateTimeFormat, DateTimeStyles.AssumeUniversal);
@@ -32,14 +42,15 @@ public class NetworkManager
 		}
 		else
 		{
-			// Other statuses fall back to a second time service. After its first two characters,
-			// that reply is read as milliseconds counted from the 1970 epoch in local time. Any
-			// failure there returns DateTime.MinValue.
+			// Other statuses and failed requests fall back to a second time service. After its
+			// first two characters, that reply is read as milliseconds counted from the 1970 epoch
+			// in local time. Any failure there returns DateTime.MinValue.
+			response?.Close();
 			try
 			{
-				WWW www = await Task<WWW>.Factory.StartNew(()=>{
-					return new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
-				});
+				WWW www = new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
+				while (!www.isDone)
+					await System.Threading.Tasks.Task.Yield();
 				string singleTime = www.text.Substring(2);
 				www.Dispose();
 				DateTime converttedTime=System.TimeZone.CurrentTimeZone.ToLocalTime(    new System.DateTime(1970, 1, 1));

@@ -62,4 +62,15 @@ public class J43_NetworkTests
 		Assert.NotNull(GameHost.Find("Canvas_ui/Root/homePanel/voicePanel"));
 		GameHost.NoErrors();
 	}
+
+	[Fact]
+	public void TheTimeLookupFallsBackWhenItsFirstServiceAnswersAnError()
+	{
+		GameHost.Fresh(online: true);
+		// The stand-in serves neither time service: the first answers 404, the second too, read as no time.
+		var time = NetworkManager.GetTimeAsync();
+		Assert.True(GameHost.UntilReal(() => time.IsCompleted));
+		Assert.Equal(System.DateTime.MinValue, time.Result);
+		Assert.Contains(StandInServer.Requests, u => u.Contains("time5a.pr"));
+	}
 }
