@@ -70,7 +70,7 @@ public class MoreGameManager : MonoBehaviour {
     IEnumerator UploadConfig()
     {
         print(1111);
-        string yyyymmdd = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string yyyymmdd = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         WWW www = new WWW(MoreGameURL + "game/config.txt?v=" + yyyymmdd);
         yield return www;
         print(www.text);
@@ -83,7 +83,7 @@ public class MoreGameManager : MonoBehaviour {
         else
         {
             print(www.text);
-            isHaveInfo = true;
+            isHaveInfo = false;
             string[] lines = www.text.Split('\n');
             foreach (string s in lines)
             {
@@ -99,11 +99,12 @@ public class MoreGameManager : MonoBehaviour {
             }
             configDownLoadOver();
         }
+        www.Dispose();
     }
 
     IEnumerator UploadConfig1()
     {
-        string yyyymmdd = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string yyyymmdd = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         WWW www = new WWW(MoreGameURL + "home/config.txt?v=" + yyyymmdd);
         yield return www;
 
@@ -131,6 +132,7 @@ public class MoreGameManager : MonoBehaviour {
             }
             configDownLoadOver1();
         }
+        www.Dispose();
     }
 
     void configDownLoadOver()
@@ -150,12 +152,18 @@ public class MoreGameManager : MonoBehaviour {
 
     IEnumerator downLoadImage(string index)
     {
-        string yyyymmdd = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string yyyymmdd = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         string iconUrl = MoreGameURL + "game/" + index +".PNG?v=" + yyyymmdd;
 
         WWW w = new WWW(iconUrl);
         yield return w;
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            w.Dispose();
+            yield break;
+        }
         Texture2D texture = w.texture;
+        w.Dispose();
         Sprite icon = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 
         iconInfo.Add(System.Int32.Parse(index), icon);
@@ -170,12 +178,18 @@ public class MoreGameManager : MonoBehaviour {
 
     IEnumerator downLoadImage1(string index)
     {
-        string yyyymmdd = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string yyyymmdd = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         string iconUrl = MoreGameURL + "home/" + index + ".PNG?v=" + yyyymmdd;
 
         WWW w = new WWW(iconUrl);
         yield return w;
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            w.Dispose();
+            yield break;
+        }
         Texture2D texture = w.texture;
+        w.Dispose();
         Sprite icon = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 
         iconInfo_icon.Add(System.Int32.Parse(index), icon);
