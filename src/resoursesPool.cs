@@ -37,6 +37,7 @@ public class resoursesPool : MonoBehaviour
         go.gameObject.SetActive(false);
         var t = Instantiate(go);
         t.name = t.name.Replace("(Clone)", "");
+        resourcesName.Add(t.name);
         t.transform.SetParent(transform,false);
     }
 
