@@ -45,8 +45,9 @@ public class Timer : Task
                 stop();
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            Debug.LogException(e);
             stop();
         }
     }
