@@ -7,15 +7,17 @@ public class g6_wearCloth : baseGuizi
 {
     ArrayList items = new ArrayList();
     public string[] itemsList;
+    int checkTimer;
     void Start()
     {
         OnEnable();
     }
     private void OnEnable()
     {
-        // Delays the check 1.8 s; Start calls OnEnable too, so the first showing can queue it
-        // twice.
-        timerManager.GetInstance().addTimer(1.8f, check);
+        // Delays the check 1.8 s; Start calls OnEnable too, so a check still waiting is cancelled
+        // first and the first showing checks once.
+        timerManager.GetInstance().cancelTimer(checkTimer);
+        checkTimer = timerManager.GetInstance().addTimer(1.8f, check);
     }
 
     void check(int id1,object obj1)
@@ -37,7 +39,7 @@ public class g6_wearCloth : baseGuizi
             }
         }
 
-        Transform itemRoot = GameObject.Find("Canvas_ui/Root/uiPanel/itemRoot/root/Viewport/root").transform;
+        Transform itemRoot = uiManager.instance.transform.Find("itemRoot/root/Viewport/root");
 
         Sequence seq = DOTween.Sequence();
         for (int i = 0; i < items.Count; i++)

@@ -113,4 +113,24 @@ public class J12_UseItemTests
 		Assert.True(closeUp.Find("girl/toys/g7_sun").gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
+	[Fact]
+	public void TheClothesAreWornOnceAndTheViewWaitsForThem()
+	{
+		Level.Start(6);
+		Level.Scene1(Level.ScenePlan);
+		gameSceneManager.instance.getItem(null, "g2_key");
+		gameSceneManager.instance.getItem(null, "g2_rope");
+		var closeUp = Level.Open(@"
+- s1_guizi2
+  : Image
+  : g6_wearCloth itemsList=[g2_key;g2_rope] CallOverMethodString=3
+");
+		UnityHost.Run(1.5f);
+		Assert.True(closeUp.gameObject.activeSelf);                  // the items fly in and are used once
+		Assert.Equal(new[] { "item", "item", "item", "item", "item" }, Level.Bag);
+		UnityHost.Run(1.5f);
+		Assert.False(closeUp.gameObject.activeSelf);
+		Assert.Equal(1, SQLManager.GetInstance().GetOverGuiZi(6, 1, 3));
+		Assert.Empty(UnityHost.Errors);
+	}
 }
