@@ -74,6 +74,11 @@ public class FillGameController : MonoBehaviour {
             isFilling = false;
             Return.SetActive(true);
         }
+        else
+        {
+            isFilling = false;
+            Return.SetActive(true);
+        }
 
     }
 

@@ -126,6 +126,9 @@ public class J28_PouringTests
 		Assert.True(InBag("g2_s10_HalfCan") && InBag("g2_s10_EmptyShampooBottle"));
 		Use("g2_s10_HalfCan", "fillBtn");                         // a can already part full is topped up
 		Assert.Equal(500, CanScript.Instance.CurrentAmount);
+		canSpot.GetComponent<Image>().sprite = new Sprite { name = "g2_s10_FullCan" };
+		Use("g2_s10_EmptyShampooBottle", "canSpot");               // a full can takes nothing and the view can be left
+		Assert.True(back.activeSelf);
 		GameHost.NoErrors();
 	}
 
