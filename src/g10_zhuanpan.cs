@@ -107,9 +107,9 @@ public class g10_zhuanpan : baseGuizi {
                 Debug.Log((int)tr1.GetComponent<RectTransform>().localEulerAngles.z + "," + (int)tr2.GetComponent<RectTransform>().localEulerAngles.z);
                 if(tr1.childCount == 1 && tr2.childCount == 1)
                 {
-                    // Angles are cut to int, so only exact 0 or 180 pass; values such as 179.99
-                    // fail.
-                    if(((int)tr1.GetComponent<RectTransform>().localEulerAngles.z) == 0 && ((int)tr2.GetComponent<RectTransform>().localEulerAngles.z) == 0|| ((int)tr1.GetComponent<RectTransform>().localEulerAngles.z) == 180 && ((int)tr2.GetComponent<RectTransform>().localEulerAngles.z) == 180)
+                    // Angles are rounded to whole degrees, so values such as 179.99 and 359.99
+                    // count as 180 and 0.
+                    if((Mathf.RoundToInt(tr1.GetComponent<RectTransform>().localEulerAngles.z) % 360) == 0 && (Mathf.RoundToInt(tr2.GetComponent<RectTransform>().localEulerAngles.z) % 360) == 0|| (Mathf.RoundToInt(tr1.GetComponent<RectTransform>().localEulerAngles.z) % 360) == 180 && (Mathf.RoundToInt(tr2.GetComponent<RectTransform>().localEulerAngles.z) % 360) == 180)
                     {
                         OtherCheck();                        
                     }

@@ -200,8 +200,8 @@ public class g14_moveCube : baseGuizi
         // at zero rotation.
         for (int i = 0; i < 4; i++)
         {
-            // The angle is cast to int, so 359.99 becomes 359 and fails.
-            if (btns.GetChild(i).childCount != 0 && btns.GetChild(i).GetChild(0).name.Equals(btns.GetChild(i).name) && (int)btns.GetChild(i).GetChild(0).localEulerAngles.z == 0)
+            // The angle is rounded to whole degrees, so 359.99 counts as 0.
+            if (btns.GetChild(i).childCount != 0 && btns.GetChild(i).GetChild(0).name.Equals(btns.GetChild(i).name) && Mathf.RoundToInt(btns.GetChild(i).GetChild(0).localEulerAngles.z) % 360 == 0)
             {
                 shows[i].Find("green").gameObject.SetActive(true);
                 shows[i].Find("red").gameObject.SetActive(false);
@@ -223,7 +223,7 @@ public class g14_moveCube : baseGuizi
             {
                 return;
             }
-            if ((int)btns.GetChild(i).GetChild(0).localEulerAngles.z != 0)
+            if (Mathf.RoundToInt(btns.GetChild(i).GetChild(0).localEulerAngles.z) % 360 != 0)
             {
                 return;
             }
