@@ -25,7 +25,7 @@ public class LianLianKan : baseGuizi {
             btns[i].GetComponent<Image>().raycastTarget = true;
             btns[i].GetChild(1).gameObject.SetActive(false);
         }
-       
+        curBtn = null;
     }
     void Click(Transform go)
     {
