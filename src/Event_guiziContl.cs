@@ -47,9 +47,6 @@ public class Event_guiziContl : MonoBehaviour
                 CallObj.SendMessage(openOverMethod);
             }
         }
-        // Set in Awake, so on later enables OnEnable skips the backdrop fade and the reset to zero
-        // scale.
-        isInit = true;
         root.DOScale(new Vector3(1f, 1f, 1f), GameManager.sceneAnimTime).SetEase(Ease.OutBack).OnKill(() =>
         {
             returnBtn.gameObject.SetActive(true);
@@ -76,7 +73,9 @@ public class Event_guiziContl : MonoBehaviour
             {
                 root.localScale = Vector3.zero;
             }
-
+            // Set on the first enable, so later enables skip the backdrop fade and the reset to
+            // zero scale.
+            isInit = true;
         }
         
         if (OnEnableReInit)
