@@ -301,6 +301,14 @@ namespace DG.Tweening
 
         internal static void Remove(Tween t) => tweens.Remove(t);
 
+        internal static int KillTarget(UnityEngine.Object target, bool complete)
+        {
+            int n = 0;
+            foreach (Tween t in tweens.ToArray())
+                if (t.active && t.owner == null && ReferenceEquals(t.target, target)) { t.Kill(complete); n++; }
+            return n;
+        }
+
         static void UpdateAll()
         {
             if (tweens.Count == 0) return;

@@ -1,6 +1,6 @@
 // Stand-in for DOTween (DG.Tweening) ShortcutExtensions: the Transform shortcuts the game calls
 // (DOMove, DOLocalMove, DOLocalMoveX/Y, DOScale, DORotate, DOLocalRotate, DOShakePosition,
-// DOShakeRotation, DOLocalJump). Start values are read when the tween starts; moves are linear.
+// DOShakeRotation, DOLocalJump) and DOKill. Start values are read when the tween starts; moves are linear.
 // Rotations (RotateMode.Fast) take the shortest way per axis and end on the given angles. Shakes are a
 // deterministic wobble (randomness is ignored) that fades out and ends on the start value. DOLocalJump
 // arcs numJumps times of height jumpPower on y and ends on the end position.
@@ -72,6 +72,9 @@ namespace DG.Tweening
                 Vector3 d = TweenMath.AngleDelta(s, endValue);
                 return t => target.localEulerAngles = t >= 1 ? endValue : TweenMath.Lerp(s, s + d, t);
             });
+
+        /// <summary>Kills the running tweens of this target, as DOKill does; complete: each first jumps to its end.</summary>
+        public static int DOKill(this Component target, bool complete = false) => TweenManager.KillTarget(target, complete);
 
         public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato, float randomness, bool snapping, bool fadeOut) =>
             new Tweener(target, duration, () =>
