@@ -53,8 +53,8 @@ public class pic_ro2 : baseGuizi
         if (isOver)
             return;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-        // Rotation starts from the current angle, so each click adds one step on top of any
-        // unfinished tween.
+        // An unfinished turn is first completed, so each click adds one whole step to the angle.
+        rotateOBJ.DOKill(true);
         rotateZ = rotateOBJ.eulerAngles.z;
         if (tr == btn[0])
         {

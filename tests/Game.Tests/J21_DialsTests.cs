@@ -226,4 +226,23 @@ public class J21_DialsTests
 		Assert.Equal(1, Puzzles.Over());
 		Puzzles.NoErrors();
 	}
+
+	[Fact]
+	public void ADialClickedAgainMidTurnStillTurnsAWholeStepEachTime()
+	{
+		var close = Close("s1_pic_ro2");
+		var step = Puzzles.Step<pic_ro2>(close);
+		step.rotateOBJ = Puzzles.Kid(close, "dial").transform;
+		step.btn = new List<Transform> { Puzzles.Kid(close, "a").transform, Puzzles.Kid(close, "b").transform };
+		step.star = new List<int> { 0, 0, 0 };
+		step.ans = new List<int> { 3, 0, 0 };
+		step.每次旋转的角度 = 90;
+		Puzzles.Open(step);
+
+		Puzzles.Click(step.btn[0], 0.05f);
+		Puzzles.Click(step.btn[0], 0.3f);
+		Assert.Equal(95.7, Angle(step.rotateOBJ));                 // -84.33 + 2 x 90
+		Puzzles.NoErrors();
+	}
+
 }
