@@ -62,13 +62,25 @@ public class pic_ro_g1 : baseGuizi
 	tr.transform.DOLocalRotate(new Vector3(0,0,0),0.2f);
 	}
 	);
-	  // Only the first three counters and pieces are reset here.
+	  // Every counter and every piece found in Start is reset.
 	  star1 = 0;
       star2 = 0;
      star3 = 0;
+      star4 = 0;
+      star5 = 0;
+      star6 = 0;
+       if (btn1)
        btn1.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
+        if (btn2)
         btn2.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
+        if (btn3)
         btn3.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
+        if (btn4)
+        btn4.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
+        if (btn5)
+        btn5.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
+        if (btn6)
+        btn6.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
 	}
 	void init()
     {

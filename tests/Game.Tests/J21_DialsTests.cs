@@ -245,4 +245,22 @@ public class J21_DialsTests
 		Puzzles.NoErrors();
 	}
 
+	[Fact]
+	public void RestartTurnsBackEveryPieceNotOnlyTheFirstThree()
+	{
+		var close = Close("s1_pic_ro_g1");
+		var step = Puzzles.Step<pic_ro_g1>(close);
+		foreach (var n in new[] { "1", "2", "3", "4", "rstartBtn" }) Puzzles.Kid(close, n);
+		step.btnCount = 4;
+		step.a1 = 1;
+		step.jiaodu = 90;
+		Puzzles.Open(step);
+
+		Clicks(close.Find("4"), 1);
+		Clicks(close.Find("rstartBtn"), 1);
+		Assert.Equal(0, Angle(close.Find("4")));
+		Clicks(close.Find("1"), 1);
+		Assert.Equal(1, Puzzles.Over());
+		Puzzles.NoErrors();
+	}
 }
