@@ -300,8 +300,8 @@ public class move_fk_g2 : baseGuizi
         return RandomSort(arrays);
     }
     
-    //获取左边小于自己的数量
-    int GetLessSelfCount(int index, ArrayList newlist)
+    //获取左边大于自己的数量
+    int GetMoreSelfCount(int index, ArrayList newlist)
     {
         int val = (int)newlist[index];
         if (val == noneNumb)
@@ -311,7 +311,7 @@ public class move_fk_g2 : baseGuizi
         int sum = 0;
         for (int i = 0; i < index; i++)
         {
-            if ((int)newlist[i] < val&&noneNumb!= (int)newlist[i])
+            if ((int)newlist[i] > val&&noneNumb!= (int)newlist[i])
             {
                 sum++;
             }
@@ -322,14 +322,18 @@ public class move_fk_g2 : baseGuizi
 
     /// <summary>
     /// Accepts an order when the total of these counts is even; e.g. 2,1,3,... gives 1 and is
-    /// rejected.
+    /// rejected. With an even row length, the rows between the blank and its solved row count too.
     /// </summary>
     bool canPass(ArrayList newlist)
     {
         int sum = 0;
         for (int i = 0; i < newlist.Count; i++)
         {
-            sum += GetLessSelfCount(i, newlist);
+            sum += GetMoreSelfCount(i, newlist);
+        }
+        if (yCount % 2 == 0)
+        {
+            sum += newlist.IndexOf(noneNumb) / yCount - (noneNumb - 1) / yCount;
         }
         print("all====" + sum);
         if (sum % 2 == 0)

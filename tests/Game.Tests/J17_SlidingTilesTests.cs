@@ -103,4 +103,21 @@ public class J17_SlidingTilesTests
 		Assert.Equal(1, Puzzles.Over());
 		Puzzles.NoErrors();
 	}
+
+	[Fact]
+	public void EveryShuffleOfAFourByFourBoardCanBeSolved()
+	{
+		var step = Puzzles.Step<move_fk_g2>(GameHost.Obj("s1_fk", Puzzles.Begin(), false).transform);
+		step.xCount = 4;
+		step.yCount = 4;
+		step.noneNumb = 16;
+		for (int n = 0; n < 20; n++)
+		{
+			var order = step.RandomSort(new System.Collections.ArrayList(Enumerable.Range(1, 16).ToList())).Cast<int>().ToList();
+			var tiles = order.Where(t => t != 16).ToList();
+			int inversions = Enumerable.Range(0, 15).Sum(i => tiles.Skip(i + 1).Count(t => t < tiles[i]));
+			// Four wide: solvable when the inversions and the blank's row (from the top) differ in parity.
+			Assert.Equal(1, (inversions + order.IndexOf(16) / 4) % 2);
+		}
+	}
 }
