@@ -55,8 +55,7 @@ public class g19_gride : baseGuizi {
         }
         //check 5
         checkIndex = index + 5;
-        // Index plus or minus 1 is not checked against row ends, so cell 4 counts cell 5 as a
-        // neighbour, and cell 5 counts cell 4.
+        // Index plus or minus 1 stops at the row ends, so cell 4 and cell 5 are not neighbours.
         if (checkIndex > 24) {
             print("越界");
         } else {
@@ -64,14 +63,14 @@ public class g19_gride : baseGuizi {
         }
         //check 1
         checkIndex = index - 1;
-        if (checkIndex < 0) {
+        if (checkIndex < 0 || index % 5 == 0) {
             print("越界");
         } else {
             activeCount += allBtns[checkIndex].gameObject.activeSelf ? 0 : 1;
         }
         //check1
         checkIndex = index + 1;
-        if (checkIndex > 24) {
+        if (checkIndex > 24 || index % 5 == 4) {
             print("越界");
         } else {
             activeCount += allBtns[checkIndex].gameObject.activeSelf ? 0 : 1;
