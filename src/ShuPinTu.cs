@@ -19,8 +19,8 @@ public class ShuPinTu : baseGuizi
     {
         for (int i = 0; i < btns.Length; i++)
         {
-            // Range(1, 4) returns 1 to 3, so no piece starts upright.
-            btns[i].transform.Rotate(new Vector3(0, 0, UnityEngine.Random.Range(1, 4) * -90));
+            // Range(1, 4) returns 1 to 3, so no piece starts upright, on every enable.
+            btns[i].transform.localRotation = Quaternion.Euler(0, 0, UnityEngine.Random.Range(1, 4) * -90);
             btns[i].GetComponent<Shadow>().enabled = false;
         }
     }
