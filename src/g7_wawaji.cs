@@ -106,12 +106,14 @@ public class g7_wawaji : baseGuizi
     
     void click(Transform go)
     {
-        control = true;
+        // A press while a grab is still running does nothing; a coin put in meanwhile stays in.
+        if (control)
+            return;
         Sequence sq= DOTween.Sequence();
         go.GetChild(0).gameObject.SetActive(false);
         sq.AppendInterval(0.2f);
         // Without a coin, the press only restores the button after 0.2 s.
-        if (!control || light.gameObject.activeSelf==false)
+        if (light.gameObject.activeSelf==false)
         {
             sq.AppendCallback((() =>
             {
@@ -120,8 +122,8 @@ public class g7_wawaji : baseGuizi
             }));
             return;
         }
-        // Consumes the coin up front so further presses during the grab fall into the branch
-        // above.
+        // Consumes the coin up front; control stays set until the grab has ended.
+        control = true;
         light.gameObject.SetActive(false);
         sq.AppendCallback((() =>
         {
