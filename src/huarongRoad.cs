@@ -64,6 +64,8 @@ public class huarongRoad : baseGuizi
         allSeat= new bool[20];
         for (int i = 0; i < allTrans.Length; i++)
         {
+            // A slide still running is stopped first, so it cannot carry the block off again.
+            allTrans[i].DOKill();
             allTrans[i].localPosition = old_POS[i];
             allTrans[i].GetComponent<huarong_item>().init();
             int[] tempArr = allTrans[i].GetComponent<huarong_item>().seats;
