@@ -62,8 +62,9 @@ public class Change_picture_s11_guizi3 : baseGuizi
             if (tr == item_btn[i])
             {
                 // Each button also turns a linked wheel: 0 with 2, 1 with 3, 2 with 1, 3 with 0.
-                // Ans must be reachable under this coupling.
-                change(i);
+                // Ans must be reachable under this coupling. The lock is checked only once the
+                // linked wheel has turned too.
+                change(i, true);
                 if (i == 0)
                 {
                     change(2);
@@ -84,7 +85,7 @@ public class Change_picture_s11_guizi3 : baseGuizi
         }
     }
 
-    void change(int i)
+    void change(int i, bool showOnly = false)
     {
         lockList[i]++;
         // The value wraps after MAXImage. For example, with MAXImage 4 the sequence runs 3, 4, 1.
@@ -92,7 +93,7 @@ public class Change_picture_s11_guizi3 : baseGuizi
         {
             lockList[i] = 1;
         }
-        changePassWord(item_btn[i].gameObject, lockList[i]);
+        changePassWord(item_btn[i].gameObject, lockList[i], showOnly);
     }
 
 
@@ -105,8 +106,8 @@ public class Change_picture_s11_guizi3 : baseGuizi
             go.transform.GetChild(i).gameObject.SetActive(false);
         }
 
-        // During init a missing child is tolerated, so start values such as 0 show nothing. On a
-        // click the child must exist.
+        // During init, or for the first wheel of a click, only the picture changes: a missing
+        // child is tolerated, so start values such as 0 show nothing. Otherwise the child must exist.
         if (init)
         {
             if (go.transform.Find(numb + ""))
