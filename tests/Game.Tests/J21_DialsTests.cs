@@ -226,4 +226,41 @@ public class J21_DialsTests
 		Assert.Equal(1, Puzzles.Over());
 		Puzzles.NoErrors();
 	}
+
+	[Fact]
+	public void ADialClickedAgainMidTurnStillTurnsAWholeStepEachTime()
+	{
+		var close = Close("s1_pic_ro2");
+		var step = Puzzles.Step<pic_ro2>(close);
+		step.rotateOBJ = Puzzles.Kid(close, "dial").transform;
+		step.btn = new List<Transform> { Puzzles.Kid(close, "a").transform, Puzzles.Kid(close, "b").transform };
+		step.star = new List<int> { 0, 0, 0 };
+		step.ans = new List<int> { 3, 0, 0 };
+		step.每次旋转的角度 = 90;
+		Puzzles.Open(step);
+
+		Puzzles.Click(step.btn[0], 0.05f);
+		Puzzles.Click(step.btn[0], 0.3f);
+		Assert.Equal(95.7, Angle(step.rotateOBJ));                 // -84.33 + 2 x 90
+		Puzzles.NoErrors();
+	}
+
+	[Fact]
+	public void RestartTurnsBackEveryPieceNotOnlyTheFirstThree()
+	{
+		var close = Close("s1_pic_ro_g1");
+		var step = Puzzles.Step<pic_ro_g1>(close);
+		foreach (var n in new[] { "1", "2", "3", "4", "rstartBtn" }) Puzzles.Kid(close, n);
+		step.btnCount = 4;
+		step.a1 = 1;
+		step.jiaodu = 90;
+		Puzzles.Open(step);
+
+		Clicks(close.Find("4"), 1);
+		Clicks(close.Find("rstartBtn"), 1);
+		Assert.Equal(0, Angle(close.Find("4")));
+		Clicks(close.Find("1"), 1);
+		Assert.Equal(1, Puzzles.Over());
+		Puzzles.NoErrors();
+	}
 }
