@@ -163,14 +163,14 @@ public class GetItem_op : baseGuizi
     }
 
     /// <summary>
-    /// Runs OtherCheck only once every pickup object is inactive; every items entry must be
-    /// non-null.
+    /// Runs OtherCheck only once every pickup object is inactive; an entry not set up yet (still
+    /// null while Start picks up an earlier auto item) counts as not picked.
     /// </summary>
     void check(string itemName)
     {
         for (int i = 0; i < items.Length; i++)
         {
-            if (items[i].gameObject.activeSelf)
+            if (items[i] == null || items[i].gameObject.activeSelf)
             {
                 return;
             }

@@ -118,7 +118,7 @@ public class GetItemopMore : baseGuizi
         // loop stops after the first such item.
         for (int i = 0; i < itemCount; i++)
         {
-            if (items[i].gameObject.activeSelf)
+            if (items[i] && items[i].gameObject.activeSelf)
             {
                 if (SQLManager.GetInstance().GetItemCount(GetItemName[i]) < 1)
                 {
@@ -158,10 +158,11 @@ public class GetItemopMore : baseGuizi
     }
     void check(string itemName)
     {
-        // Nothing happens until every item is hidden, and a null entry in items throws here.
+        // Nothing happens until every item is hidden; a null entry (not set up yet while Start
+        // picks up an earlier auto item) counts as still shown.
         for (int i = 0; i < items.Length; i++)
         {
-            if (items[i].gameObject.activeSelf)
+            if (items[i] == null || items[i].gameObject.activeSelf)
             {
                 return;
             }

@@ -53,6 +53,22 @@ public class J11_PickUpTests
 	}
 
 	[Fact]
+	public void AnAutoItemBeforeAnUnassignedOneLeavesTheRestSetUp()
+	{
+		Level.Start(2);
+		Level.Scene1(Level.ScenePlan);
+		var closeUp = Level.Open(CloseUp.Replace("CallOverMethodString=2", "CallOverMethodString=2 AotoGetItems=[true;false]"));
+		UnityHost.Run(1.2f);
+		Assert.Equal(new[] { "g2_coin", "item", "item", "item", "item" }, Level.Bag);
+		Assert.True(SQLManager.GetInstance().GetOverGuiZi(2, 1, 2) < 1);
+		UnityHost.Click(closeUp.Find("pick/item2").gameObject);
+		UnityHost.Run(1.2f);
+		Assert.Equal(new[] { "g2_coin", "g2_gear", "item", "item", "item" }, Level.Bag);
+		Assert.Equal(1, SQLManager.GetInstance().GetOverGuiZi(2, 1, 2));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
 	public void GetItemopMoreGivesOneItemOnOpeningAndCompletes()
 	{
 		Level.Start(2);
