@@ -126,9 +126,9 @@ public class GetItem_op_s11_youqi : baseGuizi
             {
                 print("第" + i + "个道具名字没有设置");
             }
-            // Auto items are collected at start without a click; a missing items entry here throws
-            // in Click.
-            if (AotoGetItems[i])
+            // Auto items still shown (not picked on an earlier visit) are collected at start
+            // without a click; a missing items entry here throws.
+            if (AotoGetItems[i] && items[i].gameObject.activeSelf)
             {
                 Click(items[i], i);
             }
@@ -142,14 +142,15 @@ public class GetItem_op_s11_youqi : baseGuizi
     protected override void OnEnable()
     {
         base.OnEnable();
-        // Skips the first enable, which happens before Start; later enables repeat auto pick-up.
+        // Skips the first enable, which happens before Start; later enables pick up an auto item
+        // only while it is still shown.
         if (!isInit)
         {
             return;
         }
         for (int i = 0; i < itemCount; i++)
         {
-            if (AotoGetItems[i])
+            if (AotoGetItems[i] && items[i].gameObject.activeSelf)
             {
                 Click(items[i], i);
             }

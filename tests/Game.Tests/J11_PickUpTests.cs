@@ -69,6 +69,28 @@ public class J11_PickUpTests
 	}
 
 	[Fact]
+	public void AnAutoItemOfTheYouqiPickupIsGivenOnce()
+	{
+		string plan = CloseUp.Replace("GetItem_op GetItemName=[g2_coin;g2_gear]", "GetItem_op_s11_youqi GetItemName=[g2_coin] AotoGetItems=[true]");
+		string data = Level.Start(2);
+		Level.Scene1(Level.ScenePlan);
+		var closeUp = Level.Open(plan);
+		UnityHost.Run(1.2f);
+		closeUp.gameObject.SetActive(false);
+		closeUp.gameObject.SetActive(true);
+		UnityHost.Run(1.2f);
+		Assert.Equal(new[] { "g2_coin", "item", "item", "item", "item" }, Level.Bag);
+
+		// Nor again on a later visit.
+		Level.Start(2, 1, data);
+		Level.Scene1(Level.ScenePlan);
+		Level.Open(plan);
+		UnityHost.Run(1.2f);
+		Assert.Equal(new[] { "g2_coin", "item", "item", "item", "item" }, Level.Bag);
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
 	public void GetItemopMoreGivesOneItemOnOpeningAndCompletes()
 	{
 		Level.Start(2);
