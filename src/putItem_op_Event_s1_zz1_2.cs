@@ -86,6 +86,11 @@ public class putItem_op_Event_s1_zz1_2 : baseGuizi
 
     void Click(Transform tr)
     {
+        // Once an item has been taken the spot is done and takes no more clicks.
+        if (isOver)
+        {
+            return;
+        }
         if (tr == this.click_btn)
         {
             GameObject obj = gameSceneManager.instance.GetSelectOBJ();
@@ -102,6 +107,7 @@ public class putItem_op_Event_s1_zz1_2 : baseGuizi
                     }
                     return;
                 }
+                isOver = true;
 
                 // Item names not listed here leave slot 0 as it was set in the Inspector or by an
                 // earlier click.
@@ -124,8 +130,7 @@ public class putItem_op_Event_s1_zz1_2 : baseGuizi
 
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
                 // The reveal is timed on a 0.5 second timer that matches the tween length, so the
-                // object opens as the clone arrives. With putFlyAnim off, this class never calls
-                // onOpen.
+                // object opens as the clone arrives. With putFlyAnim off it opens at once.
                 if (putFlyAnim)
                 {
                     Transform tmp = obj.transform.Find("daoju");
@@ -140,6 +145,10 @@ public class putItem_op_Event_s1_zz1_2 : baseGuizi
                     {
                         DestroyObject(ItemClone.gameObject);
                     });
+                }
+                else
+                {
+                    onOpen();
                 }
                 // Consumes the item after the reveal is scheduled, so the selected object is still
                 // readable above.

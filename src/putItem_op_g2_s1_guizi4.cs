@@ -130,13 +130,17 @@ public class putItem_op_g2_s1_guizi4 : baseGuizi
                     {
                         onOpen();
                     };
-                    // The 0.5 second timer matches the tween length. With putFlyAnim off, this
-                    // class never calls onOpen.
+                    // The 0.5 second timer matches the tween length. With putFlyAnim off, onOpen
+                    // runs at once below.
                     timerManager.GetInstance().addTimer(0.5f, _timeCall);
                     ItemClone.DOMove(click_btn.position, 0.5f).OnKill(delegate
                     {
                         DestroyObject(ItemClone.gameObject);
                     });
+                }
+                else
+                {
+                    onOpen();
                 }
                 if (!不销毁道具)
                 {

@@ -127,13 +127,17 @@ public class putItem_op_g2_s1_guizi4_1 : baseGuizi
                     {
                         onOpen();
                     };
-                    // The reveal is timed to the 0.5 second flight. With putFlyAnim off, onOpen is
-                    // never called here.
+                    // The reveal is timed to the 0.5 second flight. With putFlyAnim off, onOpen
+                    // runs at once below.
                     timerManager.GetInstance().addTimer(0.5f, _timeCall);
                     ItemClone.DOMove(click_btn.position, 0.5f).OnKill(delegate
                     {
                         DestroyObject(ItemClone.gameObject);
                     });
+                }
+                else
+                {
+                    onOpen();
                 }
                 // Consumes the item only after the stored mark has been cleared.
                 if (!不销毁道具)

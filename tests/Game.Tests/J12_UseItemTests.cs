@@ -113,4 +113,45 @@ public class J12_UseItemTests
 		Assert.True(closeUp.Find("girl/toys/g7_sun").gameObject.activeSelf);
 		Assert.Empty(UnityHost.Errors);
 	}
+
+	[Fact]
+	public void ASpotOpensOnArrivalOrAtOnceAndThenTakesNoMore()
+	{
+		Level.Start(2);
+		Level.Scene1(Level.ScenePlan);
+		var closeUp = Level.Open(@"
+- s1_guizi1
+  : Image
+  : guiziContl
+  + return
+    : Image
+  + cup
+    : putItem_op_g2_s1_guizi4 useItems=[g2_s1_lianbei1] 完成后要打开的物体列表=[@s1_guizi1/cup/a] GetItem1=@s1_guizi1/cup/a CallOverMethodString=3
+    + click
+      : Image
+    - a
+  + bin
+    : putItem_op_Event_s1_zz1_2 useItems=[g2_s10_300Can;g2_s10_300Shampoo] putFlyAnim=true 完成后要打开的物体列表=[@s1_guizi1/bin/a] item1=@s1_guizi1/bin/a item2=@s1_guizi1/bin/b
+    + click
+      : Image
+    - a
+    - b
+");
+		// Without the flight the cup opens at once.
+		Level.Hold("g2_s1_lianbei1");
+		UnityHost.Click(closeUp.Find("cup/click").gameObject);
+		Assert.True(closeUp.Find("cup/a").gameObject.activeSelf);
+		Assert.Equal(1, SQLManager.GetInstance().GetOverGuiZi(2, 1, 3));
+
+		Level.Hold("g2_s10_300Can");
+		UnityHost.Click(closeUp.Find("bin/click").gameObject);
+		UnityHost.Run(1);
+		Level.Hold("g2_s10_300Shampoo");
+		UnityHost.Click(closeUp.Find("bin/click").gameObject);
+		UnityHost.Run(1);
+		Assert.True(closeUp.Find("bin/a").gameObject.activeSelf);
+		Assert.False(closeUp.Find("bin/b").gameObject.activeSelf);
+		Assert.Equal(new[] { "g2_s10_300Shampoo", "item", "item", "item", "item" }, Level.Bag);
+		Assert.Empty(UnityHost.Errors);
+	}
 }
