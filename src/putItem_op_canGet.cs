@@ -200,8 +200,8 @@ public class putItem_op_canGet : baseGuizi
         {
             GameObject go1=gameSceneManager.instance.GetSelectOBJ();
 
-            // A substring test: any selected name contained in useItems is accepted.
-            if (go1!=null&&useItems.Contains(go1.name))
+            // The selected name must be one of the names in the useItems comma list.
+            if (go1!=null&&System.Array.IndexOf(useItems.Split(','), go1.name) >= 0)
             {
                 // Placement is refused when baseGuizi says no, and listeners of cantOPEvent are
                 // told.

@@ -204,9 +204,8 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
         {
             GameObject ob = gameSceneManager.instance.GetSelectOBJ();
 
-            // This is a substring test against the whole comma list, so a selected item whose name
-            // is part of an allowed name also passes.
-            if (ob != null && useItems.Contains(ob.name))
+            // The selected item must be one of the names in the comma list, not just part of one.
+            if (ob != null && System.Array.IndexOf(useItems.Split(','), ob.name) >= 0)
             {
                 if (!GetCanOp())
                 {

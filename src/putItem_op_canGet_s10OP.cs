@@ -128,8 +128,8 @@ public class putItem_op_canGet_s10OP : baseGuizi
         {
             GameObject ob = gameSceneManager.instance.GetSelectOBJ();
 
-            // Containment test on the comma list, so partial name matches are accepted.
-            if (ob != null && useItems.Contains(ob.name))
+            // The selected item must be one of the names in the comma list, not just part of one.
+            if (ob != null && System.Array.IndexOf(useItems.Split(','), ob.name) >= 0)
             {
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 

@@ -78,4 +78,43 @@ public class J13_SlotBoardTests
 		Assert.Equal(1, sql.GetOverGuiZi(1, 1, 6));
 		Assert.Empty(UnityHost.Errors);
 	}
+
+	[Fact]
+	public void AnItemNamedLikePartOfAnAnswerIsNotPlaced()
+	{
+		Level.Start(1);
+		Level.Scene1(Level.ScenePlan);
+		var closeUp = Level.Open(@"
+- s1_guizi1
+  : Image
+  : guiziContl
+  + return
+    : Image
+  + mu
+    : putItem_op_canGet_muzhuzi useItems=s1_fmhei1 defValue=null saveCanGetPutOpIndex=mu showItems=[@s1_guizi1/mu/show]
+    + btn
+      + 1
+        : Image
+    + itemRoot
+      - 1
+        - s1_fmhei1
+          : Image
+    - show
+  + s10
+    : putItem_op_canGet_s10OP useItems=s1_fmhei1 defValue=null saveCanGetPutOpIndex=s10 itemRoots=[@s1_guizi1/s10/1] click_btn=[@s1_guizi1/s10/btn]
+    + btn
+      : Image
+    - 1
+      - s1_fmhei1
+        : Image
+");
+		Level.Hold("s1_fmhei");
+		UnityHost.Click(closeUp.Find("mu/btn/1").gameObject);
+		UnityHost.Run(0.5f);
+		UnityHost.Click(closeUp.Find("s10/btn").gameObject);
+		Assert.False(closeUp.Find("mu/itemRoot/1").gameObject.activeSelf);
+		Assert.False(closeUp.Find("s10/1").gameObject.activeSelf);
+		Assert.Equal("s1_fmhei", gameSceneManager.instance.GetSelectOBJ().name);
+		Assert.Empty(UnityHost.Errors);
+	}
 }
