@@ -67,6 +67,10 @@ public class FindItem : baseGuizi
     /// 第三组当前处于第几个物质
     /// </summary>
     int count3;
+    /// <summary>
+    /// Set once check has given the final items, so a second delayed check gives nothing.
+    /// </summary>
+    bool isGiven;
 
     /// <summary>
     /// Each entry maps the item about to be found at that index of the group to a hint page; 0
@@ -584,6 +588,12 @@ public class FindItem : baseGuizi
                 return;
             }
         }
+        // Two groups ending within a second leave two delayed checks; only the first gives.
+        if (isGiven)
+        {
+            return;
+        }
+        isGiven = true;
         toItem(itemRoot.GetChild(0).name);
         if (itemNum == 2)
         {
