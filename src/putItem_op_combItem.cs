@@ -146,9 +146,9 @@ public class putItem_op_combItem : baseGuizi
                 {
                     Transform itemCube = opOBJ.transform.Find("daoju");
                     Transform ItemClone = Instantiate(itemCube, itemCube.position, itemCube.rotation, uiManager.instance.transform);
-                    // SetParent with worldPositionStays false keeps the clone's local values,
-                    // which are then tweened to the click button's local position.
-                    ItemClone.SetParent(transform, false);
+                    // SetParent keeps the clone's world position, so it starts where the bag
+                    // item is and is tweened to the click button's local position.
+                    ItemClone.SetParent(transform, true);
                     // The slot appears after 0.5 s, matching the flight time of the clone, and
                     // op11 then runs the completion check.
                     timerManager.GetInstance().addTimer(0.5f, op11, itemRoot.Find(key));
