@@ -19,7 +19,7 @@ public class gameSceneManager : MonoBehaviour
 
     private GameObject seleOBJ;//当前选择的obj
     private GameObject itemShowPanel;
-    private string nowTX;//进入当前场景需要播放的特效TX++
+    private string nowTX = "";//进入当前场景需要播放的特效TX++
     public int cruLevel = 1;
     public Dictionary<string, GameObject> GlobalOBJ = new Dictionary<string, GameObject>();
     public Dictionary<string, GameObject> GlobalOP = new Dictionary<string, GameObject>();

@@ -132,5 +132,8 @@ public class J08_GameSceneTests
 		Level.Start(2, 1, data);
 		Assert.Equal(new[] { "g2_rope", "item", "item", "item", "item" }, Level.Bag);
 		Assert.Empty(UnityHost.Errors);
+		// Entered on level 122 (on the way home), the scene opens no panel and starts without error.
+		Level.Start(122, 1, data);
+		Assert.Empty(UnityHost.Errors);
 	}
 }
