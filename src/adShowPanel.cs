@@ -117,6 +117,7 @@ public class adShowPanel : MonoBehaviour
                     GameManager.GetInstance().setTipCount(1);
                     cur_lookTimes = 0;
                 }
+                PlayerPrefs.SetInt("cur_lookTimes", cur_lookTimes);
                 closePanel();
                 Debug.Log("The ad was successfully shown.");
                 break;

@@ -87,6 +87,12 @@ public class J42_AdsTests
 		UnityHost.Run(0.5f);
 		Assert.Equal(0, PlayerPrefs.GetInt("cur_lookTimes"));
 		Assert.Equal(2, GameManager.GetInstance().getTipsCount());
+		// A video finished through Unity Ads is counted and kept too.
+		GameManager.GetInstance().showAdPanel();
+		UnityHost.Step();
+		adShowPanel.instance.ShowRewardedAd();
+		UnityHost.Run(0.2f);
+		Assert.Equal(1, PlayerPrefs.GetInt("cur_lookTimes"));
 		GameHost.NoErrors();
 	}
 
