@@ -1006,9 +1006,8 @@ public class GameManager : MonoBehaviour
     bool regestCLPKey(string id_string)
     {
         string cjTransTime = PlayerPrefs.GetString("allclpItems", "");
-            // Contains is a substring test, so an id that appears inside an id already stored
-            // counts as seen. For example, "a1" is found in "a12".
-            if (cjTransTime.Contains(id_string))
+            // Each stored id is compared whole, so "a1" is not taken as seen because "a12" is.
+            if (Array.IndexOf(cjTransTime.Split(','), id_string) >= 0)
             {
                 return false;
             }
@@ -1029,9 +1028,8 @@ public class GameManager : MonoBehaviour
     public void regestEndEventKey(string id_string)
     {
         string EndEventKey = PlayerPrefs.GetString("EndEventKey", "");
-        // The same substring test applies here: a registered id that contains this one blocks it
-        // from being added.
-        if (EndEventKey.Contains(id_string))
+        // The same whole-id test applies here.
+        if (Array.IndexOf(EndEventKey.Split(','), id_string) >= 0)
         {
             return;
         }
@@ -1052,7 +1050,7 @@ public class GameManager : MonoBehaviour
     bool regestKey(string id_string)
     {
         string cjTransTime = PlayerPrefs.GetString("CJManagerText", "");
-        if (cjTransTime.Contains(id_string))
+        if (Array.IndexOf(cjTransTime.Split(','), id_string) >= 0)
         {
             return false;
         }

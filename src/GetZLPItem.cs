@@ -21,12 +21,12 @@ public class GetZLPItem : baseGuizi
 
     /// <summary>
     /// Records clpName in a comma-separated list in PlayerPrefs and returns false if already
-    /// present; Contains also matches a name that is part of a longer stored one.
+    /// present; each stored name is compared whole.
     /// </summary>
     bool regestKey()
     {
         string str = PlayerPrefs.GetString("allclpItems", "");
-        if (str.Contains(clpName))
+        if (System.Array.IndexOf(str.Split(','), clpName) >= 0)
         {
             return false;
         }

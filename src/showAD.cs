@@ -33,12 +33,12 @@ public class showAD:baseGuizi {
         isStart = true;
     }
     /// <summary>
-    /// Appends to the comma list that the achievement panel searches by substring; a name contained
-    /// in an earlier one is treated as already present.
+    /// Appends to the comma list that the achievement panel searches by substring; a name is already
+    /// present only when a stored name matches it whole.
     /// </summary>
     void regestKey(string id_string) {
         string _regestStr = PlayerPrefs.GetString("CJManagerText");
-        if (_regestStr.Contains(id_string)) return;
+        if (_regestStr.Split(',').Contains(id_string)) return;
         if (_regestStr == "") {
             _regestStr = id_string;
         }
