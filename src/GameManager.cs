@@ -806,7 +806,7 @@ public class GameManager : MonoBehaviour
         // With a value of 0, the overlay stays until closeWaiting is called.
         if (second != 0)
         {
-            StartCoroutine(closeCoro(second));
+            StartCoroutine(closeCoro(second, waiting));
         }
     }
     public void returnToHome()
@@ -913,10 +913,13 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Close the waiting coro
     /// </summary>
-    private IEnumerator closeCoro(int second)
+    private IEnumerator closeCoro(int second, GameObject waiting)
     {
         yield return new WaitForSeconds(second);
-        closeWaiting_();
+        if (waitingPanel == waiting)
+        {
+            closeWaiting_();
+        }
     }
 
     public void goToWB()
