@@ -44,8 +44,8 @@ public class helpPanel1 : MonoBehaviour
     /// </summary>
     private static void initMaxPage()
     {
-        // maxPag is static and never reset, so a count computed for one level is kept when another
-        // level opens.
+        // maxPag is static; Start sets it back to 0, so each panel counts the pages of its own
+        // level.
         if (maxPag != 0) return;//已经设置过不进行二次计算
         maxPag = GameManager.GetInstance().setHelpMaxPage(GameManager.cur_level);
         GameManager.GetInstance().setHaveOverPage();
@@ -65,7 +65,8 @@ public class helpPanel1 : MonoBehaviour
 		EventInterface.AddOnEvent(FreeGoldBtn.gameObject, this.gameObject, "Click", "onClick");
 
         cur_level = GameManager.cur_level;
-
+        maxPag = 0;
+        cur_page = 1;
 
         initMaxPage();
         //获取当前page

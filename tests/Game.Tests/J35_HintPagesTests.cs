@@ -89,6 +89,26 @@ public class J35_HintPagesTests
 	}
 
 	[Fact]
+	public void TheOtherHintViewerCountsThePagesOfEachLevelItOpensOn()
+	{
+		var gm = Level(3, () => PlayerPrefs.SetInt("allTip", 1));
+		foreach (int level in new[] { 3, 2 })
+		{
+			GameManager.cur_level = level;
+			GameHost.Load("gameScene");
+			// helpPanel1 in the hint pages' view, in place of helpPanel.
+			var view = PanelManager.GetInstance().LoadOther("help/helpPanel", GameHost.Find("Canvas_ui/Root").transform);
+			var old = view.GetComponent<helpPanel>();
+			var p = view.AddComponent<helpPanel1>();
+			(p.item1, p.return_btn, p.lastBtn, p.next_btn, p.jdRoot, p.myGold, p.FreeGoldBtn) = (old.item1, old.return_btn, old.lastBtn, old.next_btn, old.jdRoot, old.myGold, old.FreeGoldBtn);
+			Object.DestroyImmediate(old);
+			UnityHost.Step();
+			Assert.Equal("1/" + gm.setHelpMaxPage(level), Text("Canvas_ui/Root/helpPanel/root/jd/Text"));
+		}
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
 	public void TheBoughtPagesViewerPagesThroughBoughtPagesAndRemembersWhereItWas()
 	{
 		Level(2, () => { PlayerPrefs.SetInt("Tips2_2", 1); PlayerPrefs.SetInt("Tips5_2", 1); });
