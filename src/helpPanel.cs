@@ -68,11 +68,11 @@ public class helpPanel : MonoBehaviour
         upDataGoldShow();
 
         // The first page hides the back button and the last page hides the next button; when
-        // maxPag is 1, only the back button is hidden.
+        // maxPag is 1, both are hidden.
         if (cur_page <= 1)//如果处于最左边
         {
             lastBtn.gameObject.SetActive(false);
-            next_btn.gameObject.SetActive(true);
+            next_btn.gameObject.SetActive(cur_page < maxPag);
         }
         else if (cur_page >= maxPag)//如果处于最右边
         {

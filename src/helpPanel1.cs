@@ -90,7 +90,7 @@ public class helpPanel1 : MonoBehaviour
         if (cur_page <= 1)//如果处于最左边
         {
             lastBtn.gameObject.SetActive(false);
-            next_btn.gameObject.SetActive(true);
+            next_btn.gameObject.SetActive(cur_page < maxPag);
         }
         else if (cur_page >= maxPag)//如果处于最右边
         {
