@@ -59,8 +59,8 @@ public class LookVedioPanel : MonoBehaviour
                 var options = new ShowOptions();
 
                 Advertisement.Show("rewardedVideo", options);
+                PlayerPrefs.SetInt("lookVedio", 1);
             }
-            PlayerPrefs.SetInt("lookVedio", 1);
 
         }else if (button == pj_btn)
         {
