@@ -15,6 +15,8 @@ public class homeMoreGame : MonoBehaviour {
         itemClone = transform.Find("root/item");
         root = transform.Find("root");
         Content = root.Find("Scroll View/Viewport/Content");
+        close_btn1 = transform.Find("root/close");
+        NewEventInterface.AddOnEvent(close_btn1, onClick);
         initGameList();
     }
 

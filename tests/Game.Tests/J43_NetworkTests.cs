@@ -38,6 +38,18 @@ public class J43_NetworkTests
 	}
 
 	[Fact]
+	public void TheHomeMoreGamesStripClosesOnItsCloseButton()
+	{
+		GameHost.Fresh();
+		GameHost.Load("home");
+		var strip = PanelManager.GetInstance().LoadOther("Prefabs/public/homeMoreGame", GameHost.Find("Canvas_ui/Root").transform);
+		UnityHost.Click(strip.transform.Find("root/close").gameObject);
+		UnityHost.Run(0.5f);
+		Assert.True(strip == null);
+		GameHost.NoErrors();
+	}
+
+	[Fact]
 	public void OfflineEachRequestFailsAndTheGameGoesOn()
 	{
 		GameHost.Fresh();
