@@ -806,7 +806,7 @@ public class GameManager : MonoBehaviour
         // With a value of 0, the overlay stays until closeWaiting is called.
         if (second != 0)
         {
-            StartCoroutine(closeCoro(second));
+            StartCoroutine(closeCoro(second, waiting));
         }
     }
     public void returnToHome()
@@ -913,10 +913,13 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Close the waiting coro
     /// </summary>
-    private IEnumerator closeCoro(int second)
+    private IEnumerator closeCoro(int second, GameObject waiting)
     {
         yield return new WaitForSeconds(second);
-        closeWaiting_();
+        if (waitingPanel == waiting)
+        {
+            closeWaiting_();
+        }
     }
 
     public void goToWB()
@@ -1006,9 +1009,8 @@ public class GameManager : MonoBehaviour
     bool regestCLPKey(string id_string)
     {
         string cjTransTime = PlayerPrefs.GetString("allclpItems", "");
-            // Contains is a substring test, so an id that appears inside an id already stored
-            // counts as seen. For example, "a1" is found in "a12".
-            if (cjTransTime.Contains(id_string))
+            // Each stored id is compared whole, so "a1" is not taken as seen because "a12" is.
+            if (Array.IndexOf(cjTransTime.Split(','), id_string) >= 0)
             {
                 return false;
             }
@@ -1029,9 +1031,8 @@ public class GameManager : MonoBehaviour
     public void regestEndEventKey(string id_string)
     {
         string EndEventKey = PlayerPrefs.GetString("EndEventKey", "");
-        // The same substring test applies here: a registered id that contains this one blocks it
-        // from being added.
-        if (EndEventKey.Contains(id_string))
+        // The same whole-id test applies here.
+        if (Array.IndexOf(EndEventKey.Split(','), id_string) >= 0)
         {
             return;
         }
@@ -1052,7 +1053,7 @@ public class GameManager : MonoBehaviour
     bool regestKey(string id_string)
     {
         string cjTransTime = PlayerPrefs.GetString("CJManagerText", "");
-        if (cjTransTime.Contains(id_string))
+        if (Array.IndexOf(cjTransTime.Split(','), id_string) >= 0)
         {
             return false;
         }

@@ -44,8 +44,8 @@ public class helpPanel1 : MonoBehaviour
     /// </summary>
     private static void initMaxPage()
     {
-        // maxPag is static and never reset, so a count computed for one level is kept when another
-        // level opens.
+        // maxPag is static; Start sets it back to 0, so each panel counts the pages of its own
+        // level.
         if (maxPag != 0) return;//已经设置过不进行二次计算
         maxPag = GameManager.GetInstance().setHelpMaxPage(GameManager.cur_level);
         GameManager.GetInstance().setHaveOverPage();
@@ -65,7 +65,8 @@ public class helpPanel1 : MonoBehaviour
 		EventInterface.AddOnEvent(FreeGoldBtn.gameObject, this.gameObject, "Click", "onClick");
 
         cur_level = GameManager.cur_level;
-
+        maxPag = 0;
+        cur_page = 1;
 
         initMaxPage();
         //获取当前page
@@ -77,12 +78,10 @@ public class helpPanel1 : MonoBehaviour
                 break;
             }
         }
-        // On failure showPage has already called showStore, so the store is asked to open a second
-        // time here.
+        // On failure showPage has already opened the store.
         if (!showPage(cur_page))
         {
             Destroy(this.gameObject);
-            GameManager.GetInstance().showStore();
         }
 
         GameManager.GetInstance().AddEvent_tip(upDataGoldShow);
@@ -91,7 +90,7 @@ public class helpPanel1 : MonoBehaviour
         if (cur_page <= 1)//如果处于最左边
         {
             lastBtn.gameObject.SetActive(false);
-            next_btn.gameObject.SetActive(true);
+            next_btn.gameObject.SetActive(cur_page < maxPag);
         }
         else if (cur_page >= maxPag)//如果处于最右边
         {
