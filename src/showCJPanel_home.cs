@@ -87,11 +87,13 @@ public class showCJPanel_home :MonoBehaviour {
     }
     void init() {
         string _regestStr = PlayerPrefs.GetString("CJManagerText");
+        int _count = 0;
         for (int i = 0; i < content.childCount; i++) {
             Transform _tr = content.GetChild(i);
             string _key = dictInfo[_tr.name];
             // Substring match, so a key contained in another saved name also counts as unlocked.
             if (_regestStr.Contains(_key)) {
+                _count++;
                 _tr.Find("yes").gameObject.SetActive(true);
                 _tr.Find("no").gameObject.SetActive(false);
             }
@@ -100,8 +102,8 @@ public class showCJPanel_home :MonoBehaviour {
                 _tr.Find("yes").gameObject.SetActive(false);
             }
         }
-        // Compares the tile count, not the number unlocked.
-        if (content.childCount == 15) {
+        // 15 unlocked is all of them: only one of 鉴赏家 and 共建人 can be taken.
+        if (_count >= 15) {
             transform.Find("root/AllCJ").gameObject.SetActive(true);
         }
         // Only one of the two tiles is shown; when both names are saved, the 共建人 tile wins because

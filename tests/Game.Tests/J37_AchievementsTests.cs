@@ -39,6 +39,23 @@ public class J37_AchievementsTests
 	}
 
 	[Fact]
+	public void TheAllAchievementsBadgeShowsOnlyOnceFifteenAreUnlocked()
+	{
+		Start();
+		GameHost.Load("office");
+		string all = "视频达人,神仙救我,天降提示,充值任意金额,deadOnceTime,dead_5_Time,高空坠物,打电话猝死,无限循环,凶灵索命,我全都要,游戏达人,搜寻达人,收集癖";
+		foreach (var saved in new[] { all, all + ",精品游戏鉴赏家" })
+		{
+			PlayerPrefs.SetString("CJManagerText", saved);
+			UnityHost.Click("Canvas_ui/Root/office/chengjiu_btn");
+			var panel = GameHost.Find("Canvas_ui/Root/ChengJiuShowPanel");
+			Assert.Equal(saved != all, panel.transform.Find("root/AllCJ").gameObject.activeSelf);
+			Object.DestroyImmediate(panel);
+		}
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
 	public void AchievementCallersRecordOnceWithTheirEndingKeys()
 	{
 		Start();
