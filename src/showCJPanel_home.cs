@@ -85,6 +85,18 @@ public class showCJPanel_home :MonoBehaviour {
             });
         });
     }
+    /// <summary>
+    /// A pending fade-out timer must not outlive the panel: killing the fade-in schedules it, so it
+    /// is cancelled after.
+    /// </summary>
+    void OnDestroy() {
+        if (tweener != null) {
+            tweener.Kill();
+        }
+        if (timeID != 0) {
+            timerManager.GetInstance().cancelTimer(timeID);
+        }
+    }
     void init() {
         string _regestStr = PlayerPrefs.GetString("CJManagerText");
         int _count = 0;
