@@ -81,7 +81,8 @@ public class talkInfos : MonoBehaviour {
             string coutry = jsonReader[i]["国家"].ToString();
             string id = jsonReader[i]["talkID"].ToString();
             string info = jsonReader[i]["info"].ToString();
-            if (jsonReader[i]["info1"]!=null)
+            // The indexer throws on a missing key, so a one-line row without info1 is checked first.
+            if (jsonReader[i].ContainsKey("info1") && jsonReader[i]["info1"]!=null)
             {
                 string info1 = jsonReader[i]["info1"].ToString();
             }

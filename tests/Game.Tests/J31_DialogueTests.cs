@@ -72,6 +72,10 @@ public class J31_DialogueTests
 		UnityHost.Step();
 		Assert.True(over);
 		Assert.Null(GameHost.Find("Canvas_talk/Root/talkPanel"));
+		// A one-line talk, whose rows have no info1, is loaded too.
+		GameManager.GetInstance().showTalk(4);
+		UnityHost.RunUntil(() => GameHost.Find("Canvas_talk/Root/talkPanel/next") != null, 5);
+		Assert.Equal("talk 4-1", Txt(GameHost.Find("Canvas_talk/Root/talkPanel"), "info/Text"));
 		Assert.Empty(UnityHost.Errors);
 	}
 
