@@ -17,6 +17,8 @@ public class showTipPanel_new : MonoBehaviour {
 
     private int timeID;
 
+    private Tweener overTween;
+
     void Awake()
     {
         init();
@@ -65,6 +67,11 @@ public class showTipPanel_new : MonoBehaviour {
 
         talkText.text = talkinfo;
 
+        // An earlier tip's fade-out would hide this one when it ends, so it is stopped; its kill
+        // handler then leaves this tip be.
+        if (overTween != null){
+            overTween.Kill();
+        }
         talkImage.DOFade(1, 0f);
             
         talkImage.DOFade(1, 0.5f);
@@ -77,9 +84,12 @@ public class showTipPanel_new : MonoBehaviour {
     private void over(int id, object obj)
     {
         // After the 1 s fade-out, timeID is cleared and the panel destroyed before the callback
-        // runs.
-        talkImage.DOFade(0, 1f).OnKill(() =>
+        // runs, unless a newer tip has replaced this one meanwhile.
+        overTween = talkImage.DOFade(0, 1f).OnKill(() =>
         {
+            if (timeID != id){
+                return;
+            }
             timeID = 0;
             DestroyImmediate(this.gameObject);
 

@@ -52,6 +52,26 @@ public class J33_TipsAndTextsTests
 	}
 
 	[Fact]
+	public void ATimedTipAskedForWhileTheLastOneFadesOutStaysUpUntilItsOwnEnd()
+	{
+		GameHost.Fresh(online: true);
+		GameHost.Canvases();
+		J31_DialogueTests.Tables();
+		int first = 0, second = 0;
+		GameManager.GetInstance().showTip(8, 1f, () => first++);
+		UnityHost.Run(1.2f);
+		GameManager.GetInstance().showTip(22, 1f, () => second++);
+		UnityHost.Run(0.8f);
+		Assert.Equal("提示 22", Tip("tipPanel_new"));
+		Assert.Equal(1f, GameHost.Find("Canvas_ui/Root/tipPanel_new/info").GetComponent<Image>().color.a);
+		Assert.Equal((1, 0), (first, second));
+		UnityHost.Run(2f);
+		Assert.Equal((1, 1), (first, second));
+		Assert.Null(GameHost.Find("Canvas_ui/Root/tipPanel_new"));
+		Assert.Empty(UnityHost.Errors);
+	}
+
+	[Fact]
 	public void SceneTextsReadOtherInfoInTheDeviceLanguage()
 	{
 		GameHost.Fresh();
