@@ -86,8 +86,11 @@ public class scenePanel_common : MonoBehaviour
 
     void OnDisable()
     {
-        // Assumes an Image mask; with a SpriteRenderer mask GetComponent returns null here.
-        maskObj.GetComponent<Image>().DOFade(1, 0);
+        // Only an Image mask is made opaque again here; OnEnable does it for either kind.
+        if (maskObj.GetComponent<Image>() != null)
+        {
+            maskObj.GetComponent<Image>().DOFade(1, 0);
+        }
     }
 
     void showTXPanel(Transform tr, object[] agrs)
@@ -312,9 +315,8 @@ public class scenePanel_common : MonoBehaviour
     /// </summary>
     void initData()
     {
-        // Starts at 1 and stores the saved value for number i into isOvers[i], so the array is
-        // read with 0-based slots against 1-based save numbers.
-        for (int i = 1; i < btns.Length; i++)
+        // Save numbers are 1-based, so the saved value for number i goes into isOvers[i - 1].
+        for (int i = 1; i <= btns.Length; i++)
         {
             int o= SQLManager.GetInstance().GetOverGuiZi(GameManager.cur_level, Cur_scene, i);
             bool b = false;
@@ -322,7 +324,7 @@ public class scenePanel_common : MonoBehaviour
             {
                 b = true;
             }
-            isOvers[i] = b;
+            isOvers[i - 1] = b;
         }
         Transform openGuiziRoot = root.Find("openGuiziRoot");
         for (int i = 0; i < openGuiziRoot.childCount; i++)
