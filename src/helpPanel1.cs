@@ -78,10 +78,12 @@ public class helpPanel1 : MonoBehaviour
                 break;
             }
         }
-        // On failure showPage has already opened the store.
+        // On failure showPage has already called showStore, so the store is asked to open a second
+        // time here.
         if (!showPage(cur_page))
         {
             Destroy(this.gameObject);
+            GameManager.GetInstance().showStore();
         }
 
         GameManager.GetInstance().AddEvent_tip(upDataGoldShow);
