@@ -256,7 +256,7 @@ public class GameInfoDataManager : MonoBehaviour
         }
         // The name is appended to this level's OP list before its state is written, so
         // deleLevelData can find the state key through the list and remove it.
-        if (!("," + GetAllOPName(level) + ",").Contains("," + opName + ","))
+        if (System.Array.IndexOf(GetAllOPName(level).Split(','), opName) < 0)
         {
             addOpName(opName, level);
         }
@@ -348,7 +348,7 @@ public class GameInfoDataManager : MonoBehaviour
         }
         // The list entry is made before the state key is written, so deleLevelData can delete the
         // key by going through the list.
-        if (!("," + GetAllGuiziName(level, cru_scene) + ",").Contains("," + guiziName + ","))
+        if (System.Array.IndexOf(GetAllGuiziName(level, cru_scene).Split(','), guiziName) < 0)
         {
             addGuiziName(guiziName, cru_scene, level);
         }
@@ -531,7 +531,7 @@ public class GameInfoDataManager : MonoBehaviour
         {
             level = GameManager.cur_level;
         }
-        if (!("," + GetAllPutItemName(sceneIndex, level) + ",").Contains("," + ItemName + ","))
+        if (System.Array.IndexOf(GetAllPutItemName(sceneIndex, level).Split(','), ItemName) < 0)
         {
             addPutItemName(ItemName, sceneIndex, level);
         }
@@ -632,7 +632,7 @@ public class GameInfoDataManager : MonoBehaviour
         {
             level = GameManager.cur_level;
         }
-        if (!("," + GetAllGetItemName(level) + ",").Contains("," + ItemName + ","))
+        if (System.Array.IndexOf(GetAllGetItemName(level).Split(','), ItemName) < 0)
         {
             addGetItemName(ItemName, level);
         }

@@ -38,7 +38,7 @@ public class showAD:baseGuizi {
     /// </summary>
     void regestKey(string id_string) {
         string _regestStr = PlayerPrefs.GetString("CJManagerText");
-        if (_regestStr.Split(',').Contains(id_string)) return;
+        if (Array.IndexOf(_regestStr.Split(','), id_string) >= 0) return;
         if (_regestStr == "") {
             _regestStr = id_string;
         }
