@@ -39,28 +39,28 @@ public class WRText : MonoBehaviour
 	public void SetInfo(int index)
 	{
 		DeleteFile(Application.persistentDataPath, "MyData.txt");
-		bool flag = false;
-		bool flag2 = false;
-		bool flag3 = false;
-		bool flag4 = false;
+		bool has2 = false;
+		bool has3 = false;
+		bool has4 = false;
+		bool has5 = false;
 		infoall[index] = "1";
 		for (int i = 0; i < 7; i++)
 		{
 			if (i == 2 && (string)infoall[2] == "1")
 			{
-				flag = true;
+				has2 = true;
 			}
 			if (i == 3 && (string)infoall[3] == "1")
 			{
-				flag2 = true;
+				has3 = true;
 			}
 			if (i == 4 && (string)infoall[4] == "1")
 			{
-				flag3 = true;
+				has4 = true;
 			}
 			if (i == 5 && (string)infoall[5] == "1")
 			{
-				flag4 = true;
+				has5 = true;
 			}
 			if (i == index)
 			{
@@ -69,7 +69,7 @@ public class WRText : MonoBehaviour
 			}
 			else if (i == 6)
 			{
-				if (flag && flag2 && flag3 && flag4)
+				if (has2 && has3 && has4 && has5)
 				{
 					CreateFile(Application.persistentDataPath, "MyData.txt", "1");
 				}
