@@ -19,31 +19,31 @@ public class otherInfo : MonoBehaviour
 
 	public static string getInfo(int gameID)
 	{
-		string text = "";
+		string country = "";
 		SystemLanguage systemLanguage = Application.systemLanguage;
 		if (systemLanguage == SystemLanguage.Chinese || systemLanguage == SystemLanguage.ChineseSimplified || systemLanguage == SystemLanguage.ChineseTraditional)
 		{
-			text = "中国";
+			country = "中国";
 		}
 		else if (systemLanguage == SystemLanguage.Japanese)
 		{
-			text = "日本";
+			country = "日本";
 		}
 		else
 		{
-			text = "USA";
+			country = "USA";
 		}
 		if (!langhuageDire.ContainsKey(string.Concat(gameID)))
 		{
 			print("当前EXCEl里没有该游戏提示，请添加GameID--" + gameID);
 			return "";
 		}
-		if (!langhuageDire[string.Concat(gameID)].ContainsKey(text))
+		if (!langhuageDire[string.Concat(gameID)].ContainsKey(country))
 		{
-			print("当前EXCEl里没有该国家提示，请添加Contury--" + text);
+			print("当前EXCEl里没有该国家提示，请添加Contury--" + country);
 			return "";
 		}
-		return langhuageDire[string.Concat(gameID)][text];
+		return langhuageDire[string.Concat(gameID)][country];
 	}
 
 	private void newRead()
@@ -52,11 +52,11 @@ public class otherInfo : MonoBehaviour
 		for (int i = 0; i < jsonData.Count; i++)
 		{
 			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			string text = jsonData[i]["国家"].ToString();
+			string country = jsonData[i]["国家"].ToString();
 			string key = jsonData[i]["talkID"].ToString();
 			string value = jsonData[i]["info"].ToString();
-			dictionary.Add(text, value);
-			if (text == "")
+			dictionary.Add(country, value);
+			if (country == "")
 			{
 				break;
 			}
@@ -65,12 +65,12 @@ public class otherInfo : MonoBehaviour
 				langhuageDire.Add(key, dictionary);
 				continue;
 			}
-			if (!langhuageDire[key].ContainsKey(text))
+			if (!langhuageDire[key].ContainsKey(country))
 			{
-				langhuageDire[key].Add(text, value);
+				langhuageDire[key].Add(country, value);
 				continue;
 			}
-			langhuageDire[key][text] = value;
+			langhuageDire[key][country] = value;
 		}
 	}
 }
