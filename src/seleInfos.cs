@@ -97,17 +97,17 @@ public class seleInfos : MonoBehaviour {
 
             // Round-tripping through int normalises the key, e.g. "007" becomes "7", which matches
             // the key getTalkList builds from an int.
-            string info = int.Parse(id) + "";
+            string key = int.Parse(id) + "";
 
-            string info2 = reader[K]["选A"].ToString();
-            string info3 = reader[K]["选B"].ToString();
-            string info4 = reader[K]["选C"].ToString();
-            string info5 = reader[K]["选D"].ToString();
+            string optionA = reader[K]["选A"].ToString();
+            string optionB = reader[K]["选B"].ToString();
+            string optionC = reader[K]["选C"].ToString();
+            string optionD = reader[K]["选D"].ToString();
 
-            valueArr.Add(info2);
-            valueArr.Add(info3);
-            valueArr.Add(info4);
-            valueArr.Add(info5);
+            valueArr.Add(optionA);
+            valueArr.Add(optionB);
+            valueArr.Add(optionC);
+            valueArr.Add(optionD);
 
             List<Dictionary<string, ArrayList>> langList = new List<Dictionary<string, ArrayList>>();
 
@@ -117,13 +117,13 @@ public class seleInfos : MonoBehaviour {
 
             try
             {
-                langhuageDire.Add(info, langList);
+                langhuageDire.Add(key, langList);
             }
             catch (System.ArgumentException)
             {
                 // A repeated ID makes Add throw, so this country's entry is appended to the
                 // existing list for that ID.
-                langhuageDire[info].Add(mini);
+                langhuageDire[key].Add(mini);
             }
 
         }
