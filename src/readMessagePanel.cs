@@ -104,7 +104,7 @@ public class readMessagePanel : MonoBehaviour
     }
     void doSomething()
     {
-        List<string> ss = new List<string>();
+        List<string> speakers = new List<string>();
         for (int i = 0; i < talkList.Count; i++)
         {
             string[] talkStr = ((string)talkList[i]).Split('|');
@@ -116,7 +116,7 @@ public class readMessagePanel : MonoBehaviour
             if (!TalkSequence.Contains(avatarNumTemp))
             {
                 TalkSequence.Add(avatarNumTemp);
-                ss.Add(talkStr[0]);
+                speakers.Add(talkStr[0]);
             }
         }
 
@@ -220,14 +220,14 @@ public class readMessagePanel : MonoBehaviour
         int charColorLength = 0;
         charColorLength += System.Text.RegularExpressions.Regex.Matches(talkStr[1], "<color=#").Count;
         charLength -= 23 * charColorLength;
-        int t = 0;
+        int punctuationCount = 0;
 
-        string[] ss = new string[] { ",", "，", "。", "！","？" };
-        for (int i = 0; i < ss.Length; i++)
+        string[] marks = new string[] { ",", "，", "。", "！","？" };
+        for (int i = 0; i < marks.Length; i++)
         {
-            t += System.Text.RegularExpressions.Regex.Matches(talkStr[1],ss[i]).Count;
+            punctuationCount += System.Text.RegularExpressions.Regex.Matches(talkStr[1],marks[i]).Count;
         }
-        charLength-=t;
+        charLength-=punctuationCount;
         float speedTemp = charLength * speed;
 
         talkText.text = "";

@@ -27,21 +27,21 @@ public class readText : baseGuizi
         string txt = otherInfo.getInfo(TextID_ByOther);
         int length = txt.Length;
 
-        int removeCuaLength= 0;
-        removeCuaLength += Regex.Matches(txt, "<color=#").Count;
+        int colorTagCount= 0;
+        colorTagCount += Regex.Matches(txt, "<color=#").Count;
         // Each colour tag is taken to add 23 characters that are not shown, so they are removed
         // from the count that sets the typing time.
-        length -= 23 * removeCuaLength;
+        length -= 23 * colorTagCount;
 
-        int readby = 0;
-        string[] str = new string[] { ",", "，", "。", "！", "？" };
-        for (int i = 0; i < str.Length; i++)
+        int punctuationCount = 0;
+        string[] marks = new string[] { ",", "，", "。", "！", "？" };
+        for (int i = 0; i < marks.Length; i++)
         {
-            readby += Regex.Matches(txt, str[i]).Count;
+            punctuationCount += Regex.Matches(txt, marks[i]).Count;
         }
         // Commas, full stops and similar marks are also left out of the count; showTime is the
         // remaining length times speed, so 40 counted characters at 0.05 give 2 s.
-        length-= readby;
+        length-= punctuationCount;
 
         float showTime = length * speed;
 
