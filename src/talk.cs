@@ -134,28 +134,28 @@ public class talk : baseGuizi
                         transform.GetChild(i).gameObject.SetActive(false);
                     }
                 }
-                Transform tmp = transform.Find("other"+strs[0]);
-                tmp.gameObject.SetActive(true);
-                Text tex = tmp.Find("Text").GetComponent<Text>();
+                Transform otherBubble = transform.Find("other"+strs[0]);
+                otherBubble.gameObject.SetActive(true);
+                Text tex = otherBubble.Find("Text").GetComponent<Text>();
                 tex.text = strs[1];
                 // The font starts at 26 and shrinks one step at a time until the text fits, then
                 // drops 2 more as a margin.
                 tex.fontSize = 26;
-                bool is1 = false;
+                bool shrank = false;
                 while (isFull(tex,strs[1]))
                 {
                     tex.fontSize -= 1;
-                    is1 = true;
+                    shrank = true;
                 }
-                if (is1)
+                if (shrank)
                 {
                     tex.fontSize -= 2;
                 }
-                if (tmp.localScale.x != 0)
+                if (otherBubble.localScale.x != 0)
                 {
-                    tmp.localScale = Vector3.zero;
+                    otherBubble.localScale = Vector3.zero;
                 }
-                pSequence.Append(tmp.DOScale(new Vector3(1, 1, 1), 0.3f).SetEase(Ease.OutBack));
+                pSequence.Append(otherBubble.DOScale(new Vector3(1, 1, 1), 0.3f).SetEase(Ease.OutBack));
                 pSequence.AppendCallback(() =>
                 {
                     showControl = false;
