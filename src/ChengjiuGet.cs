@@ -33,8 +33,7 @@ public class ChengjiuGet : baseGuizi
             // The state is saved before the banner animates, so closing the game early still
             // counts it as shown.
             PlayerPrefs.SetInt("cj" + chengjiuId, 1);
-            string info1 = otherInfo.getInfo(599) + "  " + otherInfo.getInfo(600 + chengjiuId);
-            info.text = info1;
+            info.text = otherInfo.getInfo(599) + "  " + otherInfo.getInfo(600 + chengjiuId);
             top.DOLocalMoveY(275, 0.5f);
             down.DOLocalMoveY(-260, 0.5f);
             info.transform.parent.DOScale(1.2f, 0.5f);

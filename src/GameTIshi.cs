@@ -22,10 +22,9 @@ public class GameTIshi : MonoBehaviour {
 	
 	public static string getInfo(int gameID){
 		string country = "";
-		SystemLanguage language = Application.systemLanguage;
 		// Any Chinese variant uses the Chinese rows, Japanese its own, and every other language
 		// falls back to the American rows.
-		switch (language)
+		switch (Application.systemLanguage)
 		{
 		    case SystemLanguage.Chinese:
 		    case SystemLanguage.ChineseSimplified:
