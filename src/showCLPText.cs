@@ -58,9 +58,9 @@ public class showCLPText : MonoBehaviour {
 			}
 			// Releasing resumes at the same speed, using the remaining distance so time scales
 			// with what is left.
-			float time = content.localPosition.y - height;
-			time = Mathf.Abs(time);
-			tweener = content.DOLocalMoveY (height,time/speed).SetEase(Ease.Linear);
+			float distance = content.localPosition.y - height;
+			distance = Mathf.Abs(distance);
+			tweener = content.DOLocalMoveY (height,distance/speed).SetEase(Ease.Linear);
 
 		}
 	}

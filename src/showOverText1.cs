@@ -63,9 +63,9 @@ public class showOverText1 : MonoBehaviour {
 			if(tweener != null){
 				tweener.Kill();
 			}
-			float time = content.localPosition.y - height;
-			time = Mathf.Abs(time);
-			tweener = content.DOLocalMoveY (height,time/speed).SetEase(Ease.Linear);
+			float distance = content.localPosition.y - height;
+			distance = Mathf.Abs(distance);
+			tweener = content.DOLocalMoveY (height,distance/speed).SetEase(Ease.Linear);
 
 		}
 	}
