@@ -155,10 +155,10 @@ public class MonoTimer : MonoBehaviour
             deleTimerID.Clear();
             foreach (KeyValuePair<int, MonoTimer_Timer> keyValuePair in timer)
             {
-                int num = keyValuePair.Value.upData();
-                if (num != 0)
+                int finishedID = keyValuePair.Value.upData();
+                if (finishedID != 0)
                 {
-                    deleTimerID.Add(num);
+                    deleTimerID.Add(finishedID);
                 }
             }
             // Finished timers are removed only after the loop, because a Dictionary cannot be
