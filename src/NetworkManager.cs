@@ -37,8 +37,7 @@ public class NetworkManager
 			response.Close();
 			// The header is in GMT. With AssumeUniversal and no AdjustToUniversal, the parsed
 			// value is converted to local time.
-			DateTime newDate=DateTime.ParseExact(todaysTimes, "ddd, dd MMM yyyy HH:mm:ss 'GMT'", CultureInfo.InvariantCulture.DateTimeFormat, DateTimeStyles.AssumeUniversal);
-			return newDate;
+			return DateTime.ParseExact(todaysTimes, "ddd, dd MMM yyyy HH:mm:ss 'GMT'", CultureInfo.InvariantCulture.DateTimeFormat, DateTimeStyles.AssumeUniversal);
 		}
 		else
 		{
@@ -100,8 +99,7 @@ public class NetworkManager
 			// reply.
 			_document.XmlResolver = null;
 			_document.LoadXml(Res);
-			string LocationCode = _document.GetElementsByTagName("query").Item(0).ChildNodes[2].InnerText.ToString();
-			return LocationCode;
+			return _document.GetElementsByTagName("query").Item(0).ChildNodes[2].InnerText;
 		} else {
 			return string.Empty;
 		}		
