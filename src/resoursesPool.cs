@@ -28,7 +28,7 @@ public class resoursesPool : MonoBehaviour
         DontDestroyOnLoad(this.gameObject);
     }
 
-    IEnumerator LoadTexture(string path)
+    IEnumerator LoadPrefab(string path)
     {
         var request = Resources.LoadAsync<GameObject>(path);
         yield return request;
