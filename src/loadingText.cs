@@ -3,19 +3,19 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 public class loadingText : MonoBehaviour {
-    private Text tt;
-    private Tweener dt;
+    private Text dotsText;
+    private Tweener dotsTween;
     void Start () {
-        tt = transform.GetComponent<Text>();
+        dotsText = transform.GetComponent<Text>();
         over();
     }
     void over()
     {
-        tt.text ="";
-        dt=tt.DOText(".....",1).OnKill(over);
+        dotsText.text ="";
+        dotsTween=dotsText.DOText(".....",1).OnKill(over);
     }
     void OnDestroy()
     {
-        dt.OnKill(null);
+        dotsTween.OnKill(null);
     }
 }
