@@ -274,7 +274,7 @@ public class GameManager : MonoBehaviour
         // to either method is dropped.
         if (messageShowObj == null)
         {
-            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBox", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBox", GameObject.Find("Canvas_ui/Root").transform);
             messageShowObj.GetComponent<messageShow>().showMessage(tatil, message, cb);
         }
     }
@@ -282,7 +282,7 @@ public class GameManager : MonoBehaviour
     {
         if (messageShowObj == null)
         {
-            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBoxPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBoxPanel", GameObject.Find("Canvas_ui/Root").transform);
             messageShowObj.GetComponent<messageBox>().showBox(level);
         }
     }
@@ -618,7 +618,7 @@ public class GameManager : MonoBehaviour
         {
             if (helpPanelOBJ == null)
             {
-                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
             }
         }      
         else
@@ -644,7 +644,7 @@ public class GameManager : MonoBehaviour
     {
         if (helpPanelOBJ == null)
         {
-            helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
         }
     }
     public void reqHelp11()
@@ -653,7 +653,7 @@ public class GameManager : MonoBehaviour
         {
             if (helpPanelOBJ == null)
             {
-                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
             }
         }
         else
@@ -790,7 +790,7 @@ public class GameManager : MonoBehaviour
         // Only one waiting overlay exists at a time; any earlier one is destroyed first.
         closeWaiting_();
         GameObject waiting = Resources.Load("Prefabs/public/waiting") as GameObject;
-        waiting = Instantiate(waiting) as GameObject;
+        waiting = Instantiate(waiting);
         // Outside the game scene and the level select panel, the overlay goes on the scene canvas.
         // Otherwise it goes on the UI root.
         if (gameSceneManager.instance == null && seleLevelPanel.instance == null)
@@ -836,7 +836,7 @@ public class GameManager : MonoBehaviour
     {
         if (tipPanelOBJ == null)
         {
-            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel", GameObject.Find("Canvas_ui/Root").transform);
         }
         tipPanelOBJ.GetComponent<showTipPanel>().showTalk(id);
     }
@@ -846,7 +846,7 @@ public class GameManager : MonoBehaviour
         // Each showTip overload keeps its own prefab's panel.
         if (tipPanelNewOBJ == null)
         {
-            tipPanelNewOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            tipPanelNewOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform);
         }
         tipPanelNewOBJ.GetComponent<showTipPanel_new>().showTalk(id, showTime, cb);
     }
@@ -878,7 +878,7 @@ public class GameManager : MonoBehaviour
             (timerID, userData) =>
             {
                 print(33);
-                talkPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/talkPanel", GameObject.Find(root).transform) as GameObject;
+                talkPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/talkPanel", GameObject.Find(root).transform);
                 talkPanelOBJ.GetComponent<readMessagePanel>().showTalk(id, CB);
             }
             ));
@@ -887,7 +887,7 @@ public class GameManager : MonoBehaviour
     public void showSele(int id,readSeleInfoPanel.seleOverCallback CB = null,int seleNumb=4)
     {
         // A new choice panel is loaded on every call, and the field holds only the latest one.
-        SelePanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/selePanel", GameObject.Find("Canvas_talk/Root").transform) as GameObject;
+        SelePanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/selePanel", GameObject.Find("Canvas_talk/Root").transform);
         SelePanelOBJ.GetComponent<readSeleInfoPanel>().showTalk(id, CB,seleNumb);
     }
 
@@ -895,7 +895,7 @@ public class GameManager : MonoBehaviour
     {
         if (UpdataSJ == null)
         {
-            UpdataSJ = PanelManager.GetInstance().LoadOther("Prefabs/public/UpdataSJ", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            UpdataSJ = PanelManager.GetInstance().LoadOther("Prefabs/public/UpdataSJ", GameObject.Find("Canvas_ui/Root").transform);
         }
     }
     public void showSelep(int id, float time)
@@ -989,7 +989,7 @@ public class GameManager : MonoBehaviour
     public void showDead(int toscreen, int talkId, string st1, float flo)
     {
         Transform fatherTansform = GameObject.Find("Canvas_scene/PanelRoot").transform;        
-        (PanelManager.GetInstance().LoadOther("Prefabs/public/BlackScreen", fatherTansform) as GameObject).GetComponent<BlackScreen>().show(toscreen, talkId, st1, flo);
+        PanelManager.GetInstance().LoadOther("Prefabs/public/BlackScreen", fatherTansform).GetComponent<BlackScreen>().show(toscreen, talkId, st1, flo);
     }
     /// <summary>
     /// Records the achievement once in CJManagerText, which the achievement list and the credits read.
@@ -1003,7 +1003,7 @@ public class GameManager : MonoBehaviour
         if (regestCLPKey(cjName))
         {
             Transform fatherTansform = GameObject.Find("Canvas_talk/Root").transform;
-            (PanelManager.GetInstance().LoadOther("Prefabs/public/CLPPanel", fatherTansform) as GameObject).GetComponent<getCLPPanel>().show(cjName);
+            PanelManager.GetInstance().LoadOther("Prefabs/public/CLPPanel", fatherTansform).GetComponent<getCLPPanel>().show(cjName);
         }
     }
     bool regestCLPKey(string id_string)

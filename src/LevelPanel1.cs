@@ -131,7 +131,7 @@ public class LevelPanel1 : MonoBehaviour
 
             // The reData panel is told which level to clear, so it acts on the level currently
             // shown.
-            GameObject go = PanelManager.GetInstance().LoadOther("Prefabs/public/reData", transform) as GameObject;
+            GameObject go = PanelManager.GetInstance().LoadOther("Prefabs/public/reData", transform);
             reData reDataL = go.GetComponent<reData>();
             reDataL.SetLevel(nowLevel);
         }
