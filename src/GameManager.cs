@@ -382,8 +382,7 @@ public class GameManager : MonoBehaviour
     {
         // These keys use the level saved in prefs (GetCurLevel), not the static cur_level, so the
         // two must agree.
-        string tex = PlayerPrefs.GetString("curSceneTX_" + GetCurLevel(),"");
-        return tex;
+        return PlayerPrefs.GetString("curSceneTX_" + GetCurLevel(),"");
     }
     public void SetCurSceneTX(string numb)
     {
@@ -394,9 +393,7 @@ public class GameManager : MonoBehaviour
     public int GetCurScene()
     {
         int defauleSceneNumb = 1;
-        int sceneNumb = PlayerPrefs.GetInt("curScene_" + GetCurLevel(), defauleSceneNumb);
-
-        return sceneNumb;
+        return PlayerPrefs.GetInt("curScene_" + GetCurLevel(), defauleSceneNumb);
     }
     public void SetCurScene(int numb)
     {
@@ -407,8 +404,7 @@ public class GameManager : MonoBehaviour
     public int GetCurLevel()
     {
         int defaultLevel = 1;
-        int sceneNumb = PlayerPrefs.GetInt("curLevel", defaultLevel);
-        return sceneNumb;
+        return PlayerPrefs.GetInt("curLevel", defaultLevel);
     }
     public void SetCurLevel(int level)
     {

@@ -191,8 +191,7 @@ public class SQLManager : MonoBehaviour
 
     public string GetAllCanOpenName(int level, int scene)
     {
-        string dataByKey = this.GetDataByKey("AllCanOpenName", level, scene, 0);
-        return dataByKey;
+        return this.GetDataByKey("AllCanOpenName", level, scene, 0);
     }
 
     /// <summary>
@@ -301,8 +300,7 @@ public class SQLManager : MonoBehaviour
 
     public string GetAllDontCanOpenName(int level, int scene)
     {
-        string dataByKey = this.GetDataByKey("AllDontCanOpenName", level, scene, 0);
-        return dataByKey;
+        return this.GetDataByKey("AllDontCanOpenName", level, scene, 0);
     }
 
     public void SetAllDontCanOpenName(int level, int scene, string str)
@@ -360,8 +358,7 @@ public class SQLManager : MonoBehaviour
 
     public string GetAllShowOBJName(int level, int scene)
     {
-        string dataByKey = this.GetDataByKey("AllShowOBJName", level, scene, 0);
-        return dataByKey;
+        return this.GetDataByKey("AllShowOBJName", level, scene, 0);
     }
 
     public void SetAllShowOBJName(int level, int scene, string str)
