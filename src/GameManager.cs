@@ -902,9 +902,9 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// The first argument is the timer id. The tip id arrives as the user data set in showSelep.
     /// </summary>
-    void showTipOBJ(int id, object obj)
+    void showTipOBJ(int timerID, object userData)
     {
-        showTip((int)obj);
+        showTip((int)userData);
     }
     /// <summary>
     /// Close the waiting coro
@@ -1004,23 +1004,23 @@ public class GameManager : MonoBehaviour
     }
     bool regestCLPKey(string id_string)
     {
-        string cjTransTime = PlayerPrefs.GetString("allclpItems", "");
+        string allclpItems = PlayerPrefs.GetString("allclpItems", "");
             // Each stored id is compared whole, so "a1" is not taken as seen because "a12" is.
-            if (Array.IndexOf(cjTransTime.Split(','), id_string) >= 0)
+            if (Array.IndexOf(allclpItems.Split(','), id_string) >= 0)
             {
                 return false;
             }
             else
             {
-                if (cjTransTime == "")
+                if (allclpItems == "")
                 {
-                    cjTransTime = id_string;
+                    allclpItems = id_string;
                 }
                 else
                 {
-                    cjTransTime = cjTransTime + "," + id_string;
+                    allclpItems = allclpItems + "," + id_string;
                 }
-                PlayerPrefs.SetString("allclpItems", cjTransTime);
+                PlayerPrefs.SetString("allclpItems", allclpItems);
                 return true;
             }
     }
