@@ -438,7 +438,7 @@ public class GameInfoDataManager : MonoBehaviour
     /// <summary>
     /// Same as addDontCanOpenName: a level index of 0 means the current level.
     /// </summary>
-    public void addCanOpenName(string DontCanOpen, int sceneIndex, int levelIndex = 0)
+    public void addCanOpenName(string CanOpen, int sceneIndex, int levelIndex = 0)
     {
         if (levelIndex == 0)
         {
@@ -447,11 +447,11 @@ public class GameInfoDataManager : MonoBehaviour
         string reStr = GetAllCanOpenName(levelIndex, sceneIndex);
         if (reStr != "")
         {
-            reStr += "," + DontCanOpen;
+            reStr += "," + CanOpen;
         }
         else
         {
-            reStr = DontCanOpen;
+            reStr = CanOpen;
         }
         SetAllCanOpenName(levelIndex, sceneIndex, reStr);
     }

@@ -33,14 +33,14 @@ public class SQLManager : MonoBehaviour
     /// </summary>
     public void SaveDataByKey(string key, int level, int scene, int index, int value = 0)
     {
-        string text = "";
+        string valueText = "";
         if (value == 0)
         {
-            text = "0";
+            valueText = "0";
         }
         else
         {
-            text = value + "";
+            valueText = value + "";
         }
         SQLiteTT.Instance.AddData("L" + level + scene + key + index, level, scene, string.Concat(new object[]
         {
@@ -50,7 +50,7 @@ public class SQLManager : MonoBehaviour
             key,
             index,
             "|",
-            text
+            valueText
         }));
     }
 
@@ -224,13 +224,13 @@ public class SQLManager : MonoBehaviour
     /// </summary>
     private bool isContainsValue(string st1, string key)
     {
-        string[] array = st1.Split(new char[]
+        string[] entries = st1.Split(new char[]
         {
             ','
         });
-        foreach (string text in array)
+        foreach (string entry in entries)
         {
-            if (text == key)
+            if (entry == key)
             {
                 return true;
             }
@@ -242,20 +242,20 @@ public class SQLManager : MonoBehaviour
     /// The name is first removed from the "can't open" list, so it is never in both lists. Note the
     /// (scene, level) parameter order. A missing list starts with the name alone.
     /// </summary>
-    public void addCanOpenName(string DontCanOpen, int sceneIndex, int levelIndex)
+    public void addCanOpenName(string CanOpen, int sceneIndex, int levelIndex)
     {
-        deleDontCanOpenName(DontCanOpen, sceneIndex, levelIndex);
+        deleDontCanOpenName(CanOpen, sceneIndex, levelIndex);
         string allCanOpenName = GetAllCanOpenName(levelIndex, sceneIndex);
         if (allCanOpenName != "-1")
         {
-            if (!isContainsValue(allCanOpenName, DontCanOpen))
+            if (!isContainsValue(allCanOpenName, CanOpen))
             {
-                allCanOpenName = allCanOpenName + "," + DontCanOpen;
+                allCanOpenName = allCanOpenName + "," + CanOpen;
             }
         }
         else
         {
-            allCanOpenName = DontCanOpen;
+            allCanOpenName = CanOpen;
         }
         SetAllCanOpenName(levelIndex, sceneIndex, allCanOpenName);
     }
@@ -284,16 +284,16 @@ public class SQLManager : MonoBehaviour
         return st;
     }
 
-    public void deleCanOpenName(string index, int sceneIndex, int levelIndex)
+    public void deleCanOpenName(string guiziName, int sceneIndex, int levelIndex)
     {
         string allCanOpenName = GetAllCanOpenName(levelIndex, sceneIndex);
-        if (allCanOpenName != "-1" && isContainsValue(allCanOpenName, index))
+        if (allCanOpenName != "-1" && isContainsValue(allCanOpenName, guiziName))
         {
-            string[] array = allCanOpenName.Split(new char[]
+            string[] names = allCanOpenName.Split(new char[]
             {
                 ','
             });
-            allCanOpenName = deleKeyAndRegroup(array, index);
+            allCanOpenName = deleKeyAndRegroup(names, guiziName);
             SetAllCanOpenName(levelIndex, sceneIndex, allCanOpenName);
         }
     }
@@ -321,16 +321,16 @@ public class SQLManager : MonoBehaviour
         }));
     }
 
-    public void deleDontCanOpenName(string index, int sceneIndex, int levelIndex)
+    public void deleDontCanOpenName(string guiziName, int sceneIndex, int levelIndex)
     {
         string allDontCanOpenName = GetAllDontCanOpenName(levelIndex, sceneIndex);
-        if (allDontCanOpenName != "-1" && isContainsValue(allDontCanOpenName, index))
+        if (allDontCanOpenName != "-1" && isContainsValue(allDontCanOpenName, guiziName))
         {
-            string[] array = allDontCanOpenName.Split(new char[]
+            string[] names = allDontCanOpenName.Split(new char[]
             {
                 ','
             });
-            allDontCanOpenName = deleKeyAndRegroup(array, index);
+            allDontCanOpenName = deleKeyAndRegroup(names, guiziName);
             SetAllDontCanOpenName(levelIndex, sceneIndex, allDontCanOpenName);
         }
     }
