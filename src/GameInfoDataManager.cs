@@ -164,12 +164,12 @@ public class GameInfoDataManager : MonoBehaviour
 
             // The put-item state keys carry the scene index, so each scene's list is read before
             // it is deleted.
-            string[] strArr3 = GetAllPutItemName(j, level).Split(',');
-            for (int i = 0; i < strArr3.Length; i++)
+            string[] putArr = GetAllPutItemName(j, level).Split(',');
+            for (int i = 0; i < putArr.Length; i++)
             {
-                if (strArr3[i] != "")
+                if (putArr[i] != "")
                 {
-                    PlayerPrefs.DeleteKey("L" + level + "PutItemState_" + j + strArr3[i]);
+                    PlayerPrefs.DeleteKey("L" + level + "PutItemState_" + j + putArr[i]);
                 }
             }
             PlayerPrefs.DeleteKey("AllPutItemName" + j + level);//放置
@@ -855,16 +855,16 @@ public class GameInfoDataManager : MonoBehaviour
         string Restr = "";
         for (int i = 0; i < GameManager.Max_level; i++)
         {
-            string reStr = PlayerPrefs.GetString("DontDestoryInventory" + (i + 1), "");
-            if (reStr != "")
+            string levelItems = PlayerPrefs.GetString("DontDestoryInventory" + (i + 1), "");
+            if (levelItems != "")
             {
                 if (Restr == "")
                 {
-                    Restr = reStr;
+                    Restr = levelItems;
                 }
                 else
                 {
-                    Restr = Restr + "," + reStr;
+                    Restr = Restr + "," + levelItems;
                 }
             }
         }

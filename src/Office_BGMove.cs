@@ -9,7 +9,7 @@ public class Office_BGMove : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDr
 {
 
     public GameObject draging_image;
-    private Vector2 mousePos;
+    private Vector2 imagePos;
 
 
     void Start ()
@@ -19,7 +19,7 @@ public class Office_BGMove : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDr
     public void OnBeginDrag (PointerEventData eventData)
     {
 		// Stored on drag start but not read by the shown handlers.
-		mousePos=draging_image.GetComponent<Image>().rectTransform.anchoredPosition;
+		imagePos=draging_image.GetComponent<Image>().rectTransform.anchoredPosition;
 		
     }
 

@@ -60,10 +60,10 @@ public class VivoSdkManager: IInitializable
         // stays false here.
         if (Application.platform == RuntimePlatform.Android)
         {
-            AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.ixlaro.vivosdk.VivoSdkClass");
+            AndroidJavaClass cls_VivoSdk = new AndroidJavaClass("com.ixlaro.vivosdk.VivoSdkClass");
             // Gets the Java singleton and passes the callback object name and method;
             // InitSdkCallback then calls InitSDK with AppId.
-            sdkInstance = cls_UnityPlayer.CallStatic<AndroidJavaObject>("GetInstance",o.name , "InitSdkCallback");
+            sdkInstance = cls_VivoSdk.CallStatic<AndroidJavaObject>("GetInstance",o.name , "InitSdkCallback");
             return;
         }
 

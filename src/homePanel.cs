@@ -242,10 +242,10 @@ public class homePanel :MonoBehaviour
 		}
 		else{
 			print (www.text);  
-			cofigInfo WRJson = cofigInfo.CreateFromJSON(www.text);  
-			print (WRJson.state);
-			print (WRJson.comment);
-			if (WRJson.state == 1 && WRJson.comment == 1) {
+			cofigInfo config = cofigInfo.CreateFromJSON(www.text);  
+			print (config.state);
+			print (config.comment);
+			if (config.state == 1 && config.comment == 1) {
 				isOpen = true;
 			}
 		}

@@ -86,9 +86,9 @@ public class reData : MonoBehaviour
 
             // Up to 200 page flags per level are removed, numbered 0 to 199, with levels counted
             // from 1.
-            for (int xx = 0; xx < 200; xx++)
+            for (int page = 0; page < 200; page++)
             {
-                PlayerPrefs.DeleteKey("PageOpOver" + (i + 1) + "_" + xx);
+                PlayerPrefs.DeleteKey("PageOpOver" + (i + 1) + "_" + page);
             }
 
         }
