@@ -274,7 +274,7 @@ public class GameManager : MonoBehaviour
         // to either method is dropped.
         if (messageShowObj == null)
         {
-            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBox", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBox", GameObject.Find("Canvas_ui/Root").transform);
             messageShowObj.GetComponent<messageShow>().showMessage(tatil, message, cb);
         }
     }
@@ -282,7 +282,7 @@ public class GameManager : MonoBehaviour
     {
         if (messageShowObj == null)
         {
-            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBoxPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBoxPanel", GameObject.Find("Canvas_ui/Root").transform);
             messageShowObj.GetComponent<messageBox>().showBox(level);
         }
     }
@@ -382,8 +382,7 @@ public class GameManager : MonoBehaviour
     {
         // These keys use the level saved in prefs (GetCurLevel), not the static cur_level, so the
         // two must agree.
-        string tex = PlayerPrefs.GetString("curSceneTX_" + GetCurLevel(),"");
-        return tex;
+        return PlayerPrefs.GetString("curSceneTX_" + GetCurLevel(),"");
     }
     public void SetCurSceneTX(string numb)
     {
@@ -394,9 +393,7 @@ public class GameManager : MonoBehaviour
     public int GetCurScene()
     {
         int defauleSceneNumb = 1;
-        int sceneNumb = PlayerPrefs.GetInt("curScene_" + GetCurLevel(), defauleSceneNumb);
-
-        return sceneNumb;
+        return PlayerPrefs.GetInt("curScene_" + GetCurLevel(), defauleSceneNumb);
     }
     public void SetCurScene(int numb)
     {
@@ -407,8 +404,7 @@ public class GameManager : MonoBehaviour
     public int GetCurLevel()
     {
         int defaultLevel = 1;
-        int sceneNumb = PlayerPrefs.GetInt("curLevel", defaultLevel);
-        return sceneNumb;
+        return PlayerPrefs.GetInt("curLevel", defaultLevel);
     }
     public void SetCurLevel(int level)
     {
@@ -618,7 +614,7 @@ public class GameManager : MonoBehaviour
         {
             if (helpPanelOBJ == null)
             {
-                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
             }
         }      
         else
@@ -644,7 +640,7 @@ public class GameManager : MonoBehaviour
     {
         if (helpPanelOBJ == null)
         {
-            helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
         }
     }
     public void reqHelp11()
@@ -653,7 +649,7 @@ public class GameManager : MonoBehaviour
         {
             if (helpPanelOBJ == null)
             {
-                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+                helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel", GameObject.Find("Canvas_ui/Root").transform);
             }
         }
         else
@@ -790,7 +786,7 @@ public class GameManager : MonoBehaviour
         // Only one waiting overlay exists at a time; any earlier one is destroyed first.
         closeWaiting_();
         GameObject waiting = Resources.Load("Prefabs/public/waiting") as GameObject;
-        waiting = Instantiate(waiting) as GameObject;
+        waiting = Instantiate(waiting);
         // Outside the game scene and the level select panel, the overlay goes on the scene canvas.
         // Otherwise it goes on the UI root.
         if (gameSceneManager.instance == null && seleLevelPanel.instance == null)
@@ -836,7 +832,7 @@ public class GameManager : MonoBehaviour
     {
         if (tipPanelOBJ == null)
         {
-            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel", GameObject.Find("Canvas_ui/Root").transform);
         }
         tipPanelOBJ.GetComponent<showTipPanel>().showTalk(id);
     }
@@ -846,7 +842,7 @@ public class GameManager : MonoBehaviour
         // Each showTip overload keeps its own prefab's panel.
         if (tipPanelNewOBJ == null)
         {
-            tipPanelNewOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            tipPanelNewOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform);
         }
         tipPanelNewOBJ.GetComponent<showTipPanel_new>().showTalk(id, showTime, cb);
     }
@@ -878,7 +874,7 @@ public class GameManager : MonoBehaviour
             (timerID, userData) =>
             {
                 print(33);
-                talkPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/talkPanel", GameObject.Find(root).transform) as GameObject;
+                talkPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/talkPanel", GameObject.Find(root).transform);
                 talkPanelOBJ.GetComponent<readMessagePanel>().showTalk(id, CB);
             }
             ));
@@ -887,7 +883,7 @@ public class GameManager : MonoBehaviour
     public void showSele(int id,readSeleInfoPanel.seleOverCallback CB = null,int seleNumb=4)
     {
         // A new choice panel is loaded on every call, and the field holds only the latest one.
-        SelePanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/selePanel", GameObject.Find("Canvas_talk/Root").transform) as GameObject;
+        SelePanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/selePanel", GameObject.Find("Canvas_talk/Root").transform);
         SelePanelOBJ.GetComponent<readSeleInfoPanel>().showTalk(id, CB,seleNumb);
     }
 
@@ -895,7 +891,7 @@ public class GameManager : MonoBehaviour
     {
         if (UpdataSJ == null)
         {
-            UpdataSJ = PanelManager.GetInstance().LoadOther("Prefabs/public/UpdataSJ", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            UpdataSJ = PanelManager.GetInstance().LoadOther("Prefabs/public/UpdataSJ", GameObject.Find("Canvas_ui/Root").transform);
         }
     }
     public void showSelep(int id, float time)
@@ -906,9 +902,9 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// The first argument is the timer id. The tip id arrives as the user data set in showSelep.
     /// </summary>
-    void showTipOBJ(int id, object obj)
+    void showTipOBJ(int timerID, object userData)
     {
-        showTip((int)obj);
+        showTip((int)userData);
     }
     /// <summary>
     /// Close the waiting coro
@@ -989,7 +985,7 @@ public class GameManager : MonoBehaviour
     public void showDead(int toscreen, int talkId, string st1, float flo)
     {
         Transform fatherTansform = GameObject.Find("Canvas_scene/PanelRoot").transform;        
-        (PanelManager.GetInstance().LoadOther("Prefabs/public/BlackScreen", fatherTansform) as GameObject).GetComponent<BlackScreen>().show(toscreen, talkId, st1, flo);
+        PanelManager.GetInstance().LoadOther("Prefabs/public/BlackScreen", fatherTansform).GetComponent<BlackScreen>().show(toscreen, talkId, st1, flo);
     }
     /// <summary>
     /// Records the achievement once in CJManagerText, which the achievement list and the credits read.
@@ -1003,28 +999,28 @@ public class GameManager : MonoBehaviour
         if (regestCLPKey(cjName))
         {
             Transform fatherTansform = GameObject.Find("Canvas_talk/Root").transform;
-            (PanelManager.GetInstance().LoadOther("Prefabs/public/CLPPanel", fatherTansform) as GameObject).GetComponent<getCLPPanel>().show(cjName);
+            PanelManager.GetInstance().LoadOther("Prefabs/public/CLPPanel", fatherTansform).GetComponent<getCLPPanel>().show(cjName);
         }
     }
     bool regestCLPKey(string id_string)
     {
-        string cjTransTime = PlayerPrefs.GetString("allclpItems", "");
+        string allclpItems = PlayerPrefs.GetString("allclpItems", "");
             // Each stored id is compared whole, so "a1" is not taken as seen because "a12" is.
-            if (Array.IndexOf(cjTransTime.Split(','), id_string) >= 0)
+            if (Array.IndexOf(allclpItems.Split(','), id_string) >= 0)
             {
                 return false;
             }
             else
             {
-                if (cjTransTime == "")
+                if (allclpItems == "")
                 {
-                    cjTransTime = id_string;
+                    allclpItems = id_string;
                 }
                 else
                 {
-                    cjTransTime = cjTransTime + "," + id_string;
+                    allclpItems = allclpItems + "," + id_string;
                 }
-                PlayerPrefs.SetString("allclpItems", cjTransTime);
+                PlayerPrefs.SetString("allclpItems", allclpItems);
                 return true;
             }
     }
