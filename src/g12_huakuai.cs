@@ -46,36 +46,36 @@ public class g12_huakuai : baseGuizi
 
     void click(Transform go, object[] obj)
     {
-        int num = (int)obj[0];
+        int index = (int)obj[0];
         // Sliders 0 and 2 never respond to taps; they only move when a bar pushes them.
-        if (num == 0|| num == 2)
+        if (index == 0|| index == 2)
         {
             return;
         }
         // A slider bounces between the ends: at row 0 it starts going up, at the top row it starts
         // going down.
-        if (nowPos[num] == 0)
+        if (nowPos[index] == 0)
         {
-            isUp[num] = true;
+            isUp[index] = true;
         }
-        else if (nowPos[num] == posY.Length - 1)
+        else if (nowPos[index] == posY.Length - 1)
         {
-            isUp[num] = false;
+            isUp[index] = false;
         }
-        if ((bool)isUp[num])
+        if ((bool)isUp[index])
         {
-            nowPos[num]++;
+            nowPos[index]++;
         }
         else
         {
-            nowPos[num]--;
+            nowPos[index]--;
         }
-        go.DOLocalMoveY(posY[nowPos[num]], 0.5f);
+        go.DOLocalMoveY(posY[nowPos[index]], 0.5f);
 
-        // The tapped slider pushes the bar on its left (index num-1) and the bar on its right
-        // (index num); -1 or tiao.Length end the chain.
-        leftMove(num - 1, true);
-        rightMove(num, true);
+        // The tapped slider pushes the bar on its left (index-1) and the bar on its right
+        // (index); -1 or tiao.Length end the chain.
+        leftMove(index - 1, true);
+        rightMove(index, true);
 
         // Check after the 0.5 s tweens so the markers update once the pieces have settled.
         Sequence seq = DOTween.Sequence();

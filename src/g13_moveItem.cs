@@ -59,17 +59,17 @@ public class g13_moveItem : baseGuizi
 
     void click(Transform go, object[] obj)
     {
-        int num = (int)obj[0];
+        int index = (int)obj[0];
         Sequence seq = DOTween.Sequence();
         // An item still under items can move onto the tray only if its row faces one of the three
         // slots.
         if (go.parent == items)
         {
-            if (itemPos[num] >= nowPos && itemPos[num] <= nowPos + 2)
+            if (itemPos[index] >= nowPos && itemPos[index] <= nowPos + 2)
             {
                 // Row offset from the tray's top picks the slot, e.g. item at row 3 with tray at 2
                 // goes to slot 6.
-                int pos = itemPos[num] - nowPos;
+                int pos = itemPos[index] - nowPos;
                 int toPos = 0;
                 switch (pos)
                 {
@@ -91,7 +91,7 @@ public class g13_moveItem : baseGuizi
                         return;
                     }
                 }
-                itemPos[num] = toPos;
+                itemPos[index] = toPos;
                 go.SetParent(huapan);
                 seq.Append(go.DOLocalMoveX(0, 0.5f));
             }
@@ -100,15 +100,15 @@ public class g13_moveItem : baseGuizi
         {
             int toPos = 0;
             // An item on the tray drops to the row facing its slot at the tray's current row.
-            if (itemPos[num] == 5)
+            if (itemPos[index] == 5)
             {
                 toPos = nowPos;
             }
-            else if (itemPos[num] == 6)
+            else if (itemPos[index] == 6)
             {
                 toPos = nowPos + 1;
             }
-            else if (itemPos[num] == 7)
+            else if (itemPos[index] == 7)
             {
                 toPos = nowPos + 2;
             }
@@ -119,7 +119,7 @@ public class g13_moveItem : baseGuizi
                     return;
                 }
             }
-            itemPos[num] = toPos;
+            itemPos[index] = toPos;
             go.SetParent(items);
             seq.Append(go.DOLocalMoveX(0, 0.5f));
         }

@@ -24,55 +24,55 @@ public class g18_showNum : baseGuizi
 
     void click(Transform go, object[] obj)
     {
-        int num = (int)obj[0];
-        switch (num)
+        int index = (int)obj[0];
+        switch (index)
         {
             case 0:
-                if (isOn[num])
+                if (isOn[index])
                 {
                     go.DOLocalMoveY(239, 0.5f);
-                    isOn[num] = false;
+                    isOn[index] = false;
                 }
                 else
                 {
                     go.DOLocalMoveY(124, 0.5f);
-                    isOn[num] = true;
+                    isOn[index] = true;
                 }
                 break;
             case 1:
-                if (isOn[num])
+                if (isOn[index])
                 {
                     go.DOLocalMoveX(-55, 0.5f);
-                    isOn[num] = false;
+                    isOn[index] = false;
                 }
                 else
                 {
                     go.DOLocalMoveX(60, 0.5f);
-                    isOn[num] = true;
+                    isOn[index] = true;
                 }
                 break;
             case 2:
-                if (isOn[num])
+                if (isOn[index])
                 {
                     go.DOLocalMoveY(133, 0.5f);
-                    isOn[num] = false;
+                    isOn[index] = false;
                 }
                 else
                 {
                     go.DOLocalMoveY(242, 0.5f);
-                    isOn[num] = true;
+                    isOn[index] = true;
                 }
                 break;
             case 3:
-                if (isOn[num])
+                if (isOn[index])
                 {
                     go.DOLocalMoveX(72, 0.5f);
-                    isOn[num] = false;
+                    isOn[index] = false;
                 }
                 else
                 {
                     go.DOLocalMoveX(-55, 0.5f);
-                    isOn[num] = true;
+                    isOn[index] = true;
                 }
                 break;
         }

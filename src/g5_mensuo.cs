@@ -34,7 +34,7 @@ public class g5_mensuo : baseGuizi {
             return;
         }
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-        int num = (int)obj[0];
+        int index = (int)obj[0];
         control = true;
         Sequence seq = DOTween.Sequence();
         // Buttons must be tapped in name order "1", "2", ...; count is the expected name after
@@ -42,7 +42,7 @@ public class g5_mensuo : baseGuizi {
         count++;
         if (go.name.Equals(count.ToString()))
         {
-            seq.Append(go.DOLocalMove(new Vector3(endX[num], endY[num]), 0.5f));
+            seq.Append(go.DOLocalMove(new Vector3(endX[index], endY[index]), 0.5f));
             seq.AppendCallback(() => {
                 go.gameObject.SetActive(false);
                 control = false;
