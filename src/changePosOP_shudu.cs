@@ -201,10 +201,10 @@ public class changePosOP_shudu : baseGuizi
         {
             // Values are read before either SetNumb call; reading after the first write would copy
             // one value into both slots.
-            int val1 = GetNumb(int.Parse(seleOBJ.name));
-            int val2 = GetNumb(int.Parse(go.name));
-            SetNumb(seleOBJ, val2);
-            SetNumb(go, val1);
+            int seleNumb = GetNumb(int.Parse(seleOBJ.name));
+            int newSeleNumb = GetNumb(int.Parse(go.name));
+            SetNumb(seleOBJ, newSeleNumb);
+            SetNumb(go, seleNumb);
             initBtnNumb(go);
             initBtnNumb(seleOBJ);
             seleOBJ = null;

@@ -184,10 +184,10 @@ public class pingtuOP : baseGuizi
 		else
 		{
 			// Slot GameObject names must be integers, because they are parsed here.
-			int var = GetNumb(int.Parse(seleOBJ.name));
-			int var2 = GetNumb(int.Parse(go.name));
-			SetNumb(seleOBJ, var2);
-			SetNumb(go, var);
+			int seleNumb = GetNumb(int.Parse(seleOBJ.name));
+			int newSeleNumb = GetNumb(int.Parse(go.name));
+			SetNumb(seleOBJ, newSeleNumb);
+			SetNumb(go, seleNumb);
 			// Redrawing both slots also clears the selection outline, since init turns outlines
 			// off.
 			initBtnNumb(go);

@@ -140,10 +140,10 @@ public class pingtuOP_1 : baseGuizi
 
         // Both numbers are read before either is written, so the swap does not overwrite one value
         // with the other.
-        int num0 = GetNumb(int.Parse(seleOBJ.name));
-        int num1 = GetNumb(int.Parse(go.name));
-        SetNumb(seleOBJ, num1);
-        SetNumb(go, num0);
+        int seleNumb = GetNumb(int.Parse(seleOBJ.name));
+        int newSeleNumb = GetNumb(int.Parse(go.name));
+        SetNumb(seleOBJ, newSeleNumb);
+        SetNumb(go, seleNumb);
         // Both tiles are redrawn after the swap, and check runs only after the selection is
         // cleared.
         initBtnNumb(go);
