@@ -43,15 +43,15 @@ public class HuaDongPW : baseGuizi
     }
     public  void Check()
     {
-        bool temp = true;
+        bool allOn = true;
         for(int i = 0;i<btn.childCount;i++)
         {
             if(!btn.GetChild(i).GetChild(1).gameObject.activeSelf)
             {
-                temp = false;
+                allOn = false;
             }
         }
-        if(temp)
+        if(allOn)
         {
             // GetCanOp keeps a solved puzzle from opening again on later checks.
             if(GetCanOp())

@@ -67,15 +67,15 @@ public class LianLianKan : baseGuizi {
     /// </summary>
     void Check()
     {
-        bool temp = true;
+        bool allMatched = true;
         for (int i = 0; i < btns.Length; i++)
         {
             if(btns[i].GetComponent<Image>().raycastTarget)
             {
-                temp = false;
+                allMatched = false;
             }
         }
-        if(temp)
+        if(allMatched)
         {
             if (GetCanOp())
                 onOpen();

@@ -19,7 +19,7 @@ public class pic_ro2 : baseGuizi
     public float 每次旋转的角度;
     public Transform rotateOBJ;
     float rotateZ;
-    bool flag = false;
+    bool btn1Clicked = false;
     // Start is called before the first frame update
     void Start()
     {
@@ -31,7 +31,7 @@ public class pic_ro2 : baseGuizi
 
     private void OnEnable()
     {
-        flag = false;
+        btn1Clicked = false;
         // Each enable resets the dial object's angle and the first three counts, so progress is
         // not kept.
         rotateOBJ.rotation = Quaternion.Euler(new Vector3(0, 0, -84.33f));
@@ -59,7 +59,7 @@ public class pic_ro2 : baseGuizi
         if (tr == btn[0])
         {
             // Once btn[1] has been clicked, btn[0] advances star[2] instead of star[0].
-            if (flag)
+            if (btn1Clicked)
             {
                 star[2]++;
                 if (star[2] * 每次旋转的角度 >= 360 || star[2] * 每次旋转的角度 <= -360)
@@ -89,7 +89,7 @@ public class pic_ro2 : baseGuizi
             }
             rotateOBJ.DOLocalRotate(new Vector3(0, 0, rotateZ - 每次旋转的角度), 0.2f, RotateMode.Fast);
             // Switches btn[0] to its second counter for the rest of this enable.
-            flag = true;
+            btn1Clicked = true;
         }
 
         
