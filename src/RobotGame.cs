@@ -27,9 +27,9 @@ public class RobotGame : MonoBehaviour
         {
             if (!robot1.transform.GetChild(3).gameObject.activeSelf)
             {
-                Vector3 v2 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Vector3 clickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 nowlaji = laji;
-                nowlaji.transform.position = new Vector3(v2.x, v2.y, laji.transform.position.z);
+                nowlaji.transform.position = new Vector3(clickPos.x, clickPos.y, laji.transform.position.z);
                 nowlaji.SetActive(true);
 
                 // x and y are robot-minus-garbage, so x > 0 means the garbage lies left of the
@@ -102,9 +102,9 @@ public class RobotGame : MonoBehaviour
         float time =Vector2.Distance(robot1.transform.position, nowlaji.transform.position) /(speed);
         // The target uses local coordinates, so it only matches the garbage when both share a
         // parent space.
-        Vector3 tr = new Vector3(nowlaji.transform.localPosition.x, nowlaji.transform.localPosition.y, robot1.transform.localPosition.z);
+        Vector3 target = new Vector3(nowlaji.transform.localPosition.x, nowlaji.transform.localPosition.y, robot1.transform.localPosition.z);
 
-        robot1.transform.DOLocalMove(tr, time).OnComplete(LJHide);
+        robot1.transform.DOLocalMove(target, time).OnComplete(LJHide);
     }
     /// <summary>
     /// Runs at arrival: shows the pick pose for 0.8 s, hides the garbage and frees the drop slot.

@@ -3,13 +3,13 @@ using UnityEngine;
 public class collider_book : MonoBehaviour
 {
     bookPT bt;
-    int i;
+    int index;
     // Start is called before the first frame update
     void Start()
     {
         bt = transform.parent.parent.GetComponent<bookPT>();
         // The collider's name must be its 1-based slot number. For example, "2" maps to isIn[1].
-        i =int.Parse(transform.name)-1;
+        index =int.Parse(transform.name)-1;
     }
 
     // Update is called once per frame
@@ -21,12 +21,12 @@ public class collider_book : MonoBehaviour
     private void OnMouseEnter()
     {
         print(transform.name+" OnMouseEnter");
-        bt.isIn[i] = true;
+        bt.isIn[index] = true;
     }
     private void OnMouseExit()
     {
         print(transform.name + " OnMouseExit");
-        bt.isIn[i] = false;
+        bt.isIn[index] = false;
     }
 
 }

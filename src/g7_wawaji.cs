@@ -138,22 +138,22 @@ public class g7_wawaji : baseGuizi
             // Each toy is grabbed only when the claw's x is inside its window, e.g. x = 60 takes
             // the car; the monster (51..86) overlaps it and is reachable only once the car is
             // gone.
-            float xy = gan1.localPosition.x;
-            if (xy >= -39 && xy <= 0 && items.Find("sun").gameObject.activeSelf)
+            float x = gan1.localPosition.x;
+            if (x >= -39 && x <= 0 && items.Find("sun").gameObject.activeSelf)
             {
                 items.Find("sun").SetParent(gan1);
                 openGetItemBtn("3");
-            } else if (xy >= 46 && xy <= 75 && items.Find("car").gameObject.activeSelf)
+            } else if (x >= 46 && x <= 75 && items.Find("car").gameObject.activeSelf)
             {
                 GameManager.GetInstance().changeCurPage(7);
                 items.Find("car").SetParent(gan1);
                 openGetItemBtn("5");
-            } else if (xy >= 51 && xy <= 86 && items.Find("car").gameObject.activeSelf==false && items.Find("monster").gameObject.activeSelf)
+            } else if (x >= 51 && x <= 86 && items.Find("car").gameObject.activeSelf==false && items.Find("monster").gameObject.activeSelf)
             {
                 items.Find("monster").SetParent(gan1);
                 openGetItemBtn("4");
             }
-            else if (xy >= 123 && xy <= 165 && items.Find("rainbow").gameObject.activeSelf)
+            else if (x >= 123 && x <= 165 && items.Find("rainbow").gameObject.activeSelf)
             {
                 items.Find("rainbow").SetParent(gan1);
                 openGetItemBtn("6");
@@ -202,13 +202,13 @@ public class g7_wawaji : baseGuizi
     /// Marks the reward as obtainable for this scene and level, and shows its button if that scene
     /// panel is loaded.
     /// </summary>
-    private void openGetItemBtn(string num)
+    private void openGetItemBtn(string btnIndex)
     {
-        SQLManager.GetInstance().addCanOpenName(num,sceneInGame,LevelInGame);
+        SQLManager.GetInstance().addCanOpenName(btnIndex,sceneInGame,LevelInGame);
         GameObject sceneOBJ = gameSceneManager.instance.FindGlobalOBJ("scene" + sceneInGame);
         if (sceneOBJ != null)
         {
-            sceneOBJ.GetComponent<scenePanel_common>().opBtnSetActive(int.Parse(num), true);
+            sceneOBJ.GetComponent<scenePanel_common>().opBtnSetActive(int.Parse(btnIndex), true);
         }
     }
     

@@ -74,18 +74,18 @@ public class lookSome : baseGuizi
     /// A match needs the same name on a different transform. Clicking the selected button again
     /// goes to the else branch and just reselects it.
     /// </summary>
-    void Click(Transform go1)
+    void Click(Transform go)
     {
-        var show = shows[GetIndex(go1, btns)];
+        var show = shows[GetIndex(go, btns)];
         // The clicked card is snapped to scale 0 first, so the tween below always grows it from
         // zero, even on a re-click.
         show.GetChild(0).GetComponent<RectTransform>().localScale = new Vector3(0, 0, 0);
-        if (curBtn != null && go1.name == curBtn.name && go1 !=curBtn)
+        if (curBtn != null && go.name == curBtn.name && go !=curBtn)
         {
             show.GetChild(0).GetComponent<RectTransform>().localScale = Vector3.one;
             shows[GetIndex(curBtn, btns)].GetChild(0).GetComponent<RectTransform>().localScale = Vector3.one;
             Debug.Log("curBtn:  "+curBtn.name);
-            go1.gameObject.SetActive(false);
+            go.gameObject.SetActive(false);
             curBtn.gameObject.SetActive(false);
             heidSele(curBtn);
             curBtn = null;
@@ -97,7 +97,7 @@ public class lookSome : baseGuizi
                 heidSele(curBtn);
                 shows[GetIndex(curBtn, btns)].GetChild(0).DOScale(0, 0.2f);
             }
-            curBtn = go1;
+            curBtn = go;
             showSele();
             shows[GetIndex(curBtn, btns)].GetChild(0).DOScale(1, 0.2f);
         }
