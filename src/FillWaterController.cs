@@ -147,18 +147,18 @@ public class FillWaterController : MonoBehaviour {
 
         // Each result sprite maps to its own target slot: item1 full can, item2 full bottle, item3
         // empty bottle, item4 empty can.
-        Transform temp2 = null;
+        Transform item = null;
         if(res == "g2_s10_FullShampooBottle") {
-            temp2 = item2;
+            item = item2;
         } else if(res == "g2_s10_FullCan") {
-            temp2 = item1;
+            item = item1;
         } else if(res == "g2_s10_EmptyShampooBottle") {
-            temp2 = item3;
+            item = item3;
         } else if(res == "g2_s10_EmptyCan") {
-            temp2 = item4;
+            item = item4;
         }
 
-        gameSceneManager.instance.getItem(temp2, res, 1);
+        gameSceneManager.instance.getItem(item, res, 1);
         yield return new WaitForSeconds(0.7f);
         isFilling = false;
         returnBtn.SetActive(true);

@@ -243,16 +243,16 @@ public class changePosOP_shudu : baseGuizi
         }
         for (int i = 0; i < g_Map.GetLength(0); i++)
         {
-            int t = 0;
-            int f = 0;
+            int rowSum = 0;
+            int colSum = 0;
             for (int j = 0; j < g_Map.GetLength(1); j++)
             {
-                t += g_Map[i,j];
-                f += g_Map[j,i];
+                rowSum += g_Map[i,j];
+                colSum += g_Map[j,i];
             }
 
             // Any row or column off target ends the check without opening.
-            if (t != ansNumb || f != ansNumb)
+            if (rowSum != ansNumb || colSum != ansNumb)
             {
                 return;
             }

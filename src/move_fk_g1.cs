@@ -114,12 +114,12 @@ public int noneNumb;//没有编号的数字对应的编号
         }
         isInit = true;
         // getINdexNumb returns a zero-based row-major position, hence the +1 to get the slot name.
-        int num = getINdexNumb(noneNumb);
-        if (num == -1)
+        int blankIndex = getINdexNumb(noneNumb);
+        if (blankIndex == -1)
             return;
         // The blank marker is moved onto the slot the blank number landed on, so marker positions
         // follow the shuffled layout.
-        PosRoot.Find(noneNumb + "").localPosition = PosRoot.Find((num + 1) + "").localPosition;
+        PosRoot.Find(noneNumb + "").localPosition = PosRoot.Find((blankIndex + 1) + "").localPosition;
     }
     int getINdexNumb(int numb)
     {

@@ -226,14 +226,14 @@ public class move_fk_g2 : baseGuizi
         // Blocks further clicks until the 0.3 s tween ends or is killed.
         canOP = false;
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-        Vector3 v3=tr.localPosition;
+        Vector3 starPos=tr.localPosition;
         tr.DOLocalMove(PosRoot.Find(list[target[0], target[1]]+"").localPosition , 0.3f
             ).OnKill(()=> {
             canOP = true;
         });
         // The blank slot object takes the tile's old position, so the empty cell's position always
         // follows the last moved tile.
-        PosRoot.Find(list[target[0], target[1]] + "").localPosition = v3;
+        PosRoot.Find(list[target[0], target[1]] + "").localPosition = starPos;
         // Swap in the model: the tile's old cell becomes blank and the target cell gets the tile's
         // number.
         list[star[0], star[1]] = noneNumb;
@@ -276,28 +276,28 @@ public class move_fk_g2 : baseGuizi
     /// </summary>
     public ArrayList RandomSort(ArrayList array)
     {
-        int i = array.Count;
+        int len = array.Count;
         List<int> ints = new List<int>();
-        ArrayList arrays = new ArrayList();
+        ArrayList newlist = new ArrayList();
         System.Random r = new System.Random();
         int sum = 0;
-        while (ints.Count < i)
+        while (ints.Count < len)
         {
-            int val = r.Next(0, i);
+            int val = r.Next(0, len);
 
             if (!ints.Contains(val))
             {
                 ints.Add(val);
-                arrays.Add(array[val]);
+                newlist.Add(array[val]);
                 sum++;
             }
         }
 
-        if (canPass(arrays))
+        if (canPass(newlist))
         {
-            return arrays;
+            return newlist;
         }
-        return RandomSort(arrays);
+        return RandomSort(newlist);
     }
     
     //获取左边大于自己的数量
