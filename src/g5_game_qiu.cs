@@ -61,35 +61,35 @@ public class g5_game_qiu : baseGuizi
     /// </summary>
     void change(Transform tr)
     {
-        Transform[] zuoTrTemp = null;
+        Transform[] rowTemp = null;
         if (tr == btn1)
         {
-            zuoTrTemp = zuoTrRoot;
+            rowTemp = zuoTrRoot;
         }
         else if(tr == btn3)
         {
-            zuoTrTemp = youTrRoot;
+            rowTemp = youTrRoot;
         }
-        // Button 2 must never reach here; zuoTrTemp stays null for any button except 1 and 3.
-        Transform[] zuoTrTempNEW = new Transform[zuoTrTemp.Length];
-        for (int i = 0; i < zuoTrTemp.Length; i++)
+        // Button 2 must never reach here; rowTemp stays null for any button except 1 and 3.
+        Transform[] rowTempNEW = new Transform[rowTemp.Length];
+        for (int i = 0; i < rowTemp.Length; i++)
         {
-            if (i + 1 == zuoTrTemp.Length)
+            if (i + 1 == rowTemp.Length)
             {
-                zuoTrTempNEW[i] = zuoTrTemp[0];
+                rowTempNEW[i] = rowTemp[0];
             }
             else
             {
-                zuoTrTempNEW[i] = zuoTrTemp[i + 1];
+                rowTempNEW[i] = rowTemp[i + 1];
             }
         }
         if (tr == btn1)
         {
-            zuoTrRoot = zuoTrTempNEW;
+            zuoTrRoot = rowTempNEW;
         }
         else if (tr == btn3)
         {
-            youTrRoot = zuoTrTempNEW;
+            youTrRoot = rowTempNEW;
         }
          move(tr);
     }
