@@ -169,15 +169,13 @@ public class FillGameController : MonoBehaviour {
     {
         if (CanScript.Instance.CurrentAmount == 300)
         {
-            string res = "g2_s10_300Can";
-            gameSceneManager.instance.getItem(item1,res, 1);
+            gameSceneManager.instance.getItem(item1,"g2_s10_300Can", 1);
             GameManager.GetInstance().changeCurPage(47);
             return true;
         }
         else if (ShampooScript.Instance.CurrentAmount == 300)
         {
-            string res2 = "g2_s10_300Shampoo";
-            gameSceneManager.instance.getItem(item2, res2, 1);
+            gameSceneManager.instance.getItem(item2, "g2_s10_300Shampoo", 1);
             GameManager.GetInstance().changeCurPage(47);
             return true;
         }

@@ -97,8 +97,7 @@ public class g7_huakuai : baseGuizi
     {
         // Scaled by frame time so holding an arrow moves about 100 units per second regardless of
         // frame rate.
-        Vector3 ma= dire* Time.deltaTime * 100;
-        nowSele.localPosition+= ma;
+        nowSele.localPosition+= dire* Time.deltaTime * 100;
     }
 
     /// <summary>
