@@ -201,10 +201,10 @@ public class changePosOP_shudu : baseGuizi
         {
             // Values are read before either SetNumb call; reading after the first write would copy
             // one value into both slots.
-            int val1 = GetNumb(int.Parse(seleOBJ.name));
-            int val2 = GetNumb(int.Parse(go.name));
-            SetNumb(seleOBJ, val2);
-            SetNumb(go, val1);
+            int seleNumb = GetNumb(int.Parse(seleOBJ.name));
+            int newSeleNumb = GetNumb(int.Parse(go.name));
+            SetNumb(seleOBJ, newSeleNumb);
+            SetNumb(go, seleNumb);
             initBtnNumb(go);
             initBtnNumb(seleOBJ);
             seleOBJ = null;
@@ -243,16 +243,16 @@ public class changePosOP_shudu : baseGuizi
         }
         for (int i = 0; i < g_Map.GetLength(0); i++)
         {
-            int t = 0;
-            int f = 0;
+            int rowSum = 0;
+            int colSum = 0;
             for (int j = 0; j < g_Map.GetLength(1); j++)
             {
-                t += g_Map[i,j];
-                f += g_Map[j,i];
+                rowSum += g_Map[i,j];
+                colSum += g_Map[j,i];
             }
 
             // Any row or column off target ends the check without opening.
-            if (t != ansNumb || f != ansNumb)
+            if (rowSum != ansNumb || colSum != ansNumb)
             {
                 return;
             }
