@@ -286,8 +286,7 @@ public class FindItem : baseGuizi
     /// <param name="itemName"></param>
     void changeShowItem(string itemName, int num, bool root)
     {
-        Sprite sp = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
-        Sprite SpriteLocal = sp;
+        Sprite SpriteLocal = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
         if (SpriteLocal == null)
         {
             print("没有找到资源,已经加载默认图标，请检查！！！" + itemName);
@@ -320,8 +319,7 @@ public class FindItem : baseGuizi
     /// <param name="itemName"></param>
     void overShowItem(string itemName, int num)
     {
-        Sprite sp = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
-        Sprite SpriteLocal = sp;
+        Sprite SpriteLocal = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
         if (SpriteLocal == null)
         {
             print("没有找到资源,已经加载默认图标，请检查！！！" + itemName);

@@ -17,8 +17,7 @@ public class chose1to2 : baseGuizi
         }
         // The int overload of Range excludes its max, so every entry can be picked; an empty array
         // makes the index below throw.
-        int num = UnityEngine.Random.Range(0, seleRoot.Length);
-        seleRoot[num].gameObject.SetActive(true);
+        seleRoot[UnityEngine.Random.Range(0, seleRoot.Length)].gameObject.SetActive(true);
     }
 
     // Update is called once per frame

@@ -91,7 +91,7 @@ public class putItem_op_youhua : baseGuizi {
                     Transform imgTrDang = _selectOBJ.transform.Find("daoju");
                     // The flying copy is reparented to the UI root so it can cross panels; the
                     // real slot child is shown by op11 after the 0.5 s flight.
-                    Transform ItemClone = GameObject.Instantiate(imgTrDang, imgTrDang.position, imgTrDang.rotation, imgTrDang.parent) as Transform;
+                    Transform ItemClone = GameObject.Instantiate(imgTrDang, imgTrDang.position, imgTrDang.rotation, imgTrDang.parent);
                     ItemClone.SetParent(uiManager.instance.transform, true);
                     timerManager.GetInstance().addTimer(0.5f, op11, itemRoot.Find(_selectOBJ.name));
                     // OnKill fires on completion as well as on kill, so the clone is destroyed

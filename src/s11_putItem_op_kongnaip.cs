@@ -60,7 +60,7 @@ public class s11_putItem_op_kongnaip : baseGuizi {
                 });
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
                 Transform imgTrDang = _selectOBJ.transform.Find("daoju");
-                Transform ItemClone = GameObject.Instantiate(imgTrDang, imgTrDang.position, imgTrDang.rotation, imgTrDang.parent) as Transform;
+                Transform ItemClone = GameObject.Instantiate(imgTrDang, imgTrDang.position, imgTrDang.rotation, imgTrDang.parent);
                 ItemClone.SetParent(uiManager.instance.transform, true);
                 // Opening and consuming the item happen only when the tween ends or is killed, not
                 // on click; nothing is saved here.

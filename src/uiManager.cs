@@ -195,7 +195,7 @@ public class uiManager : MonoBehaviour
         isShowSetting = true;
         itemCount = 0;
         showTime = 8.5f;
-        ((Text)transform.Find("mask/root/Button_Gold/Text").GetComponent<Text>()).text = "X" + GameManager.GetInstance().getGoldCount();
+        transform.Find("mask/root/Button_Gold/Text").GetComponent<Text>().text = "X" + GameManager.GetInstance().getGoldCount();
         if (GameManager.cur_level == 0)
         {
             setting_btn.gameObject.SetActive(false);
@@ -790,9 +790,7 @@ public class uiManager : MonoBehaviour
     void showLookItem(string name)
     {
         // Names without a registered panel fall back to the generic "Event_zhi" panel.
-        bool _ishasEvent = showItemPanel(name);
-
-        if (!_ishasEvent)
+        if (!showItemPanel(name))
         {
             showLookNorItem();
             return;
@@ -816,7 +814,7 @@ public class uiManager : MonoBehaviour
             _show.SendMessage("show");
             return;
         }
-        _show = (GameObject)PanelManager.GetInstance().Load("", "Event_zhi", false, true);
+        _show = PanelManager.GetInstance().Load("", "Event_zhi", false, true);
         allShowObj["Event_zhi"] = _show;
         _show.SendMessage("show");
     }
