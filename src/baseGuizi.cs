@@ -122,16 +122,16 @@ public class baseGuizi : MonoBehaviour
 
         if (isCanClose)
         {
-            NewEventInterface.AddOnEvent(transform, (Transform) =>
+            NewEventInterface.AddOnEvent(transform, (tr) =>
             {
-                Click_base(Transform);
+                Click_base(tr);
             });
             Transform bg = transform.Find("bg");
             if (bg)
             {
-                NewEventInterface.AddOnEvent(bg, (Transform) =>
+                NewEventInterface.AddOnEvent(bg, (tr) =>
                 {
-                    Click_base(Transform);
+                    Click_base(tr);
                 });
             }
         }
@@ -672,32 +672,32 @@ public class baseGuizi : MonoBehaviour
     {
         if (obj == null) return;
         {
-            Transform omg = (Transform)obj;
-            guiziContl guizi = omg.parent.GetComponent<guiziContl>();
+            Transform stepTr = (Transform)obj;
+            guiziContl guizi = stepTr.parent.GetComponent<guiziContl>();
             if (guizi != null)
             {
-                if (!omg.parent.gameObject.activeSelf) return;
-                Transform returnBtn = omg.parent.Find("return");
+                if (!stepTr.parent.gameObject.activeSelf) return;
+                Transform returnBtn = stepTr.parent.Find("return");
                 guizi.Click(returnBtn);
             }
             else
             {
                 try
                 {
-                    guizi = omg.parent.parent.GetComponent<guiziContl>();
+                    guizi = stepTr.parent.parent.GetComponent<guiziContl>();
                     if (guizi != null)
                     {
-                        if (!omg.parent.parent.gameObject.activeSelf) return;
-                        Transform returnBtn = omg.parent.parent.Find("return");
+                        if (!stepTr.parent.parent.gameObject.activeSelf) return;
+                        Transform returnBtn = stepTr.parent.parent.Find("return");
                         guizi.Click(returnBtn);
                     }
                     else
                     {
-                        Event_guiziContl guizi02 = omg.parent.parent.GetComponent<Event_guiziContl>();
+                        Event_guiziContl guizi02 = stepTr.parent.parent.GetComponent<Event_guiziContl>();
                         if (guizi02 != null)
                         {
-                            if (!omg.parent.parent.gameObject.activeSelf) return;
-                            Transform returnBtn = omg.parent.parent.Find("return");
+                            if (!stepTr.parent.parent.gameObject.activeSelf) return;
+                            Transform returnBtn = stepTr.parent.parent.Find("return");
                             guizi02.Click(returnBtn);
                         }
                     }

@@ -318,13 +318,13 @@ public class scenePanel_common : MonoBehaviour
         // Save numbers are 1-based, so the saved value for number i goes into isOvers[i - 1].
         for (int i = 1; i <= btns.Length; i++)
         {
-            int o= SQLManager.GetInstance().GetOverGuiZi(GameManager.cur_level, Cur_scene, i);
-            bool b = false;
-            if (o == 1)
+            int saved= SQLManager.GetInstance().GetOverGuiZi(GameManager.cur_level, Cur_scene, i);
+            bool isOver = false;
+            if (saved == 1)
             {
-                b = true;
+                isOver = true;
             }
-            isOvers[i - 1] = b;
+            isOvers[i - 1] = isOver;
         }
         Transform openGuiziRoot = root.Find("openGuiziRoot");
         for (int i = 0; i < openGuiziRoot.childCount; i++)
