@@ -9,11 +9,11 @@ public class MoveC : baseGuizi
     public string sceneName;
     void OnEnable()
     {
-        var mmmm = gameSceneManager.instance.FindGlobalOBJ(sceneName);
-     if(mmmm!=null)
+        var scene = gameSceneManager.instance.FindGlobalOBJ(sceneName);
+     if(scene!=null)
         {
             // The receiver needs a MoveScene(float) method; MoveSceneC supplies one.
-            mmmm.SendMessage("MoveScene",xPos);
+            scene.SendMessage("MoveScene",xPos);
             if (GetCanOp())
             {
                 onOpen();

@@ -10,9 +10,9 @@ public class PaintingCheck : baseGuizi
     string saveCanGetPutOpIndex1 = "nanren";
     string saveCanGetPutOpIndex2 = "nvren";
     string saveCanGetPutOpIndex3 = "mianju";
-    bool flag1;
-    bool flag2;
-    bool flag3;
+    bool nanrenOk;
+    bool nvrenOk;
+    bool mianjuOk;
     public bool isOver;
 
     private float time = 0.5f;
@@ -27,31 +27,31 @@ public class PaintingCheck : baseGuizi
         // A saved string with fewer than two entries makes stt[1] throw here.
         if (stt[0]== "g1_s4_wuya"&& stt[1] == "g1_s4_maBianCao")
         {
-            flag1 = true;
+            nanrenOk = true;
         }
         else
-            flag1 = false;
-        print(flag1);
+            nanrenOk = false;
+        print(nanrenOk);
         str = SQLManager.GetInstance().GetPutItemState_canGet(saveCanGetPutOpIndex2, LevelInGame, sceneInGame, "");
         stt = str.Split(',');
         if (stt[0] == "g1_s4_cross" && stt[1] == "g1_s4_tooth")
         {
-            flag2 = true;
+            nvrenOk = true;
         }
             
         else
-            flag2 = false;
-        print(flag2);
+            nvrenOk = false;
+        print(nvrenOk);
         str = SQLManager.GetInstance().GetPutItemState_canGet(saveCanGetPutOpIndex3, LevelInGame, sceneInGame, "");
         stt = str.Split(',');
         if (stt[0] == "g1_s4_cat" && stt[1] == "g1_s4_eye")
         {
-            flag3 = true;
+            mianjuOk = true;
         }
         else
-            flag3 = false;
-        print(flag3);
-        if (flag1 && flag2 && flag3)
+            mianjuOk = false;
+        print(mianjuOk);
+        if (nanrenOk && nvrenOk && mianjuOk)
         {
             print("全部放置成功");
             if (GetCanOp())

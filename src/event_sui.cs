@@ -41,10 +41,10 @@ public class event_sui : baseGuizi
     /// </summary>
     void check()
     {
-        Transform Rootimg2 = transform.Find("root");
-        for (int i = 0; i < Rootimg2.childCount; i++)
+        Transform root = transform.Find("root");
+        for (int i = 0; i < root.childCount; i++)
         {
-            if (!Rootimg2.GetChild(i).gameObject.activeSelf)
+            if (!root.GetChild(i).gameObject.activeSelf)
             {
                 return;
             }
