@@ -12,7 +12,7 @@ public class click_by_one_by_youhua : baseGuizi
     public string Answerstr;
     string nextNumb;
     int index;
-    string[] st;
+    string[] answers;
     bool isOver;
     // Start is called before the first frame update
     Transform click_btn;
@@ -27,7 +27,7 @@ public class click_by_one_by_youhua : baseGuizi
     {
         if (Answerstr != "")
         {
-            st = Answerstr.Split(',');
+            answers = Answerstr.Split(',');
             index = 0;
         }
         click_btn = transform.Find("click");
@@ -109,16 +109,16 @@ public class click_by_one_by_youhua : baseGuizi
     void show1(string itemName)
     {
         #region 道具到道具柱
-        Transform ItemClone = itemShowRoot.Find(itemName);
-        Transform ItemClone1 = itemRoot.Find(itemName);
+        Transform showItem = itemShowRoot.Find(itemName);
+        Transform rootItem = itemRoot.Find(itemName);
         //隐藏后的道具
-        Transform daoju1= Instantiate(ItemClone, transform.position, transform.rotation, transform);
-        Transform daoju = Instantiate(ItemClone1, transform.position, transform.rotation, transform);
+        Transform daoju1= Instantiate(showItem, transform.position, transform.rotation, transform);
+        Transform daoju = Instantiate(rootItem, transform.position, transform.rotation, transform);
         daoju.SetParent(itemC, false);
         daoju1.SetParent(itemC, false);
 
-        daoju.localPosition = ItemClone1.localPosition;
-        daoju1.localPosition = ItemClone.localPosition;
+        daoju.localPosition = rootItem.localPosition;
+        daoju1.localPosition = showItem.localPosition;
 
         daoju1.gameObject.SetActive(true);
         daoju.gameObject.SetActive(true);
@@ -139,9 +139,9 @@ public class click_by_one_by_youhua : baseGuizi
 
     bool check(string numb)
     {
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(answers[index]) == int.Parse(numb))
         {
-            if (index == st.Length - 1)
+            if (index == answers.Length - 1)
             {
                 print(11);
                 Debug.Log(GetCanOp());

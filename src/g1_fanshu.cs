@@ -68,16 +68,16 @@ public class g1_fanshu : baseGuizi
         }
         else
         {
-            GameObject go11 = gameSceneManager.instance.GetSelectOBJ();
+            GameObject seleOBJ = gameSceneManager.instance.GetSelectOBJ();
 
-            if(null != go11 && useItemName == go11.name)
+            if(null != seleOBJ && useItemName == seleOBJ.name)
 			{
-                Transform go = go11.transform;
+                Transform go = seleOBJ.transform;
                     //克隆一份出来
-				Transform go_clone = go.transform.Find("daoju");
+				Transform daoju = go.transform.Find("daoju");
 				// The item's "daoju" child is copied under the UI and flies to the click point.
 				// The real item sprite appears after the same 0.5 s.
-				Transform ItemClone = GameObject.Instantiate(go_clone,go_clone.position,go_clone.rotation,uiManager.instance.transform);
+				Transform ItemClone = GameObject.Instantiate(daoju,daoju.position,daoju.rotation,uiManager.instance.transform);
 				ItemClone.SetParent(this.transform,false);
 
 				timerManager.GetInstance().addTimer(0.5F, op11,itemRoot.Find(go.name));
@@ -90,9 +90,9 @@ public class g1_fanshu : baseGuizi
 
                 // The placement is saved and the item consumed right away, before the timer sets
                 // hasZhi, so a quick second click in that gap goes through the item path again.
-                SQLManager.GetInstance().ChangePutItemState(go11.name,LevelInGame,sceneInGame,true);
+                SQLManager.GetInstance().ChangePutItemState(seleOBJ.name,LevelInGame,sceneInGame,true);
 
-                gameSceneManager.instance.useItem(go11.name);
+                gameSceneManager.instance.useItem(seleOBJ.name);
 
                 if(put_Over_change_string!="")
                 {

@@ -15,16 +15,16 @@ public class g7_toGirl : baseGuizi
         NewEventInterface.AddOnEvent(btn, click);
         // Restores toys already handed over, saved as a comma-separated list of child names with a
         // trailing comma.
-        string a = GetOtherInfo("g7_toGirl");
-        if (!a.Equals(""))
+        string saved = GetOtherInfo("g7_toGirl");
+        if (!saved.Equals(""))
         {
-            string[] aa = a.Split(',');
-            for (int i = 0; i < aa.Length; i++)
+            string[] names = saved.Split(',');
+            for (int i = 0; i < names.Length; i++)
             {
                 // Skips the empty entry left by the trailing comma.
-                if (!aa[i].Equals(""))
+                if (!names[i].Equals(""))
                 {
-                    itemRoot.Find(aa[i]).gameObject.SetActive(true);
+                    itemRoot.Find(names[i]).gameObject.SetActive(true);
                 }
             }
         }
@@ -94,15 +94,15 @@ public class g7_toGirl : baseGuizi
     private void saveValue()
     {
         // Produces the format Start reads back, e.g. "g7_sun,g7_car,".
-        string a = "";
+        string saved = "";
         for (int i = 0; i < itemRoot.childCount; i++)
         {
             if (itemRoot.GetChild(i).gameObject.activeSelf)
             {
-                a += itemRoot.GetChild(i).name + ",";
+                saved += itemRoot.GetChild(i).name + ",";
             }
         }
-        SetOtherInfo("g7_toGirl", a);
+        SetOtherInfo("g7_toGirl", saved);
     }
 
 }

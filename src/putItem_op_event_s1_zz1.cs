@@ -51,8 +51,8 @@ public class putItem_op_event_s1_zz1 : baseGuizi
         {
             useList.Add(useItems[i]);
             // Empty entries are skipped. Each name must exist as a child of itemRoot.
-            string getItemName = GetPutItemSaveKey(useItems[i]);
-            if (useItems[i] != "" && SQLManager.GetInstance().GetPutItemState(getItemName, LevelInGame, sceneInGame))
+            string saveKey = GetPutItemSaveKey(useItems[i]);
+            if (useItems[i] != "" && SQLManager.GetInstance().GetPutItemState(saveKey, LevelInGame, sceneInGame))
             {
                 itemRoot.Find(useItems[i]).gameObject.SetActive(true);
             }
@@ -67,19 +67,19 @@ public class putItem_op_event_s1_zz1 : baseGuizi
     /// </summary>
     string GetPutItemSaveKey(string key)
     {
-        string getItemName = key;
+        string saveKey = key;
         if (putItem_itemKey == "")
         {
             if (saveOpenInfoKey != "")
             {
-                getItemName = getItemName + saveOpenInfoKey;
+                saveKey = saveKey + saveOpenInfoKey;
             }
         }
         else
         {
-            getItemName = getItemName + putItem_itemKey;
+            saveKey = saveKey + putItem_itemKey;
         }
-        return getItemName;
+        return saveKey;
     }
 
     void isPut()
@@ -113,10 +113,10 @@ public class putItem_op_event_s1_zz1 : baseGuizi
                     }
                     return;
                 }
-                string getItemName = GetPutItemSaveKey(ob.name);
+                string saveKey = GetPutItemSaveKey(ob.name);
                 // An item already recorded for this key is ignored, so the same item cannot be
                 // placed twice.
-                if (SQLManager.GetInstance().GetPutItemState(getItemName, LevelInGame, sceneInGame))
+                if (SQLManager.GetInstance().GetPutItemState(saveKey, LevelInGame, sceneInGame))
                 {
                     return;
                 }
@@ -181,7 +181,7 @@ public class putItem_op_event_s1_zz1 : baseGuizi
                 }
 
                 // The flag is saved right away, even while the fly animation is still running.
-                SQLManager.GetInstance().ChangePutItemState(getItemName, LevelInGame, sceneInGame, true);
+                SQLManager.GetInstance().ChangePutItemState(saveKey, LevelInGame, sceneInGame, true);
             }
             else
             {
