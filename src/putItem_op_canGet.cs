@@ -148,7 +148,7 @@ public class putItem_op_canGet : baseGuizi
     /// <summary>
     /// The first active child is taken as the item placed in the slot; null if none is active.
     /// </summary>
-    Transform GetItemName(Transform tr)
+    Transform GetPlacedItem(Transform tr)
     {
         for (int i = 0; i < tr.childCount; i++)
         {
@@ -180,7 +180,7 @@ public class putItem_op_canGet : baseGuizi
         // An active slot counts as filled.
         if (tr1.gameObject.activeSelf)
         {
-            Transform itemTr = GetItemName(tr1);
+            Transform itemTr = GetPlacedItem(tr1);
             if (itemTr==null)
             {
                 print("拾取道具为空！！！");
@@ -289,13 +289,13 @@ public class putItem_op_canGet : baseGuizi
             {
                 if (str == "")
                 {
-                    // An active slot with no active item child makes GetItemName null and this
+                    // An active slot with no active item child makes GetPlacedItem null and this
                     // throws.
-                    str = GetItemName(itemRoot.GetChild(i)).name;
+                    str = GetPlacedItem(itemRoot.GetChild(i)).name;
                 }
                 else
                 {
-                    str = str + "," + GetItemName(itemRoot.GetChild(i)).name;
+                    str = str + "," + GetPlacedItem(itemRoot.GetChild(i)).name;
                 }
              }
             }

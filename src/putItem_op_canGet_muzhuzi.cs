@@ -156,7 +156,7 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
         }
     }
 
-    Transform GetItemName(Transform tr)
+    Transform GetPlacedItem(Transform tr)
     {
         for (int i = 0; i < tr.childCount; i++)
         {
@@ -185,17 +185,17 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
         // inventory.
         if (tr1.gameObject.activeSelf)
         {
-            Transform a = GetItemName(tr1);
+            Transform placed = GetPlacedItem(tr1);
 
-            if (a == null)
+            if (placed == null)
             {
                 print("拾取道具为空！！！");
                 return;
             }
 
 
-            gameSceneManager.instance.getItem(a, a.name, 1);
-            a.gameObject.SetActive(false);
+            gameSceneManager.instance.getItem(placed, placed.name, 1);
+            placed.gameObject.SetActive(false);
             tr1.gameObject.SetActive(false);
             showItems[itemRootIndex - 1].gameObject.SetActive(false);
             checkIsOk();
@@ -303,11 +303,11 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
                 if (str == "")
                 {
                     // An active slot with no active child would return null here.
-                    str = GetItemName(itemRoot.GetChild(i)).name;
+                    str = GetPlacedItem(itemRoot.GetChild(i)).name;
                 }
                 else
                 {
-                    str = str + "," + GetItemName(itemRoot.GetChild(i)).name;
+                    str = str + "," + GetPlacedItem(itemRoot.GetChild(i)).name;
                 }
             }
         }

@@ -84,7 +84,7 @@ public class putItem_op_canGet_s10OP : baseGuizi
         useItem(btnIndex);
     }
 
-    Transform GetItemName(Transform tr)
+    Transform GetPlacedItem(Transform tr)
     {
         for (int i = 0; i < tr.childCount; i++)
         {
@@ -112,15 +112,15 @@ public class putItem_op_canGet_s10OP : baseGuizi
         Transform tr1 = itemRoots[itemRootIndex];
         if (tr1.gameObject.activeSelf)
         {
-            Transform a = GetItemName(tr1);
+            Transform placed = GetPlacedItem(tr1);
 
-            if (a == null)
+            if (placed == null)
             {
                 print("拾取道具为空！！！");
                 return;
             }
-            gameSceneManager.instance.getItem(a, a.name, 1);
-            a.gameObject.SetActive(false);
+            gameSceneManager.instance.getItem(placed, placed.name, 1);
+            placed.gameObject.SetActive(false);
             tr1.gameObject.SetActive(false);
             checkIsOk();
         }
@@ -219,11 +219,11 @@ public class putItem_op_canGet_s10OP : baseGuizi
             {
                 if (str == "")
                 {
-                    str = GetItemName(itemRoots[i]).name;
+                    str = GetPlacedItem(itemRoots[i]).name;
                 }
                 else
                 {
-                    str = str + "," + GetItemName(itemRoots[i]).name;
+                    str = str + "," + GetPlacedItem(itemRoots[i]).name;
                 }
             }
         }
