@@ -133,15 +133,15 @@ public class FindItem : baseGuizi
             // Saved format is "g1,g2,g3": each slot holds the next item to find in that group,
             // "WC" when the group is finished, or nothing when the group is unused, e.g.
             // "key,WC,".
-            string[] a = str.Split(',');
-            for (int i = 0; i < a.Length; i++)
+            string[] slots = str.Split(',');
+            for (int i = 0; i < slots.Length; i++)
             {
                 /*初始化游戏状态改变与不改变怎么告知影响本脚本*/
-                if (!a[i].Equals(""))
+                if (!slots[i].Equals(""))
                 {
                     // A finished group shows its final "GC" sprite at full colour, and its counter
                     // is set past the last index.
-                    if (a[i].Equals("WC"))//如果存储项中写的已完成，则显示已完成显示项，以及改变相应的数量标识
+                    if (slots[i].Equals("WC"))//如果存储项中写的已完成，则显示已完成显示项，以及改变相应的数量标识
                     {
                         if (i == 0)
                         {
@@ -163,10 +163,10 @@ public class FindItem : baseGuizi
                     {
                         if (i == 0)//中途道具列表中的一项物体，显示道具项，与改变相应的数量标识
                         {
-                            initShowItem(a[i], 0, false);
+                            initShowItem(slots[i], 0, false);
                             for (int j = 0; j < itemList1.Length; j++)
                             {
-                                if (a[i].Equals(itemList1[j]))
+                                if (slots[i].Equals(itemList1[j]))
                                 {
                                     // The counter becomes the index of the saved name; if that
                                     // name is no longer in the list, the counter stays at 0.
@@ -176,10 +176,10 @@ public class FindItem : baseGuizi
                         }
                         else if (i == 1)
                         {
-                            initShowItem(a[i], 1, false);
+                            initShowItem(slots[i], 1, false);
                             for (int j = 0; j < itemList2.Length; j++)
                             {
-                                if (a[i].Equals(itemList2[j]))
+                                if (slots[i].Equals(itemList2[j]))
                                 {
                                     count2 = j;
                                 }
@@ -187,10 +187,10 @@ public class FindItem : baseGuizi
                         }
                         else if (i == 2)
                         {
-                            initShowItem(a[i], 2, false);
+                            initShowItem(slots[i], 2, false);
                             for (int j = 0; j < itemList3.Length; j++)
                             {
-                                if (a[i].Equals(itemList3[j]))
+                                if (slots[i].Equals(itemList3[j]))
                                 {
                                     count3 = j;
                                 }
@@ -256,7 +256,7 @@ public class FindItem : baseGuizi
     /// 初始化/显示物体组成物质
     /// </summary>
     /// <param name="itemName"></param>
-    void initShowItem(string itemName, int num, bool root)
+    void initShowItem(string itemName, int num, bool isDone)
     {
         // Sprites are looked up under "item<level>/<name>"; a missing one falls back to "default"
         // so the slot is never left blank.
@@ -269,7 +269,7 @@ public class FindItem : baseGuizi
         // The slot is renamed to the item so check and toItem can find it again by name.
         itemRoot.GetChild(num).name = itemName;
         itemRoot.GetChild(num).GetComponent<Image>().sprite = sp;
-        if (root)
+        if (isDone)
         {
             itemRoot.GetChild(num).GetComponent<Image>().color = new Color(1, 1, 1);
         }
@@ -284,7 +284,7 @@ public class FindItem : baseGuizi
     /// 改变物体组成物质
     /// </summary>
     /// <param name="itemName"></param>
-    void changeShowItem(string itemName, int num, bool root)
+    void changeShowItem(string itemName, int num, bool isDone)
     {
         Sprite SpriteLocal = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
         if (SpriteLocal == null)
@@ -302,7 +302,7 @@ public class FindItem : baseGuizi
         {
             Image images = itemRoot.GetChild(num).GetComponent<Image>();
             images.sprite = SpriteLocal;
-            if (root)
+            if (isDone)
             {
                 images.DOColor(new Color(1, 1, 1, 1), 0.5f);
             }
@@ -353,7 +353,7 @@ public class FindItem : baseGuizi
                 GameObject go = openOtherOp[i];
                 if (go != null)
                 {
-                    string tmp = "";
+                    string saveKey = "";
                     baseGuizi g = go.GetComponent<baseGuizi>();
                     if (g != null)
                     {
@@ -373,7 +373,7 @@ public class FindItem : baseGuizi
                                  go.GetComponent<Image>().DOFade(0.6f, 0.2f);
                              });
                         }
-                        tmp = g.saveOpenInfoKey;//进行大气泡的就显示了
+                        saveKey = g.saveOpenInfoKey;//进行大气泡的就显示了
                         if (g.playAudio)
                         {
                             if (g.openVoice == "")
@@ -386,16 +386,16 @@ public class FindItem : baseGuizi
                             }
                         }
                     }
-                    if (!tmp.Equals(""))
+                    if (!saveKey.Equals(""))
                     {
                         // If the opened panel is the item panel, 0 is passed in place of the scene
                         // index.
-                        int showInt = sceneInGame;
+                        int scene = sceneInGame;
                         if (g.isItemPanelShow)
                         {
-                            showInt = 0;
+                            scene = 0;
                         }
-                        SQLManager.GetInstance().ChangeOPState(tmp, LevelInGame, showInt, true);
+                        SQLManager.GetInstance().ChangeOPState(saveKey, LevelInGame, scene, true);
                     }
                     go.gameObject.SetActive(true);
                 }
