@@ -490,30 +490,30 @@ public class uiManager : MonoBehaviour
         }
         // Sprites are searched in this order: itemLan, wpl, this level's folder, level 1's folder,
         // then the default icon.
-        Sprite t1 = Resources.Load("itemLan/" + itemName, typeof(Sprite)) as Sprite;
+        Sprite icon = Resources.Load("itemLan/" + itemName, typeof(Sprite)) as Sprite;
 
-        if (t1 == null)
+        if (icon == null)
         {
-            t1 = Resources.Load("wpl/" + itemName, typeof(Sprite)) as Sprite;
+            icon = Resources.Load("wpl/" + itemName, typeof(Sprite)) as Sprite;
         }
 
-        if (t1 == null)
+        if (icon == null)
         {
-            t1 = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
+            icon = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
         }
-        if (t1 == null)//加载第一关的图
+        if (icon == null)//加载第一关的图
         {
-            t1 = Resources.Load("item" + 1 + "/" + itemName, typeof(Sprite)) as Sprite;
+            icon = Resources.Load("item" + 1 + "/" + itemName, typeof(Sprite)) as Sprite;
         }
 
-        if (t1 == null)
+        if (icon == null)
         {
             print("没有找到资源,已经加载默认图标，请检查！！！" + itemName);
-            t1 = Resources.Load("default", typeof(Sprite)) as Sprite;
+            icon = Resources.Load("default", typeof(Sprite)) as Sprite;
         }
         item.name = itemName;
         GameObject temp = item.Find("daoju").gameObject;
-        temp.GetComponent<Image>().sprite = t1;
+        temp.GetComponent<Image>().sprite = icon;
         NewEventInterface.AddOnEvent(item, selectItem, "ButtononClick");
         temp.SetActive(true);
         int itemNum = 0;
@@ -624,30 +624,30 @@ public class uiManager : MonoBehaviour
             }
         }
 
-        Sprite t1 = Resources.Load("itemLan/" + itemName, typeof(Sprite)) as Sprite;
+        Sprite icon = Resources.Load("itemLan/" + itemName, typeof(Sprite)) as Sprite;
 
-        if (t1 == null)
+        if (icon == null)
         {
-            t1 = Resources.Load("wpl/" + itemName, typeof(Sprite)) as Sprite;
+            icon = Resources.Load("wpl/" + itemName, typeof(Sprite)) as Sprite;
         }
 
-        if (t1 == null)
+        if (icon == null)
         {
-            t1 = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
+            icon = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
         }
-        if (t1 == null)//加载第一关的图
+        if (icon == null)//加载第一关的图
         {
-            t1 = Resources.Load("item" + 1 + "/" + itemName, typeof(Sprite)) as Sprite;
+            icon = Resources.Load("item" + 1 + "/" + itemName, typeof(Sprite)) as Sprite;
         }
 
-        if (t1 == null)
+        if (icon == null)
         {
             print("没有找到资源,已经加载默认图标，请检查！！！" + itemName);
-            t1 = Resources.Load("default", typeof(Sprite)) as Sprite;
+            icon = Resources.Load("default", typeof(Sprite)) as Sprite;
         }
         item.name = itemName;
         GameObject temp = item.Find("daoju").gameObject;
-        temp.GetComponent<Image>().sprite = t1;
+        temp.GetComponent<Image>().sprite = icon;
         NewEventInterface.AddOnEvent(item, selectItem, "ButtononClick");
         temp.SetActive(true);
     }
@@ -836,25 +836,25 @@ public class uiManager : MonoBehaviour
         if (allShowObj.ContainsKey(name))/*他们功能都一样*/
         {
             closeItemPanel(allShowObj[name]);
-            var _Event_g13_qianbao = allShowObj[name];
+            var panel = allShowObj[name];
             // If this item's panel is already open it is reused as is, so no second copy is
             // loaded.
-            if (_Event_g13_qianbao && _Event_g13_qianbao.gameObject.activeSelf)
+            if (panel && panel.gameObject.activeSelf)
             {
                 return true;
             }
             //根据prefabs的名字动态加载对应预设体
-            _Event_g13_qianbao = gameSceneManager.instance.showPanel(showObjNameList[name][0], false, true);
+            panel = gameSceneManager.instance.showPanel(showObjNameList[name][0], false, true);
             // The "itemName" label is added only once per panel instance, so reopening a cached
             // panel does not stack labels.
-            if (_Event_g13_qianbao.transform.Find("itemName") == null)
+            if (panel.transform.Find("itemName") == null)
             {
                 GameObject temp = GameObject.Instantiate(Resources.Load("common/itemName") as GameObject);
                 temp.name = "itemName";
-                temp.transform.SetParent(_Event_g13_qianbao.transform, false);
+                temp.transform.SetParent(panel.transform, false);
                 temp.GetComponent<EventItemShow>().show();
             }
-            allShowObj[name] = _Event_g13_qianbao;
+            allShowObj[name] = panel;
             return true;
         }
         else
