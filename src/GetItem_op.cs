@@ -133,7 +133,7 @@ public class GetItem_op : baseGuizi
         }
     }
 
-    void heid()
+    void over()
     {
         if (transform == null)
         {
@@ -175,6 +175,6 @@ public class GetItem_op : baseGuizi
                 return;
             }
         }
-        heid();
+        over();
     }
 }

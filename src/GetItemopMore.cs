@@ -136,7 +136,7 @@ public class GetItemopMore : baseGuizi
        
     }
 
-    void heid()
+    void over()
     {
         if (transform == null) return;
             OtherCheck();
@@ -168,7 +168,7 @@ public class GetItemopMore : baseGuizi
             }
 
         }
-        heid();
+        over();
 
     }
 
