@@ -176,19 +176,19 @@ public class putItem_op_canGet : baseGuizi
         // Ignores repeat clicks for 0.3 s.
         isCanNotOP = true;
         timerManager.GetInstance().addTimer(0.3f, (int timerID, object userData) => { isCanNotOP = false; });
-        Transform tr1 = itemRoot.Find(itemRootIndex + "");
+        Transform slot = itemRoot.Find(itemRootIndex + "");
         // An active slot counts as filled.
-        if (tr1.gameObject.activeSelf)
+        if (slot.gameObject.activeSelf)
         {
-            Transform itemTr = GetPlacedItem(tr1);
-            if (itemTr==null)
+            Transform placed = GetPlacedItem(slot);
+            if (placed==null)
             {
                 print("拾取道具为空！！！");
                 return;
             }
-            gameSceneManager.instance.getItem(itemTr, itemTr.name,1);
-            itemTr.gameObject.SetActive(false);
-            tr1.gameObject.SetActive(false);
+            gameSceneManager.instance.getItem(placed, placed.name,1);
+            placed.gameObject.SetActive(false);
+            slot.gameObject.SetActive(false);
 
             // Saves the now-empty slot; the result is not used because taking an item never
             // completes the puzzle.
@@ -198,10 +198,10 @@ public class putItem_op_canGet : baseGuizi
         }
         else
         {
-            GameObject go1=gameSceneManager.instance.GetSelectOBJ();
+            GameObject seleOBJ=gameSceneManager.instance.GetSelectOBJ();
 
             // The selected name must be one of the names in the useItems comma list.
-            if (go1!=null&&System.Array.IndexOf(useItems.Split(','), go1.name) >= 0)
+            if (seleOBJ!=null&&System.Array.IndexOf(useItems.Split(','), seleOBJ.name) >= 0)
             {
                 // Placement is refused when baseGuizi says no, and listeners of cantOPEvent are
                 // told.
@@ -215,18 +215,18 @@ public class putItem_op_canGet : baseGuizi
                 }
 
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-                // The slot needs a child named exactly like the selected item or tr2 is null.
-                Transform tr2 = itemRoot.Find(itemRootIndex + "/" + go1.name);
-                tr1.gameObject.SetActive(true);
-                tr2.gameObject.SetActive(true);
+                // The slot needs a child named exactly like the selected item or itemTr is null.
+                Transform itemTr = itemRoot.Find(itemRootIndex + "/" + seleOBJ.name);
+                slot.gameObject.SetActive(true);
+                itemTr.gameObject.SetActive(true);
 
-                if (animPut && tr2.GetComponent<Image>() != null)
+                if (animPut && itemTr.GetComponent<Image>() != null)
                 {
                     // Starts the item invisible and at scale 0, then pops it in over 0.3 s.
-                    tr2.GetComponent<Image>().DOFade(0, 0);
-                    tr2.DOScale(0, 0);
-                    tr2.DOScale(1, 0.3f).SetEase(Ease.OutBack);
-                    tr2.GetComponent<Image>().DOFade(1, 0.3f);
+                    itemTr.GetComponent<Image>().DOFade(0, 0);
+                    itemTr.DOScale(0, 0);
+                    itemTr.DOScale(1, 0.3f).SetEase(Ease.OutBack);
+                    itemTr.GetComponent<Image>().DOFade(1, 0.3f);
 
                 }
 
@@ -247,7 +247,7 @@ public class putItem_op_canGet : baseGuizi
                 // The item leaves the inventory unless 不销毁道具 is set.
                 if (!不销毁道具)
                 {
-                    gameSceneManager.instance.useItem(go1.name, true);
+                    gameSceneManager.instance.useItem(seleOBJ.name, true);
                 }
             }
             else

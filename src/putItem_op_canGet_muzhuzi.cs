@@ -180,12 +180,12 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
         {
             isCanNotOP = false;
         });
-        Transform tr1 = itemRoot.Find(itemRootIndex.ToString());
+        Transform slot = itemRoot.Find(itemRootIndex.ToString());
         // An active slot means it is holding an item, so a click takes that item back into the
         // inventory.
-        if (tr1.gameObject.activeSelf)
+        if (slot.gameObject.activeSelf)
         {
-            Transform placed = GetPlacedItem(tr1);
+            Transform placed = GetPlacedItem(slot);
 
             if (placed == null)
             {
@@ -196,7 +196,7 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
 
             gameSceneManager.instance.getItem(placed, placed.name, 1);
             placed.gameObject.SetActive(false);
-            tr1.gameObject.SetActive(false);
+            slot.gameObject.SetActive(false);
             showItems[itemRootIndex - 1].gameObject.SetActive(false);
             checkIsOk();
         }
@@ -219,7 +219,7 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
 
                 // The placed item's GameObject must already exist under "itemRootIndex/itemName".
                 Transform itemTr = itemRoot.Find(itemRootIndex + "/" + ob.name);
-                tr1.gameObject.SetActive(true);
+                slot.gameObject.SetActive(true);
                 itemTr.gameObject.SetActive(true);
                 showItems[itemRootIndex - 1].gameObject.SetActive(true);
 

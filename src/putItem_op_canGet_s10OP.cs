@@ -109,10 +109,10 @@ public class putItem_op_canGet_s10OP : baseGuizi
         {
             isCanNotOP = false;
         });
-        Transform tr1 = itemRoots[itemRootIndex];
-        if (tr1.gameObject.activeSelf)
+        Transform slot = itemRoots[itemRootIndex];
+        if (slot.gameObject.activeSelf)
         {
-            Transform placed = GetPlacedItem(tr1);
+            Transform placed = GetPlacedItem(slot);
 
             if (placed == null)
             {
@@ -121,7 +121,7 @@ public class putItem_op_canGet_s10OP : baseGuizi
             }
             gameSceneManager.instance.getItem(placed, placed.name, 1);
             placed.gameObject.SetActive(false);
-            tr1.gameObject.SetActive(false);
+            slot.gameObject.SetActive(false);
             checkIsOk();
         }
         else
@@ -134,7 +134,7 @@ public class putItem_op_canGet_s10OP : baseGuizi
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 
                 Transform itemTr = itemRoots[itemRootIndex].Find(ob.name);
-                tr1.gameObject.SetActive(true);
+                slot.gameObject.SetActive(true);
                 itemTr.gameObject.SetActive(true);
 
                 if (animPut)
