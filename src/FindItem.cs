@@ -256,7 +256,7 @@ public class FindItem : baseGuizi
     /// 初始化/显示物体组成物质
     /// </summary>
     /// <param name="itemName"></param>
-    void initShowItem(string itemName, int num, bool isDone)
+    void initShowItem(string itemName, int slot, bool isDone)
     {
         // Sprites are looked up under "item<level>/<name>"; a missing one falls back to "default"
         // so the slot is never left blank.
@@ -267,16 +267,16 @@ public class FindItem : baseGuizi
             sp = Resources.Load("default", typeof(Sprite)) as Sprite;
         }
         // The slot is renamed to the item so check and toItem can find it again by name.
-        itemRoot.GetChild(num).name = itemName;
-        itemRoot.GetChild(num).GetComponent<Image>().sprite = sp;
+        itemRoot.GetChild(slot).name = itemName;
+        itemRoot.GetChild(slot).GetComponent<Image>().sprite = sp;
         if (isDone)
         {
-            itemRoot.GetChild(num).GetComponent<Image>().color = new Color(1, 1, 1);
+            itemRoot.GetChild(slot).GetComponent<Image>().color = new Color(1, 1, 1);
         }
         else
         {
             // Dimmed grey marks an item still being searched for; white marks a finished group.
-            itemRoot.GetChild(num).GetComponent<Image>().color = new Color(0.3f, 0.3f, 0.3f);
+            itemRoot.GetChild(slot).GetComponent<Image>().color = new Color(0.3f, 0.3f, 0.3f);
         }
     }
 
@@ -284,7 +284,7 @@ public class FindItem : baseGuizi
     /// 改变物体组成物质
     /// </summary>
     /// <param name="itemName"></param>
-    void changeShowItem(string itemName, int num, bool isDone)
+    void changeShowItem(string itemName, int slot, bool isDone)
     {
         Sprite SpriteLocal = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
         if (SpriteLocal == null)
@@ -294,13 +294,13 @@ public class FindItem : baseGuizi
         }
         // The rename happens at once while the sprite swap waits for the fade-out, so the name is
         // ahead of the image for 0.5s.
-        Transform trLocal = itemRoot.GetChild(num);
+        Transform trLocal = itemRoot.GetChild(slot);
         trLocal.name = itemName;
         Sequence pSequence = DOTween.Sequence();
-        pSequence.Append(itemRoot.GetChild(num).GetComponent<Image>().DOFade(0, 0.5f));
+        pSequence.Append(itemRoot.GetChild(slot).GetComponent<Image>().DOFade(0, 0.5f));
         pSequence.AppendCallback(() =>
         {
-            Image images = itemRoot.GetChild(num).GetComponent<Image>();
+            Image images = itemRoot.GetChild(slot).GetComponent<Image>();
             images.sprite = SpriteLocal;
             if (isDone)
             {
@@ -317,7 +317,7 @@ public class FindItem : baseGuizi
     /// 当前组最后一个物体和完成按钮的显示
     /// </summary>
     /// <param name="itemName"></param>
-    void overShowItem(string itemName, int num)
+    void overShowItem(string itemName, int slot)
     {
         Sprite SpriteLocal = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
         if (SpriteLocal == null)
@@ -325,13 +325,13 @@ public class FindItem : baseGuizi
             print("没有找到资源,已经加载默认图标，请检查！！！" + itemName);
             SpriteLocal = Resources.Load("default", typeof(Sprite)) as Sprite;
         }
-        Transform trLocal = itemRoot.GetChild(num);
+        Transform trLocal = itemRoot.GetChild(slot);
         trLocal.name = itemName;
         Sequence pSequence = DOTween.Sequence();
-        pSequence.Append(itemRoot.GetChild(num).GetComponent<Image>().DOFade(0, 0.5f));
+        pSequence.Append(itemRoot.GetChild(slot).GetComponent<Image>().DOFade(0, 0.5f));
         pSequence.AppendCallback(() =>
         {
-            Image images = itemRoot.GetChild(num).GetComponent<Image>();
+            Image images = itemRoot.GetChild(slot).GetComponent<Image>();
             images.sprite = SpriteLocal;
             images.DOColor(new Color(1, 1, 1, 1), 0.5f);
         });

@@ -122,10 +122,10 @@ public class PutItemopMore : baseGuizi
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
                 if (putFlyAnim)
                 {
-                    Transform tr1 = itemOBJ.transform.Find("daoju");   //目前道具Prefab的名字为daoju；  
+                    Transform daoju = itemOBJ.transform.Find("daoju");   //目前道具Prefab的名字为daoju；  
                     // The clone moves to the UI root with world position kept, so it draws above
                     // the inventory.
-                    Transform ItemClone = Instantiate<Transform>(tr1, tr1.position, tr1.rotation, tr1.parent); //克隆道具的Image，全屏显示，用于飞行动画；
+                    Transform ItemClone = Instantiate<Transform>(daoju, daoju.position, daoju.rotation, daoju.parent); //克隆道具的Image，全屏显示，用于飞行动画；
                     ItemClone.SetParent(uiManager.instance.transform, true);
                     // The slot image appears when the 0.5 s flight ends, and the completion check
                     // runs there in op11.

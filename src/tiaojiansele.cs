@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows successTR or noTR depending on whether the saved state for the "a,b,c" triple in 条件 is at
-/// least 1.
+/// Shows successTR or noTR depending on whether the saved state for the "level,scene,index" triple in
+/// 条件 is at least 1.
 /// </summary>
 public class tiaojiansele : MonoBehaviour {
     public string 条件;
@@ -14,11 +14,11 @@ public class tiaojiansele : MonoBehaviour {
         // throws.
         string[] strs = 条件.Split(',');
 
-        int a = int.Parse(strs[0]);
-        int b = int.Parse(strs[1]);
-        int c = int.Parse(strs[2]);
+        int level = int.Parse(strs[0]);
+        int scene = int.Parse(strs[1]);
+        int index = int.Parse(strs[2]);
 
-        if(SQLManager.GetInstance().GetOverGuiZi(a,b,c)<1)
+        if(SQLManager.GetInstance().GetOverGuiZi(level,scene,index)<1)
         {
             successTR.gameObject.SetActive(false);
             noTR.gameObject.SetActive(true);
