@@ -156,7 +156,7 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
         }
     }
 
-    Transform GetItemName(Transform tr)
+    Transform GetPlacedItem(Transform tr)
     {
         for (int i = 0; i < tr.childCount; i++)
         {
@@ -180,23 +180,23 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
         {
             isCanNotOP = false;
         });
-        Transform tr1 = itemRoot.Find(itemRootIndex.ToString());
+        Transform slot = itemRoot.Find(itemRootIndex.ToString());
         // An active slot means it is holding an item, so a click takes that item back into the
         // inventory.
-        if (tr1.gameObject.activeSelf)
+        if (slot.gameObject.activeSelf)
         {
-            Transform a = GetItemName(tr1);
+            Transform placed = GetPlacedItem(slot);
 
-            if (a == null)
+            if (placed == null)
             {
                 print("拾取道具为空！！！");
                 return;
             }
 
 
-            gameSceneManager.instance.getItem(a, a.name, 1);
-            a.gameObject.SetActive(false);
-            tr1.gameObject.SetActive(false);
+            gameSceneManager.instance.getItem(placed, placed.name, 1);
+            placed.gameObject.SetActive(false);
+            slot.gameObject.SetActive(false);
             showItems[itemRootIndex - 1].gameObject.SetActive(false);
             checkIsOk();
         }
@@ -219,7 +219,7 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
 
                 // The placed item's GameObject must already exist under "itemRootIndex/itemName".
                 Transform itemTr = itemRoot.Find(itemRootIndex + "/" + ob.name);
-                tr1.gameObject.SetActive(true);
+                slot.gameObject.SetActive(true);
                 itemTr.gameObject.SetActive(true);
                 showItems[itemRootIndex - 1].gameObject.SetActive(true);
 
@@ -303,11 +303,11 @@ public class putItem_op_canGet_muzhuzi : baseGuizi
                 if (str == "")
                 {
                     // An active slot with no active child would return null here.
-                    str = GetItemName(itemRoot.GetChild(i)).name;
+                    str = GetPlacedItem(itemRoot.GetChild(i)).name;
                 }
                 else
                 {
-                    str = str + "," + GetItemName(itemRoot.GetChild(i)).name;
+                    str = str + "," + GetPlacedItem(itemRoot.GetChild(i)).name;
                 }
             }
         }

@@ -84,7 +84,7 @@ public class putItem_op_canGet_s10OP : baseGuizi
         useItem(btnIndex);
     }
 
-    Transform GetItemName(Transform tr)
+    Transform GetPlacedItem(Transform tr)
     {
         for (int i = 0; i < tr.childCount; i++)
         {
@@ -109,19 +109,19 @@ public class putItem_op_canGet_s10OP : baseGuizi
         {
             isCanNotOP = false;
         });
-        Transform tr1 = itemRoots[itemRootIndex];
-        if (tr1.gameObject.activeSelf)
+        Transform slot = itemRoots[itemRootIndex];
+        if (slot.gameObject.activeSelf)
         {
-            Transform a = GetItemName(tr1);
+            Transform placed = GetPlacedItem(slot);
 
-            if (a == null)
+            if (placed == null)
             {
                 print("拾取道具为空！！！");
                 return;
             }
-            gameSceneManager.instance.getItem(a, a.name, 1);
-            a.gameObject.SetActive(false);
-            tr1.gameObject.SetActive(false);
+            gameSceneManager.instance.getItem(placed, placed.name, 1);
+            placed.gameObject.SetActive(false);
+            slot.gameObject.SetActive(false);
             checkIsOk();
         }
         else
@@ -134,7 +134,7 @@ public class putItem_op_canGet_s10OP : baseGuizi
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 
                 Transform itemTr = itemRoots[itemRootIndex].Find(ob.name);
-                tr1.gameObject.SetActive(true);
+                slot.gameObject.SetActive(true);
                 itemTr.gameObject.SetActive(true);
 
                 if (animPut)
@@ -219,11 +219,11 @@ public class putItem_op_canGet_s10OP : baseGuizi
             {
                 if (str == "")
                 {
-                    str = GetItemName(itemRoots[i]).name;
+                    str = GetPlacedItem(itemRoots[i]).name;
                 }
                 else
                 {
-                    str = str + "," + GetItemName(itemRoots[i]).name;
+                    str = str + "," + GetPlacedItem(itemRoots[i]).name;
                 }
             }
         }
