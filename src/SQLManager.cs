@@ -42,30 +42,12 @@ public class SQLManager : MonoBehaviour
         {
             valueText = value + "";
         }
-        SQLiteTT.Instance.AddData("L" + level + scene + key + index, level, scene, string.Concat(new object[]
-        {
-            "L",
-            level,
-            scene,
-            key,
-            index,
-            "|",
-            valueText
-        }));
+        SQLiteTT.Instance.AddData("L" + level + scene + key + index, level, scene, "L" + level + scene + key + index + "|" + valueText);
     }
 
     public void SaveDataByKey(string key, int level, int scene, int index, string value)
     {
-        SQLiteTT.Instance.AddData("L" + level + scene + key + index, level, scene, string.Concat(new object[]
-        {
-            "L",
-            level,
-            scene,
-            key,
-            index,
-            "|",
-            value
-        }));
+        SQLiteTT.Instance.AddData("L" + level + scene + key + index, level, scene, "L" + level + scene + key + index + "|" + value);
     }
 
     /// <summary>
@@ -200,23 +182,7 @@ public class SQLManager : MonoBehaviour
     /// </summary>
     public void SetAllCanOpenName(int level, int scene, string str)
     {
-        SQLiteTT.Instance.AddData(string.Concat(new object[]
-        {
-            "L",
-            level,
-            scene,
-            "AllCanOpenName",
-            0
-        }), level, scene, string.Concat(new object[]
-        {
-            "L",
-            level,
-            scene,
-            "AllCanOpenName",
-            0,
-            "|",
-            str
-        }));
+        SQLiteTT.Instance.AddData("L" + level + scene + "AllCanOpenName" + 0, level, scene, "L" + level + scene + "AllCanOpenName" + 0 + "|" + str);
     }
 
     /// <summary>
@@ -305,20 +271,7 @@ public class SQLManager : MonoBehaviour
 
     public void SetAllDontCanOpenName(int level, int scene, string str)
     {
-        SQLiteTT.Instance.AddData(string.Concat(new object[]
-        {
-            "L",
-            level,
-            scene,
-            "AllDontCanOpenName0"
-        }), level, scene, string.Concat(new object[]
-        {
-            "L",
-            level,
-            scene,
-            "AllDontCanOpenName0|",
-            str
-        }));
+        SQLiteTT.Instance.AddData("L" + level + scene + "AllDontCanOpenName0", level, scene, "L" + level + scene + "AllDontCanOpenName0|" + str);
     }
 
     public void deleDontCanOpenName(string guiziName, int sceneIndex, int levelIndex)
@@ -363,20 +316,7 @@ public class SQLManager : MonoBehaviour
 
     public void SetAllShowOBJName(int level, int scene, string str)
     {
-        SQLiteTT.Instance.AddData(string.Concat(new object[]
-        {
-            "L",
-            level,
-            scene,
-            "AllShowOBJName0"
-        }), level, scene, string.Concat(new object[]
-        {
-            "L",
-            level,
-            scene,
-            "AllShowOBJName0|",
-            str
-        }));
+        SQLiteTT.Instance.AddData("L" + level + scene + "AllShowOBJName0", level, scene, "L" + level + scene + "AllShowOBJName0|" + str);
     }
 
     public ArrayList GetInventory()

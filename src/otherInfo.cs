@@ -33,17 +33,17 @@ public class otherInfo : MonoBehaviour
 		{
 			country = "USA";
 		}
-		if (!langhuageDire.ContainsKey(string.Concat(gameID)))
+		if (!langhuageDire.ContainsKey(gameID + ""))
 		{
 			print("当前EXCEl里没有该游戏提示，请添加GameID--" + gameID);
 			return "";
 		}
-		if (!langhuageDire[string.Concat(gameID)].ContainsKey(country))
+		if (!langhuageDire[gameID + ""].ContainsKey(country))
 		{
 			print("当前EXCEl里没有该国家提示，请添加Contury--" + country);
 			return "";
 		}
-		return langhuageDire[string.Concat(gameID)][country];
+		return langhuageDire[gameID + ""][country];
 	}
 
 	private void newRead()
