@@ -42,6 +42,6 @@ public class noAdsPanel : MonoBehaviour
 
 	private void closePanel()
 	{
-		Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 }
